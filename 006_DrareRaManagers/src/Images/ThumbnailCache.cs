@@ -1,0 +1,3 @@
+namespace DrareRa.Managers.Images
+{
+}

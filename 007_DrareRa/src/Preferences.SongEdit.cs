@@ -1,0 +1,48 @@
+#region Using Directives
+
+using System.Text.RegularExpressions;
+
+#endregion
+
+namespace DrareRa
+{
+	public partial class Preferences
+	{
+		#region Private Methods
+		/// <summary>
+		/// The v\d entry matches v followed by one digit. Because options are tried in order, "b"
+		/// comes before "b2" and wins whenever both could match at the same point.
+		/// </summary>
+		private Regex getMarkupOptionStr()
+		{
+			string[] options = new string[]
+			{
+				"c",
+				"md",
+				"v\\d",
+				"ve",
+				"f",
+				"r",
+				"t",
+				"d",
+				"a",
+				"b",
+				"b2",
+				"i",
+				"sec"
+			};
+
+			string option_string = "";
+
+			foreach (string option in options)
+			{
+				option_string += "|" + option;
+			}
+
+			string regexp = @"\s*(?<slash>\/)?\s*(?<string>" + option_string.Remove(0, 1) + ")";
+
+			return new Regex(regexp, RegexOptions.None);
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,16 @@
+using DrareRa.Languages;
+
+namespace DrareRa.DataStructures
+{
+	/// <summary>
+	/// Lets SlideSetOrder values show localized text taken from the Enums resources.
+	/// </summary>
+	public class SlideSetOrderConverter : ResourceEnumConverter
+	{
+		#region Constructors
+
+		public SlideSetOrderConverter() : base(typeof(SlideSetOrder), Languages.Enums.ResourceManager) { }
+
+		#endregion Constructors
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace DrareRa.DataStructures
+{
+    [Serializable()]
+    public class StreamStyle : MediaStyle
+    {
+        public StreamStyle() { }
+    }
+}

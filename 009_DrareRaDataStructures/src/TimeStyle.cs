@@ -1,0 +1,10 @@
+using System;
+
+namespace DrareRa.DataStructures
+{
+    [Serializable()]
+    public class TimeStyle : TextStyle
+    {
+        public TimeStyle() { }
+    }
+}
