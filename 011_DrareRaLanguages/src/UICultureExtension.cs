@@ -1,4 +1,5 @@
 using System.Windows.Markup;
+using Infralution.Localization.Wpf;
 
 namespace DrareRa.Languages {
 

@@ -7,7 +7,7 @@ using Microsoft.Win32;
 
 namespace DrareRa.Core.Utilities
 {
-    public class WebUtilities
+    public static class WebUtilities
     {
         static NLog.Logger logger = LogManager.GetCurrentClassLogger();
 
@@ -36,7 +36,7 @@ namespace DrareRa.Core.Utilities
         }
 
         // Thanks: http://stackoverflow.com/questions/127863/how-to-determine-if-a-string-is-a-valid-url
-        public static bool UriIsWebBased(string path)
+        public static bool UriIsWebBased(this string path)
         {
             Uri uri;
             // On failure TryCreate leaves uri null, which the check below relies on.
@@ -108,15 +108,14 @@ namespace DrareRa.Core.Utilities
         {
             var proc = new System.Diagnostics.Process();
             proc.StartInfo.FileName = GetDefaultBrowserPath();
-            // ArgumentList passes the url as one argument, so spaces or quotes in it are not
-            // split.
-            proc.StartInfo.ArgumentList.Add(url);
+            // Quoted so the url is passed as one argument even with spaces in it.
+            proc.StartInfo.Arguments = "\"" + url.Replace("\"", "\\\"") + "\"";
             proc.Start();
         }
 
         #region web connection utilities
 
-        public static string GetMimeType(string url)
+        public static string GetMimeType(this string url)
         {
             System.Uri uri;
             var result = System.Uri.TryCreate(url, UriKind.Absolute, out uri) &&
