@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using System.Text;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
-using DrareRa.Resources;
+using DrareRa.Languages;
 using System.Drawing.Imaging;
 using System.Drawing;
 
@@ -37,7 +37,7 @@ namespace DrareRa.Logging
             InitializeComponent();
             webClient = new WebClient();
             webClient.UploadValuesCompleted += new UploadValuesCompletedEventHandler(uploadCompleted);
-            btn_cancel.Text = DrareRa.Resources.MessageBoxes.MsgBx_Option_Cancel;
+            btn_cancel.Text = MessageBoxes.MsgBx_Option_Cancel;
             this.filename = filename;
             this.language = language;
             this.message = message;
@@ -107,13 +107,13 @@ namespace DrareRa.Logging
             if (e.Error != null)
             {
                 if (webClient != null) { webClient.Dispose(); }
-                this.lbl_progressDetail.Text = DrareRa.Resources.MessageBoxes.MsgBx_ReportErrorFailed + " : " + e.Error.Message;
+                this.lbl_progressDetail.Text = MessageBoxes.MsgBx_ReportErrorFailed + " : " + e.Error.Message;
                 result = System.Windows.Forms.DialogResult.No;
             }
             else if (e.Cancelled)
             {
                 if (webClient != null) { webClient.Dispose(); }
-                this.lbl_progressDetail.Text = DrareRa.Resources.MessageBoxes.MsgBx_Cancelled;
+                this.lbl_progressDetail.Text = MessageBoxes.MsgBx_Cancelled;
                 // Setting DialogResult closes the modal dialog, so ReportFile receives Cancel.
                 DialogResult = System.Windows.Forms.DialogResult.Cancel;
             }
@@ -136,7 +136,7 @@ namespace DrareRa.Logging
 
                     if (Response.ReportErrorSuccess)
                     {
-                        this.lbl_progressDetail.Text = DrareRa.Resources.MessageBoxes.MsgBx_ReportErrorComplete;
+                        this.lbl_progressDetail.Text = MessageBoxes.MsgBx_ReportErrorComplete;
 
                         //Mark Log so it is clear it has been reported
                         if (filename != "")
@@ -154,14 +154,14 @@ namespace DrareRa.Logging
                     }
                     else
                     {
-                        this.lbl_progressDetail.Text = DrareRa.Resources.MessageBoxes.MsgBx_ReportErrorFailed;
+                        this.lbl_progressDetail.Text = MessageBoxes.MsgBx_ReportErrorFailed;
                         Logger.WriteLog(Logger.LogLevel.Info, "Could not report error, server rejected it" + Response.Error);
                         result = System.Windows.Forms.DialogResult.No;
                     }
                 }
                 catch (Exception)
                 {
-                    this.lbl_progressDetail.Text = DrareRa.Resources.MessageBoxes.MsgBx_ReportErrorFailed;
+                    this.lbl_progressDetail.Text = MessageBoxes.MsgBx_ReportErrorFailed;
                 }
             }
 

@@ -7,7 +7,7 @@ using System.Linq;
 using log4net;
 using log4net.Core;
 using System.Threading;
-using DrareRa.Resources;
+using DrareRa.Languages;
 
 namespace DrareRa.Logging
 {
