@@ -12,7 +12,16 @@ namespace DrareRa.Managers
         /// File and Network tell consumers whether the value is a path or a URI.
         /// </summary>
         File, // Typically used for direct filepath specification - in this case, the value specified should be an absolute filepath in String form
-        Network // Typically used for network stream of video and/or audio - in this case, the value specified should be an absolute URI in String form
+        Network, // Typically used for network stream of video and/or audio - in this case, the value specified should be an absolute URI in String form
+        // Names used by the media view models and service items.
+        FileSystem,
+        HTTP,
+        URL,
+        Video,
+        VLCCompatible,
+        MediaCompatible,
+        MediaStream,
+        None
     }
 
 

@@ -5,12 +5,12 @@ namespace DrareRa.Libraries.PowerPoint
     /// </summary>
     public class PPTHandle()
     {
-        public IntPtr Window { get; private set; } = 0;
+        public IntPtr Window { get; private set; } = IntPtr.Zero;
         /// <summary>
         /// Parent is the original parent that Close restores the slideshow window to.
         /// </summary>
-        public IntPtr Parent { get; private set; } = 0;
-        public IntPtr Handle { get; private set; } = 0;
+        public IntPtr Parent { get; private set; } = IntPtr.Zero;
+        public IntPtr Handle { get; private set; } = IntPtr.Zero;
 
         public PPTHandle(IntPtr handle) 
             : this() 

@@ -16,7 +16,7 @@ using DrareRa.Core;
 
 namespace DrareRa.Libraries.PowerPoint
 {
-	public class PowerpointController
+	public class PowerpointController : IPowerpointController
    {
       private static Logger logger = LogManager.GetCurrentClassLogger();
       /*************************************** 
@@ -160,6 +160,11 @@ namespace DrareRa.Libraries.PowerPoint
 				if (fileName.StartsWith("~$"))
 					return false;
 			return true;
+		}
+
+		public void LoadPresentation(string filename)
+		{
+			LoadPresentation(filename, false);
 		}
 
 		public void LoadPresentation(string filename, bool reAttempting = false)
@@ -750,20 +755,6 @@ namespace DrareRa.Libraries.PowerPoint
 				{
 					return (Number * 397) ^ (Filename != null ? Filename.GetHashCode() : 1);
 				}
-			}
-		}
-
-		public class SlideEventArgs : EventArgs
-		{
-			public int SlideNumber { get; set; }
-			public int SlideStep { get; set; }
-			public String Path { get; set; }
-
-			public  SlideEventArgs(String path, int number, int step)
-			{
-				Path = path;
-				SlideNumber = number;
-				SlideStep = step;
 			}
 		}
 

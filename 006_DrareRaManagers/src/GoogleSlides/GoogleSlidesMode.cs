@@ -6,6 +6,8 @@ namespace DrareRa.Managers.GoogleSlides
     public enum GoogleSlidesMode
     {
         Basic,
-        Full
+        Full,
+        // The view model's name for Full.
+        Advanced = Full
     }
 }

@@ -130,8 +130,9 @@ namespace DrareRa.Managers.Images
 		/// <param name="fileName">File to check.</param>
 		/// <param name="allowShortcuts">Specifies whether file changes (such as shortcut to real file) are allowed.</param>
 		/// <param name="ignoreExists">Specifies whether <see cref="File.Exists"/> check will be ignored.</param>
+		/// <param name="strict">Specifies whether the whole extension must be in the list, rather than a part of it (".tif" is part of "*.tiff").</param>
 		/// <returns><c>true</c> if <paramref name="fileName"/> is an image; otherwise <c>false</c>.</returns>
-		public static bool IsImage(string fileName, bool allowShortcuts = true, bool ignoreExists = false)
+		public static bool IsImage(string fileName, bool allowShortcuts = true, bool ignoreExists = false, bool strict = false)
 		{
 			if (!fileName.IsValidPath())
 				return false;
@@ -145,6 +146,8 @@ namespace DrareRa.Managers.Images
 			string extension = Path.GetExtension(fileName).ToLower();
 			// Without this check, Contains would accept an empty extension.
 			if (extension == "")
+				return false;
+			if (strict && !ImageFilterExtentsions.Split(';').Contains("*" + extension))
 				return false;
 			// ignoreExists lets callers test a name that has no file behind it.
 			return ImageFilterExtentsions.Contains(extension) && (File.Exists(fileName) || ignoreExists);

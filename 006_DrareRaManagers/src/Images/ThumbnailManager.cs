@@ -10,7 +10,7 @@ using System.IO;
 
 namespace DrareRa.Managers.Images
 {
-	public class ThumbnailManager
+	public class ThumbnailManager : IThumbnailManager
 	{
 		/// <summary>
 		/// The logger

@@ -1,5 +1,6 @@
 using DrareRa.Core.Utilities;
 using DrareRa.Managers.Images;
+using DrareRa.Managers.Utilities;
 using NLog;
 using System.ComponentModel;
 using System.IO;
@@ -31,9 +32,9 @@ namespace DrareRa.Managers.Videos
         /// </summary>
         public override float Contrast
         {
-            get => DrareRa.Core.Utilities.MathsUtilities.InverseLerp(contrastDefault, contrastMax, contrast); set
+            get => DrareRa.Managers.Utilities.MathsUtilities.InverseLerp(contrastDefault, contrastMax, contrast); set
             {
-                contrast = DrareRa.Core.Utilities.MathsUtilities.Lerp(contrastDefault, contrastMax, value);
+                contrast = DrareRa.Managers.Utilities.MathsUtilities.Lerp(contrastDefault, contrastMax, value);
                 applyColourAdjustments();
                 this.RaisePropertyChanged(nameof(Contrast));
             }

@@ -1,5 +1,3 @@
-using DrareRa.Core.Data;
-using DrareRa.Core.Interfaces.Videos;
 using DrareRa.Managers.Images;
 using System.Collections.Concurrent;
 using System.Windows.Media;

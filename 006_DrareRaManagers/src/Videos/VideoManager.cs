@@ -1,11 +1,9 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Messaging;
-using DrareRa.Managers.Configuration;
 using DrareRa.Managers.Images;
 using Nito.AsyncEx;
 using NLog;
 using System;
-using System.Buffers;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -13,8 +11,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Runtime.Serialization.Json;
-using System.Text.Encodings.Web;
-using System.Text.Json;
 using System.Threading.Tasks;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -46,7 +42,14 @@ namespace DrareRa.Managers.Videos
             Thumbnail,
             Background,
             Preview,
-            Presentation
+            Presentation,
+            // Keys built by the display layers and the model.
+            PresentationLive,
+            Unspecified,
+            Preview_ActiveLayerBackground,
+            Preview_Wipe,
+            Live_Wipe,
+            Preservation_LivePreserved
         }
 
         public IVideoPlayerFactory VideoPlayerFactory { get; set; } = new VideoPlayerFactory();
@@ -200,9 +203,9 @@ namespace DrareRa.Managers.Videos
             player.Brightness = info.Brightness;
             player.Contrast = info.Contrast;
             player.Saturation = info.Saturation;
-            // Only presentation players get sound. MaxVolume 0 also clamps the current Volume to
-            // 0.
-            if (purpose == VideoPurpose.Presentation)
+            // Only presentation (live) players get sound. MaxVolume 0 also clamps the current Volume
+            // to 0.
+            if (purpose is VideoPurpose.Presentation or VideoPurpose.PresentationLive or VideoPurpose.Live_Wipe or VideoPurpose.Preservation_LivePreserved)
                 player.MaxVolume = info.Volume;
             else player.MaxVolume = 0;
 
@@ -218,6 +221,16 @@ namespace DrareRa.Managers.Videos
                 return new VideoMetadata();
 
             return RunningVideos[key].VideoMetadata;
+        }
+
+        /// <summary>
+        /// Creates the player for the file and purpose if none runs yet, then returns it.
+        /// </summary>
+        public IVideoPlayer? GetVideoPlayer(VideoDisplayArgs args, DrareRa.Managers.Videos.VideoPurpose purpose)
+        {
+            var key = (args.VideoLocation, (VideoPurpose)Enum.Parse(typeof(VideoPurpose), purpose.ToString()));
+            CreateAndAddVideoPlayer(args, key.Item2);
+            return GetVideoPlayer(key);
         }
 
         public IVideoPlayer? GetVideoPlayer((string, VideoPurpose) key)

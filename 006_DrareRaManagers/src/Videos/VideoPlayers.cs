@@ -9,5 +9,6 @@ namespace DrareRa.Managers.Videos
         EVR,
         VMR9,
         VLC,
+        NativeWPF,
     }
 }

@@ -9,6 +9,9 @@ namespace DrareRa.Managers.Videos
         Loaded,
         Playing,
         Stopped,
-        Paused
+        Paused,
+        // The view models' name for the state before loading.
+        NotLoaded = Opening,
+        Unloaded
     }
 }

@@ -326,8 +326,8 @@ namespace DrareRa.Managers.Videos
         }
 
         /// <summary>
-        /// None when the registry value is missing or too old. Basic when the version is met.
-        /// Optimized when D3DX9_41.dll also exists. Error on any exception, such as fewer than four
+        /// None when the registry value is missing or too old. DX90c when the version is met.
+        /// DX90cMar2009 when D3DX9_41.dll also exists. Error on any exception, such as fewer than four
         /// dot-separated parts. Example: "4.09.00.0904" parses to 9 and 904, which passes.
         /// </summary>
         public static DirectXInstallLevel RequiredDirectXExists()
@@ -342,7 +342,7 @@ namespace DrareRa.Managers.Videos
                 string[] versionParts = currentVersion.Split('.');
                 // 4.9.00.904 is the DX9.0c version currently used
                 if ((int.Parse(versionParts[1]) == 9 && int.Parse(versionParts[3]) >= 904) || int.Parse(versionParts[1]) > 9)
-                    return (System.IO.File.Exists(Environment.SystemDirectory + "/D3DX9_41.dll") ? DirectXInstallLevel.Optimized : DirectXInstallLevel.Basic);
+                    return (System.IO.File.Exists(Environment.SystemDirectory + "/D3DX9_41.dll") ? DirectXInstallLevel.DX90cMar2009 : DirectXInstallLevel.DX90c);
 
                 return DirectXInstallLevel.None;
             }

@@ -1,0 +1,53 @@
+// Stand-in for CefSharp.Wpf: the WPF browser control and its settings, with only the members DrareRa
+// calls. It renders nothing (a plain control) and reports every load as finished.
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Interop;
+
+namespace CefSharp.Wpf
+{
+    public class CefSettings : CefSettingsBase
+    {
+    }
+
+    public class ChromiumWebBrowser : Control, IWebBrowser
+    {
+        private readonly StubBrowser browser = new StubBrowser();
+        private EventHandler<LoadingStateChangedEventArgs> loadingStateChanged;
+
+        public ChromiumWebBrowser()
+        {
+        }
+
+        public ChromiumWebBrowser(HwndSource parentWindowHwndSource, string initialAddress, Size size)
+        {
+            Address = initialAddress;
+            Width = size.Width;
+            Height = size.Height;
+        }
+
+        public event DependencyPropertyChangedEventHandler IsBrowserInitializedChanged;
+        public event DependencyPropertyChangedEventHandler TitleChanged;
+        public event EventHandler<FrameLoadStartEventArgs> FrameLoadStart;
+        public event EventHandler<FrameLoadEndEventArgs> FrameLoadEnd;
+        public event EventHandler<LoadErrorEventArgs> LoadError;
+
+        public event EventHandler<LoadingStateChangedEventArgs> LoadingStateChanged
+        {
+            add
+            {
+                loadingStateChanged += value;
+                StubBrowser.RaiseLoaded(this, browser, value);
+            }
+            remove => loadingStateChanged -= value;
+        }
+
+        public string Address { get; set; }
+        public bool IsBrowserInitialized => false;
+        public ILifeSpanHandler LifeSpanHandler { get; set; }
+        public IDownloadHandler DownloadHandler { get; set; }
+
+        public void Load(string url) => Address = url;
+        public IBrowser GetBrowser() => browser;
+    }
+}
