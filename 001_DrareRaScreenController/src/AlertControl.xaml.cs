@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using DrareRa.Core.Utilities;
+using DrareRa.Managers.Utilities;
 using DrareRa.Managers.Images;
 using DrareRa.DataStructures.DisplaySettings;
 using DrareRa.DataStructures.Settings;
@@ -130,16 +130,16 @@ namespace DrareRa.ScreenController
             // ignored.
             switch (settings.Style.AlertType)
             {
-                case AlertTypes.BottomBar:
+                case AlertTypes.NewsTicker:
                     DisplayTickerAlert(settings);
                     break;
-                case AlertTypes.TopBar:
+                case AlertTypes.Banner:
                     diplayBannerAlert(settings);
                     break;
-                case AlertTypes.SidePanel:
+                case AlertTypes.Toaster:
                     DisplayToasterAlert(settings, true);
                     break;
-                case AlertTypes.Pop:
+                case AlertTypes.Flag:
                     DisplayFlagAlert(settings);
                     break;
             }
@@ -206,31 +206,31 @@ namespace DrareRa.ScreenController
 
             switch (settings.Style.AlertColour)
             {
-                case AlertColours.Yellow:
+                case AlertColours.MorningSunrise:
                     alertText.Foreground = new SolidColorBrush(Color.FromRgb(255, 255, 247));
                     can_BannerAlert.Background = new LinearGradientBrush(Color.FromArgb(220, 0xE2, 0xC7, 0x76), Color.FromArgb(220, 0xFF, 0x98, 0x00), 90);
                     bdr_BannerAlertBorder.BorderBrush = new SolidColorBrush(Color.FromArgb(220, 0xFF, 0xE8, 0x3A));
                     bdr_BannerAlertBorder.BorderThickness = new Thickness(0, 3 * sizeRatio, 0, 3 * sizeRatio);
                     break;
-                case AlertColours.Highlighted:
+                case AlertColours.BlackTie:
                     alertText.Foreground = System.Windows.Media.Brushes.Black;
                     can_BannerAlert.Background = new SolidColorBrush(Color.FromArgb(220, 0xFF, 0xFF, 0xFF));
                     bdr_BannerAlertBorder.BorderBrush = System.Windows.Media.Brushes.Black;
                     bdr_BannerAlertBorder.BorderThickness = new Thickness(0, 6 * sizeRatio, 0, 6 * sizeRatio);
                     break;
-                case AlertColours.Blue:
+                case AlertColours.BlueBulletin:
                     alertText.Foreground = new SolidColorBrush(Color.FromRgb(243, 247, 254));
                     can_BannerAlert.Background = new SolidColorBrush(Color.FromArgb(220, 0x64, 0x95, 0xED));
                     bdr_BannerAlertBorder.BorderBrush = new SolidColorBrush(Color.FromRgb(0x29, 0x56, 0xB2));
                     bdr_BannerAlertBorder.BorderThickness = new Thickness(0, 3 * sizeRatio, 0, 3 * sizeRatio);
                     break;
-                case AlertColours.Red:
+                case AlertColours.RedLetter:
                     alertText.Foreground = System.Windows.Media.Brushes.Firebrick;
                     can_BannerAlert.Background = new SolidColorBrush(Color.FromArgb(220, 0xF4, 0xA6, 0xA6));
                     bdr_BannerAlertBorder.BorderBrush = System.Windows.Media.Brushes.Firebrick;
                     bdr_BannerAlertBorder.BorderThickness = new Thickness(0, 3 * sizeRatio, 0, 3 * sizeRatio);
                     break;
-                case AlertColours.Hidden:
+                case AlertColours.Transparent:
                     alertText.Foreground = System.Windows.Media.Brushes.White;
                     can_BannerAlert.Background = System.Windows.Media.Brushes.Transparent;
                     bdr_BannerAlertBorder.BorderBrush = System.Windows.Media.Brushes.Transparent;
@@ -386,31 +386,31 @@ namespace DrareRa.ScreenController
 
             switch (settings.Style.AlertColour)
             {
-                case AlertColours.Yellow:
+                case AlertColours.MorningSunrise:
                     alertText.Foreground = new SolidColorBrush(Color.FromRgb(255, 255, 247));
                     can_TickerAlert.Background = new LinearGradientBrush(Color.FromArgb(220, 0xE2, 0xC7, 0x76), Color.FromArgb(220, 0xFF, 0x98, 0x00), 90);
                     bdr_TickerAlertBorder.BorderBrush = new SolidColorBrush(Color.FromArgb(220, 0xFF, 0xE8, 0x3A));
                     bdr_TickerAlertBorder.BorderThickness = new Thickness(0, 3 * sizeRatio, 0, 3 * sizeRatio);
                     break;
-                case AlertColours.Highlighted:
+                case AlertColours.BlackTie:
                     alertText.Foreground = System.Windows.Media.Brushes.Black;
                     can_TickerAlert.Background = new SolidColorBrush(Color.FromArgb(220, 0xFF, 0xFF, 0xFF));
                     bdr_TickerAlertBorder.BorderBrush = System.Windows.Media.Brushes.Black;
                     bdr_TickerAlertBorder.BorderThickness = new Thickness(0, 6 * sizeRatio, 0, 6 * sizeRatio);
                     break;
-                case AlertColours.Blue:
+                case AlertColours.BlueBulletin:
                     alertText.Foreground = new SolidColorBrush(Color.FromRgb(243, 247, 254));
                     can_TickerAlert.Background = new SolidColorBrush(Color.FromArgb(220, 0x64, 0x95, 0xED));
                     bdr_TickerAlertBorder.BorderBrush = new SolidColorBrush(Color.FromRgb(0x29, 0x56, 0xB2));
                     bdr_TickerAlertBorder.BorderThickness = new Thickness(0, 3 * sizeRatio, 0, 3 * sizeRatio);
                     break;
-                case AlertColours.Red:
+                case AlertColours.RedLetter:
                     alertText.Foreground = System.Windows.Media.Brushes.Firebrick;
                     can_TickerAlert.Background = new SolidColorBrush(Color.FromArgb(220, 0xF4, 0xA6, 0xA6));
                     bdr_TickerAlertBorder.BorderBrush = System.Windows.Media.Brushes.Firebrick;
                     bdr_TickerAlertBorder.BorderThickness = new Thickness(0, 3 * sizeRatio, 0, 3 * sizeRatio);
                     break;
-                case AlertColours.Hidden:
+                case AlertColours.Transparent:
                     alertText.Foreground = System.Windows.Media.Brushes.White;
                     can_TickerAlert.Background = System.Windows.Media.Brushes.Transparent;
                     bdr_TickerAlertBorder.BorderBrush = System.Windows.Media.Brushes.Transparent;
@@ -560,31 +560,31 @@ namespace DrareRa.ScreenController
 
             switch (settings.Style.AlertColour)
             {
-                case AlertColours.Yellow:
+                case AlertColours.MorningSunrise:
                     alertText.Foreground = new SolidColorBrush(Color.FromRgb(255, 255, 247));
                     grd_FlagAlert.Background = new LinearGradientBrush(Color.FromArgb(220, 0xE2, 0xC7, 0x76), Color.FromArgb(220, 0xFF, 0x98, 0x00), 90);
                     grd_FlagAlertBorder.BorderBrush = new SolidColorBrush(Color.FromArgb(220, 0xFF, 0xE8, 0x3A));
                     grd_FlagAlertBorder.BorderThickness = new Thickness(2 * sizeRatio, 2 * sizeRatio, 0 * sizeRatio, 2 * sizeRatio);
                     break;
-                case AlertColours.Highlighted:
+                case AlertColours.BlackTie:
                     alertText.Foreground = System.Windows.Media.Brushes.Black;
                     grd_FlagAlert.Background = new SolidColorBrush(Color.FromArgb(220, 0xFF, 0xFF, 0xFF));
                     grd_FlagAlertBorder.BorderBrush = System.Windows.Media.Brushes.Black;
                     grd_FlagAlertBorder.BorderThickness = new Thickness(4 * sizeRatio, 4 * sizeRatio, 0 * sizeRatio, 4 * sizeRatio);
                     break;
-                case AlertColours.Blue:
+                case AlertColours.BlueBulletin:
                     alertText.Foreground = new SolidColorBrush(Color.FromRgb(243, 247, 254));
                     grd_FlagAlert.Background = new SolidColorBrush(Color.FromArgb(220, 0x64, 0x95, 0xED));
                     grd_FlagAlertBorder.BorderBrush = new SolidColorBrush(Color.FromRgb(0x29, 0x56, 0xB2));
                     grd_FlagAlertBorder.BorderThickness = new Thickness(2 * sizeRatio, 2 * sizeRatio, 0 * sizeRatio, 2 * sizeRatio);
                     break;
-                case AlertColours.Red:
+                case AlertColours.RedLetter:
                     alertText.Foreground = System.Windows.Media.Brushes.Firebrick;
                     grd_FlagAlert.Background = new SolidColorBrush(Color.FromArgb(220, 0xF4, 0xA6, 0xA6));
                     grd_FlagAlertBorder.BorderBrush = System.Windows.Media.Brushes.Firebrick;
                     grd_FlagAlertBorder.BorderThickness = new Thickness(2 * sizeRatio, 2 * sizeRatio, 0 * sizeRatio, 2 * sizeRatio);
                     break;
-                case AlertColours.Hidden:
+                case AlertColours.Transparent:
                     alertText.Foreground = System.Windows.Media.Brushes.White;
                     grd_FlagAlert.Background = System.Windows.Media.Brushes.Transparent;
                     grd_FlagAlertBorder.BorderBrush = System.Windows.Media.Brushes.Transparent;
@@ -693,31 +693,31 @@ namespace DrareRa.ScreenController
 
             switch (settings.Style.AlertColour)
             {
-                case AlertColours.Yellow:
+                case AlertColours.MorningSunrise:
                     alertText.Foreground = new SolidColorBrush(Color.FromRgb(255, 255, 247));
                     bdr_ToasterAlertBorder.Background = new LinearGradientBrush(Color.FromArgb(220, 0xE2, 0xC7, 0x76), Color.FromArgb(220, 0xFF, 0x98, 0x00), 90);
                     bdr_ToasterAlertBorder.BorderBrush = new SolidColorBrush(Color.FromArgb(220, 0xFF, 0xE8, 0x3A));
                     bdr_ToasterAlertBorder.BorderThickness = new Thickness(2 * sizeRatio, 2 * sizeRatio, 2 * sizeRatio, 0 * sizeRatio);
                     break;
-                case AlertColours.Highlighted:
+                case AlertColours.BlackTie:
                     alertText.Foreground = System.Windows.Media.Brushes.Black;
                     bdr_ToasterAlertBorder.Background = new SolidColorBrush(Color.FromArgb(220, 0xFF, 0xFF, 0xFF));
                     bdr_ToasterAlertBorder.BorderBrush = System.Windows.Media.Brushes.Black;
                     bdr_ToasterAlertBorder.BorderThickness = new Thickness(4 * sizeRatio, 4 * sizeRatio, 4 * sizeRatio, 0 * sizeRatio);
                     break;
-                case AlertColours.Blue:
+                case AlertColours.BlueBulletin:
                     alertText.Foreground = new SolidColorBrush(Color.FromRgb(243, 247, 254));
                     bdr_ToasterAlertBorder.Background = new SolidColorBrush(Color.FromArgb(220, 0x64, 0x95, 0xED));
                     bdr_ToasterAlertBorder.BorderBrush = new SolidColorBrush(Color.FromRgb(0x29, 0x56, 0xB2));
                     bdr_ToasterAlertBorder.BorderThickness = new Thickness(2 * sizeRatio, 2 * sizeRatio, 2 * sizeRatio, 0 * sizeRatio);
                     break;
-                case AlertColours.Red:
+                case AlertColours.RedLetter:
                     alertText.Foreground = System.Windows.Media.Brushes.Firebrick;
                     bdr_ToasterAlertBorder.Background = new SolidColorBrush(Color.FromArgb(220, 0xF4, 0xA6, 0xA6));
                     bdr_ToasterAlertBorder.BorderBrush = System.Windows.Media.Brushes.Firebrick;
                     bdr_ToasterAlertBorder.BorderThickness = new Thickness(2 * sizeRatio, 2 * sizeRatio, 2 * sizeRatio, 2 * sizeRatio);
                     break;
-                case AlertColours.Hidden:
+                case AlertColours.Transparent:
                     alertText.Foreground = System.Windows.Media.Brushes.White;
                     bdr_ToasterAlertBorder.Background = System.Windows.Media.Brushes.Transparent;
                     bdr_ToasterAlertBorder.BorderBrush = System.Windows.Media.Brushes.Transparent;
@@ -905,12 +905,12 @@ namespace DrareRa.ScreenController
 
             switch (settings.ContentType)
             {
-                case AlertContentType.Plain:
-                case AlertContentType.USMCAElectionResults:
-                case AlertContentType.Typhoon:
+                case AlertContentType.Normal:
+                case AlertContentType.Quick:
+                case AlertContentType.SMS:
                     lstReturn.Add(new Run(settings.Text));
                     break;
-                case AlertContentType.Twitter:
+                case AlertContentType.Tweet:
                     Image imgTwitter = new Image();
                     // The logo is 85 % of the font size so it sits within the line height.
                     imgTwitter.Height = convertStyleSizeToActualSize(settings.Style.Size) * 0.85;
@@ -918,12 +918,12 @@ namespace DrareRa.ScreenController
                     // logo's height remains before the author.
                     switch (settings.Style.AlertColour)
                     {
-                        case AlertColours.Blue:
-                        case AlertColours.Highlighted:
+                        case AlertColours.BlueBulletin:
+                        case AlertColours.BlackTie:
                             imgTwitter.Source = ImageHelper.ConvertBitmapToBitmapSource(Properties.Resources.TwitterLogoWhite);
                             break;
-                        case AlertColours.Yellow:
-                        case AlertColours.Red:
+                        case AlertColours.MorningSunrise:
+                        case AlertColours.RedLetter:
                             imgTwitter.Source = ImageHelper.ConvertBitmapToBitmapSource(Properties.Resources.TwitterLogoBlue);
                             break;
                     }

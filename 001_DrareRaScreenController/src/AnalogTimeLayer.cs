@@ -127,7 +127,7 @@ namespace DrareRa.ScreenController
 
             // In count mode nothing runs until StartTimer, so the count begins when started rather
             // than when built.
-            if (settings.TimeType == TimeType.Time)
+            if (settings.TimeType == TimeType.Clock)
             {
                 StartTimer();
             }
@@ -150,10 +150,10 @@ namespace DrareRa.ScreenController
 
             switch (timeSettings.TimeType)
             {
-                case TimeType.Time:
+                case TimeType.Clock:
                     now = this.Now;
                     break;
-                case TimeType.Count:
+                case TimeType.Timer:
 
                     if (up)
                     {
@@ -247,7 +247,7 @@ namespace DrareRa.ScreenController
 
             LoadTime = DateTime.Now;
 
-            if (settings.TimeType == TimeType.Count)
+            if (settings.TimeType == TimeType.Timer)
             {
                 // Seconds are truncated. This 0.9 s shift makes the first tick, about a second
                 // later, read one step from the start (1.9 s elapsed counting up, StartTime minus

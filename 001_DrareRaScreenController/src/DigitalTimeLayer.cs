@@ -43,7 +43,7 @@ namespace DrareRa.ScreenController
                 }
             }
 
-            if (settings.TimeType == TimeType.Time)
+            if (settings.TimeType == TimeType.Clock)
             {
                 StartTimer();
             }
@@ -66,12 +66,12 @@ namespace DrareRa.ScreenController
 
             switch (settings.TimeType)
             {
-                case TimeType.Time:
+                case TimeType.Clock:
 
                     textBlock.Text = Now.ToString(settings.Format);
 
                     break;
-                case TimeType.Count:
+                case TimeType.Timer:
                     
                     TimeSpan time;
 
@@ -136,7 +136,7 @@ namespace DrareRa.ScreenController
 
             LoadTime = DateTime.Now;
 
-            if (settings.TimeType == TimeType.Count)
+            if (settings.TimeType == TimeType.Timer)
             {
                 // Seconds are truncated. This 0.9 s shift makes the first tick read one step from
                 // the start and leaves slack for a late tick.

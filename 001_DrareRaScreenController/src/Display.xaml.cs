@@ -3,7 +3,7 @@ using DrareRa.Core;
 using DrareRa.DataStructures;
 using DrareRa.DataStructures.DisplaySettings;
 using DrareRa.DataStructures.Settings;
-using DrareRa.Libraries.Logging;
+using DrareRa.Managers.Utilities;
 using DrareRa.Libraries.PowerPoint;
 using DrareRa.Managers.Images;
 using DrareRa.Managers.Videos;
@@ -44,13 +44,13 @@ namespace DrareRa.ScreenController
         private DigitalTimeLayer clockOverlay;
         public static readonly DependencyProperty
             TypeProperty = DependencyProperty.Register("Type", typeof (DisplaySettings.DisplayTypes),
-                                                       typeof (Display), new PropertyMetadata(DisplaySettings.DisplayTypes.Background));
+                                                       typeof (Display), new PropertyMetadata(DisplaySettings.DisplayTypes.Live));
 
         public static readonly DependencyProperty
             StateOverlayProperty = DependencyProperty.Register("StateVisual", typeof (DisplaySettings.DisplayStateVisual),
                                                                typeof (Display),
                                                                new PropertyMetadata(
-                                                                   DisplaySettings.DisplayStateVisual.Background));
+                                                                   DisplaySettings.DisplayStateVisual.Normal));
 
         public static readonly DependencyProperty
             IsStageDisplayProperty = DependencyProperty.Register("IsStageDisplay", typeof(bool),
@@ -171,7 +171,7 @@ namespace DrareRa.ScreenController
             ApplySettings(new ApplySettingsMessage(Type, new DisplaySettings.DisplaySettings(), TransitionDescription.NoTransition, 0));            
 
             marginsTemp = new MarginsPercentage(0);
-            SetDisplayState(new SetDisplayStateMessage(DisplaySettings.DisplayState.Show, 0));
+            SetDisplayState(new SetDisplayStateMessage(DisplaySettings.DisplayState.Content, 0));
             
         }
         public virtual void Initialise()
@@ -323,6 +323,9 @@ namespace DrareRa.ScreenController
                 case LayerType.Text:
                     layer = new TextLayer((TextLayerSettings)layerSettings);
                     break;
+                case LayerType.RichText:
+                    layer = new RichTextLayer((RichTextLayerSettings)layerSettings);
+                    break;
                 case LayerType.BibleText:
                     layer = new BibleTextLayer((BibleTextLayerSettings)layerSettings);
                     break;
@@ -341,7 +344,7 @@ namespace DrareRa.ScreenController
                     VideoLayerSettings videoSettings = (VideoLayerSettings)layerSettings;
 
                     //load full video that can buffer
-                    if (Type == DisplayTypes.Presentation || (Type == DisplayTypes.Background && VideoPreviewLevel.HasFlag(Type)))
+                    if (Type == DisplayTypes.Presentation || (Type == DisplayTypes.Live && VideoPreviewLevel.HasFlag(Type)))
                     {
                         layer = new VideoLayer(videoSettings, Type, VideoManager);
                     }
@@ -388,9 +391,9 @@ namespace DrareRa.ScreenController
                 case LayerType.Gradient:
                     layer = new GradientLayer((GradientLayerSettings)layerSettings);
                     break;
-                case LayerType.PowerPoint:
+                case LayerType.Slide:
                     PowerPointLayerSettings ppSettings = (PowerPointLayerSettings)layerSettings;
-                    PresentationWindow window = GetWindow(this) as PresentationWindow;
+                    PresentationWindow window = Window.GetWindow(this) as PresentationWindow;
 
                     //In presentation mode powerpoint layers are rendered to parent windows so that PowerPoint performance is not impacted by rendering and vice-versa. Other Display types will simply render a static image of the current PowerPoint slide.
                     if (Type == DisplayTypes.Presentation && window != null)
@@ -424,10 +427,10 @@ namespace DrareRa.ScreenController
                     WebpageLayerSettings webSettings = (WebpageLayerSettings)layerSettings;
                     layer = new VisualBrushLayer(webSettings, webSettings.BrowserBrush);
                     break;
-                case LayerType.GoogleSlides:
+                case LayerType.GoogleSlide:
                     GoogleSlideLayerSettings googleSlidesSettings = (GoogleSlideLayerSettings)layerSettings;
-                    // Footer displays use the slide's preview image only.
-                    if (Type == DisplayTypes.Footer)
+                    // Preview displays use the slide's preview image only.
+                    if (Type == DisplayTypes.Preview)
                     {
                         layer = new ImageLayer(new ImageLayerSettings(), googleSlidesSettings.SubSlide.PreviewImage);
                     }
@@ -523,12 +526,12 @@ namespace DrareRa.ScreenController
         {
             switch (transitionType)
             {
-                case TransitionType.Cut:
-                case TransitionType.FadeThru:            
-                case TransitionType.SplitHorizontalFoldInwards:
-                case TransitionType.SplitHorizontalFoldOutwards:
-                case TransitionType.SplitVerticalFoldInwards:
-                case TransitionType.SplitVerticalFoldOutwards:
+                case TransitionType.None:
+                case TransitionType.Fade:            
+                case TransitionType.SplitHorizIn:
+                case TransitionType.SplitHorizOut:
+                case TransitionType.SplitVertIn:
+                case TransitionType.SplitVertOut:
                 case TransitionType.WipeDown:
                 case TransitionType.WipeDownLeft:
                 case TransitionType.WipeDownRight:
@@ -538,14 +541,14 @@ namespace DrareRa.ScreenController
                 case TransitionType.WipeUpLeft:
                 case TransitionType.WipeUpRight:
                     return false;
-                case TransitionType.FlyFromBottom:
-                case TransitionType.FlyFromBottomLeft:
-                case TransitionType.FlyFromBottomRight:
-                case TransitionType.FlyFromLeft:
-                case TransitionType.FlyFromRight:
-                case TransitionType.FlyFromTop:
-                case TransitionType.FlyFromTopLeft:
-                case TransitionType.FlyFromTopRight:
+                case TransitionType.FlyDown:
+                case TransitionType.FlyDownLeft:
+                case TransitionType.FlyDownRight:
+                case TransitionType.FlyLeft:
+                case TransitionType.FlyRight:
+                case TransitionType.FlyUp:
+                case TransitionType.FlyUpLeft:
+                case TransitionType.FlyUpRight:
                 default:
                     return true;
             }
@@ -577,7 +580,7 @@ namespace DrareRa.ScreenController
             List<PowerPointLayerSettings> powerPointLayerSettings = new List<PowerPointLayerSettings>();
             if (layerSettings != null)
             {
-                powerPointLayerSettings = layerSettings.FindAll(layer => layer.Type == LayerType.PowerPoint).Cast<PowerPointLayerSettings>().ToList();
+                powerPointLayerSettings = layerSettings.FindAll(layer => layer.Type == LayerType.Slide).Cast<PowerPointLayerSettings>().ToList();
             }
             return powerPointLayerSettings;
         }
@@ -597,9 +600,9 @@ namespace DrareRa.ScreenController
             // A null transition is treated as no transition.
             if (transitionSettings == null) transitionSettings = TransitionDescription.NoTransition;
 
-            // When all four parts are Cut, the duration is forced to 0 so no delay is computed
+            // When all four parts are None (a cut), the duration is forced to 0 so no delay is computed
             // from it.
-            if (transitionSettings.TransitionInBack == TransitionType.Cut && transitionSettings.TransitionInFore == TransitionType.Cut && transitionSettings.TransitionOutBack == TransitionType.Cut && transitionSettings.TransitionOutFore == TransitionType.Cut)
+            if (transitionSettings.TransitionInBack == TransitionType.None && transitionSettings.TransitionInFore == TransitionType.None && transitionSettings.TransitionOutBack == TransitionType.None && transitionSettings.TransitionOutFore == TransitionType.None)
             {
                 duration = 0;
             }
@@ -675,18 +678,18 @@ namespace DrareRa.ScreenController
                 allTransitions.Add(t2);
             }
 
-            // The new layers are set to the current Black, Logo, Clear or Show state at once.
+            // The new layers are set to the current Black, Logo, Background or Content state at once.
             // Without this, a change made while blacked out would show new content.
-            if (StateVisual == DisplaySettings.DisplayStateVisual.Background)
+            if (StateVisual == DisplaySettings.DisplayStateVisual.Normal)
             {
-                if (currentState == DisplaySettings.DisplayState.Show)
+                if (currentState == DisplaySettings.DisplayState.Content)
                 {
                     newBackgroundLayers?.FadeIn(0, 0);
                     newBackgroundLayers?.FadeInOther(0, 0);
                     newForegroundLayers?.FadeIn(0, 0);
                     newForegroundLayers?.FadeInOther(0, 0);
                 }
-                else if (currentState == DisplaySettings.DisplayState.Clear)
+                else if (currentState == DisplaySettings.DisplayState.Background)
                 {
                     newBackgroundLayers?.FadeIn(0, 0);
                     newBackgroundLayers?.FadeOutOther(0, 0);
@@ -729,24 +732,24 @@ namespace DrareRa.ScreenController
 
             switch (type)
             {
-                case TransitionType.Cut:
-                    // For Cut, old content stays fully visible and then disappears instantly at
+                case TransitionType.None:
+                    // For None (a cut), old content stays fully visible and then disappears instantly at
                     // duration + delay. Example: 1s with 0.5s delay gives a jump at 1.5s.
                     layers.SetupFadeOutContent(0, duration + delay);
                     break;
-                case TransitionType.FadeThru:
+                case TransitionType.Fade:
                     layers.SetupFadeOutContent(duration, delay);
                     break;
-                case TransitionType.FlyFromBottom:
+                case TransitionType.FlyDown:
                     layers.SetupFlyContent(ListLayers.FlyLocation.Center, ListLayers.FlyLocation.Bottom, duration, delay);
                     break;
-                case TransitionType.FlyFromLeft:
+                case TransitionType.FlyLeft:
                     layers.SetupFlyContent(ListLayers.FlyLocation.Center, ListLayers.FlyLocation.Left, duration, delay);
                     break;
-                case TransitionType.FlyFromRight:
+                case TransitionType.FlyRight:
                     layers.SetupFlyContent(ListLayers.FlyLocation.Center, ListLayers.FlyLocation.Right, duration, delay);
                     break;
-                case TransitionType.FlyFromTop:
+                case TransitionType.FlyUp:
                     layers.SetupFlyContent(ListLayers.FlyLocation.Center, ListLayers.FlyLocation.Top, duration, delay);
                     break;
                 case TransitionType.ZoomIn:
@@ -757,28 +760,28 @@ namespace DrareRa.ScreenController
                     layers.SetupFadeOutContent(duration, delay);
                     layers.SetupZoomContent(1, 0, duration, delay);
                     break;
-                case TransitionType.FlipToLeft:
+                case TransitionType.FlipLeft:
                     layers.SetupFlipContent(false, ListLayers.FlipDirection.Left, duration, delay);
                     break;
-                case TransitionType.FlipToRight:
+                case TransitionType.FlipRight:
                     layers.SetupFlipContent(false, ListLayers.FlipDirection.Right, duration, delay);
                     break;
-                case TransitionType.FlipToUp:
+                case TransitionType.FlipUp:
                     layers.SetupFlipContent(false, ListLayers.FlipDirection.Up, duration, delay);
                     break;
-                case TransitionType.FlipToDown:
+                case TransitionType.FlipDown:
                     layers.SetupFlipContent(false, ListLayers.FlipDirection.Down, duration, delay);
                     break;
-                case TransitionType.FlyFromBottomLeft:
+                case TransitionType.FlyDownLeft:
                     layers.SetupFlyContent(ListLayers.FlyLocation.Center, ListLayers.FlyLocation.BottomLeft, duration, delay);
                     break;
-                case TransitionType.FlyFromBottomRight:
+                case TransitionType.FlyDownRight:
                     layers.SetupFlyContent(ListLayers.FlyLocation.Center, ListLayers.FlyLocation.BottomRight, duration, delay);
                     break;
-                case TransitionType.FlyFromTopLeft:
+                case TransitionType.FlyUpLeft:
                     layers.SetupFlyContent(ListLayers.FlyLocation.Center, ListLayers.FlyLocation.TopLeft, duration, delay);
                     break;
-                case TransitionType.FlyFromTopRight:
+                case TransitionType.FlyUpRight:
                     layers.SetupFlyContent(ListLayers.FlyLocation.Center, ListLayers.FlyLocation.TopRight, duration, delay);
                     break;
                 case TransitionType.WipeDown:
@@ -805,24 +808,24 @@ namespace DrareRa.ScreenController
                 case TransitionType.WipeUpRight:
                     layers.SetupWipeContent(ListLayers.WipeDirection.UpRight, false, duration, delay);
                     break;
-                case TransitionType.SplitHorizontalFoldInwards:
+                case TransitionType.SplitHorizIn:
                     layers.SetupWipeContent(ListLayers.WipeDirection.SplitHorizIn, false, duration, delay);
                     break;
-                case TransitionType.SplitHorizontalFoldOutwards:
+                case TransitionType.SplitHorizOut:
                     layers.SetupWipeContent(ListLayers.WipeDirection.SplitHorizOut, false, duration, delay);
                     break;
-                case TransitionType.SplitVerticalFoldInwards:
+                case TransitionType.SplitVertIn:
                     layers.SetupWipeContent(ListLayers.WipeDirection.SplitVertIn, false, duration, delay);
                     break;
-                case TransitionType.SplitVerticalFoldOutwards:
+                case TransitionType.SplitVertOut:
                     layers.SetupWipeContent(ListLayers.WipeDirection.SplitVertOut, false, duration, delay);
                     break;
             }            
             
             List<Task> allForegroundLayerTransitions = new List<Task>();
 
-            //Background displays also fade each foreground layer on its own
-            if (Type == DisplayTypes.Background && layers.Level == LayerLevel.Foreground)
+            //Live displays also fade each foreground layer on its own
+            if (Type == DisplayTypes.Live && layers.Level == LayerLevel.Foreground)
             {
                 foreach (Layer ff in layers.Layers)
                 {
@@ -843,29 +846,29 @@ namespace DrareRa.ScreenController
 
             switch (type)
             {
-                case TransitionType.Cut:
-                    // For Cut, new content appears instantly once the delay has passed.
+                case TransitionType.None:
+                    // For None (a cut), new content appears instantly once the delay has passed.
                     layers.SetupFadeInContent(0, delay);
                     break;
-                case TransitionType.FadeThru:
+                case TransitionType.Fade:
                     layers.SetupFadeInContent(duration, delay);
                     break;
-                case TransitionType.FlyFromBottom:
+                case TransitionType.FlyDown:
                     layers.SetupFlyContent(ListLayers.FlyLocation.Top, ListLayers.FlyLocation.Center, duration, delay);
                     // Fly, flip and wipe reveal content by motion or clipping rather than by
                     // fading, so content opacity is set straight to 1. Fade and zoom leave it at 0
                     // and fade it up.
                     layers.ContentOpacity = 1;
                     break;
-                case TransitionType.FlyFromLeft:
+                case TransitionType.FlyLeft:
                     layers.SetupFlyContent(ListLayers.FlyLocation.Right, ListLayers.FlyLocation.Center, duration, delay);
                     layers.ContentOpacity = 1;
                     break;
-                case TransitionType.FlyFromRight:
+                case TransitionType.FlyRight:
                     layers.SetupFlyContent(ListLayers.FlyLocation.Left, ListLayers.FlyLocation.Center, duration, delay);
                     layers.ContentOpacity = 1;
                     break;
-                case TransitionType.FlyFromTop:
+                case TransitionType.FlyUp:
                     layers.SetupFlyContent(ListLayers.FlyLocation.Bottom, ListLayers.FlyLocation.Center, duration, delay);
                     layers.ContentOpacity = 1;
                     break;
@@ -877,35 +880,35 @@ namespace DrareRa.ScreenController
                     layers.SetupFadeInContent(duration, delay);
                     layers.SetupZoomContent(2, 1, duration, delay);
                     break;                
-                case TransitionType.FlipToLeft:
+                case TransitionType.FlipLeft:
                     layers.SetupFlipContent(true, ListLayers.FlipDirection.Left, duration, delay); 
                     layers.ContentOpacity = 1;
                     break;
-                case TransitionType.FlipToRight:
+                case TransitionType.FlipRight:
                     layers.SetupFlipContent(true, ListLayers.FlipDirection.Right, duration, delay); 
                     layers.ContentOpacity = 1;
                     break;
-                case TransitionType.FlipToUp:
+                case TransitionType.FlipUp:
                     layers.SetupFlipContent(true, ListLayers.FlipDirection.Up, duration, delay); 
                     layers.ContentOpacity = 1;
                     break;
-                case TransitionType.FlipToDown:
+                case TransitionType.FlipDown:
                     layers.SetupFlipContent(true, ListLayers.FlipDirection.Down, duration, delay); 
                     layers.ContentOpacity = 1;
                     break;
-                case TransitionType.FlyFromBottomLeft:
+                case TransitionType.FlyDownLeft:
                     layers.SetupFlyContent(ListLayers.FlyLocation.TopRight, ListLayers.FlyLocation.Center, duration, delay); 
                     layers.ContentOpacity = 1;
                     break;
-                case TransitionType.FlyFromBottomRight:
+                case TransitionType.FlyDownRight:
                     layers.SetupFlyContent(ListLayers.FlyLocation.TopLeft, ListLayers.FlyLocation.Center, duration, delay); 
                     layers.ContentOpacity = 1;
                     break;
-                case TransitionType.FlyFromTopLeft:
+                case TransitionType.FlyUpLeft:
                     layers.SetupFlyContent(ListLayers.FlyLocation.BottomRight, ListLayers.FlyLocation.Center, duration, delay); 
                     layers.ContentOpacity = 1;
                     break;
-                case TransitionType.FlyFromTopRight:
+                case TransitionType.FlyUpRight:
                     layers.SetupFlyContent(ListLayers.FlyLocation.BottomLeft, ListLayers.FlyLocation.Center, duration, delay); 
                     layers.ContentOpacity = 1;
                     break;
@@ -941,19 +944,19 @@ namespace DrareRa.ScreenController
                     layers.SetupWipeContent(ListLayers.WipeDirection.UpRight, true, duration, delay);
                     layers.ContentOpacity = 1;
                     break;
-                case TransitionType.SplitHorizontalFoldInwards:
+                case TransitionType.SplitHorizIn:
                     layers.SetupWipeContent(ListLayers.WipeDirection.SplitHorizIn, true, duration, delay);
                     layers.ContentOpacity = 1;
                     break;
-                case TransitionType.SplitHorizontalFoldOutwards:
+                case TransitionType.SplitHorizOut:
                     layers.SetupWipeContent(ListLayers.WipeDirection.SplitHorizOut, true, duration, delay);
                     layers.ContentOpacity = 1;
                     break;
-                case TransitionType.SplitVerticalFoldInwards:
+                case TransitionType.SplitVertIn:
                     layers.SetupWipeContent(ListLayers.WipeDirection.SplitVertIn, true, duration, delay);
                     layers.ContentOpacity = 1;
                     break;
-                case TransitionType.SplitVerticalFoldOutwards:
+                case TransitionType.SplitVertOut:
                     layers.SetupWipeContent(ListLayers.WipeDirection.SplitVertOut, true, duration, delay);
                     layers.ContentOpacity = 1;
                     break;
@@ -961,12 +964,12 @@ namespace DrareRa.ScreenController
 
             List<Task> fadeLayerInTasks = new List<Task>();
 
-            // On background displays, every incoming layer also fades in on its own with the same
+            // On live displays, every incoming layer also fades in on its own with the same
             // timing.
             foreach (Layer layer in layers.Layers)
             {
-                //Background displays also fade each layer in on its own
-                if (Type == DisplayTypes.Background)
+                //Live displays also fade each layer in on its own
+                if (Type == DisplayTypes.Live)
                 {
                     Task fadeIn = layer.FadeInAsync(duration, delay);
                     fadeLayerInTasks.Add(fadeIn);
@@ -992,7 +995,7 @@ namespace DrareRa.ScreenController
             currentState = msg.State;
             double seconds = msg.Seconds;
 
-            if (StateVisual == DisplaySettings.DisplayStateVisual.Background)
+            if (StateVisual == DisplaySettings.DisplayStateVisual.Normal)
             {
                 switch (currentState)
                 {
@@ -1011,19 +1014,19 @@ namespace DrareRa.ScreenController
                         FadeOutLevel(seconds, DisplaySettings.LayerLevel.Foreground);
                         fadeInLogo(seconds);
                         break;
-                    case DisplaySettings.DisplayState.Clear:
+                    case DisplaySettings.DisplayState.Background:
                         FadeInLevel(seconds, DisplaySettings.LayerLevel.Background);
                         FadeOutLevel(seconds, DisplaySettings.LayerLevel.Foreground);
                         fadeOutLogo(seconds);
                         break;
-                    case DisplaySettings.DisplayState.Show:
+                    case DisplaySettings.DisplayState.Content:
                         FadeInLevel(seconds, DisplaySettings.LayerLevel.Background);
                         FadeInLevel(seconds, DisplaySettings.LayerLevel.Foreground);
                         fadeOutLogo(seconds);
                         break;
                 }
             }
-            // The state overlay is redrawn for every state, including Show, which clears it.
+            // The state overlay is redrawn for every state, including Content, which clears it.
             drawOverlay();
 
         }
@@ -1172,18 +1175,18 @@ namespace DrareRa.ScreenController
         {
             OverlayCanvas.Children.Clear();
 
-            if (StateVisual == DisplaySettings.DisplayStateVisual.Visual)
+            if (StateVisual == DisplaySettings.DisplayStateVisual.Overlay)
             {
                 // The frame is inset by MARGIN_SIZE on each side and clamped at 0. Example: a
                 // width of 1920 gives 1900, and a width under 20 gives 0.
                 var rect = new System.Windows.Shapes.Rectangle
                 {
                     StrokeThickness = DRAW_WIDTH,
-                    Width = Core.Utilities.MathsUtilities.Clamp(
+                    Width = MathsUtilities.Clamp(
                                     Math.Round(base.ActualWidth - MARGIN_SIZE * 2),
                                     0,
                                     Math.Round(base.ActualWidth)),
-                    Height = Core.Utilities.MathsUtilities.Clamp(
+                    Height = MathsUtilities.Clamp(
                                     Math.Round(base.ActualHeight - MARGIN_SIZE * 2),
                                     0,
                                     Math.Round(base.ActualHeight))
@@ -1239,7 +1242,7 @@ namespace DrareRa.ScreenController
                         Canvas.SetLeft(stateText, base.ActualWidth - MARGIN_SIZE - DRAW_WIDTH * 2 - stateText.Width); 
                         OverlayCanvas.Children.Add(stateText);
                         break;
-                    case DisplaySettings.DisplayState.Clear:                        
+                    case DisplaySettings.DisplayState.Background:                        
                         rect.Stroke = Brushes.LightGray;
                         OverlayCanvas.Children.Add(rect);
 
@@ -1251,8 +1254,8 @@ namespace DrareRa.ScreenController
                         Canvas.SetLeft(stateText, base.ActualWidth - MARGIN_SIZE - DRAW_WIDTH * 2 - stateText.Width); 
                         OverlayCanvas.Children.Add(stateText);
                         break;
-                    case DisplaySettings.DisplayState.Show:
-                        // Don't draw anything for Show state
+                    case DisplaySettings.DisplayState.Content:
+                        // Don't draw anything for Content state
                         break;
                 }
             }
@@ -1313,7 +1316,7 @@ namespace DrareRa.ScreenController
                 return;
             }
 
-            if (Type.HasFlag(DisplaySettings.DisplayTypes.Background) || Type.HasFlag(DisplaySettings.DisplayTypes.Presentation))
+            if (Type.HasFlag(DisplaySettings.DisplayTypes.Live) || Type.HasFlag(DisplaySettings.DisplayTypes.Presentation))
             {
                 alertControl.DisplayAlert(msg.Alert);
             }

@@ -148,10 +148,10 @@ public partial class ListLayers : UserControl
 
 	public async Task RunTransition()
 	{
-		TaskCompletionSource tcs = new();
+		TaskCompletionSource<bool> tcs = new();
 		// The task completes only through the storyboard's Completed event. A transition must be
 		// created with NewTransition and filled by the Setup methods before this is called.
-		transition!.Completed += (sender, e) => { tcs.SetResult(); };
+		transition!.Completed += (sender, e) => { tcs.SetResult(true); };
 		transition?.Begin(this, true);
 
 		// Check if any animation time is not zero.

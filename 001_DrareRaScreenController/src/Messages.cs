@@ -25,7 +25,7 @@ namespace DrareRa.ScreenController
         public double TransitionDuration;
         public DisplayTypes Type;
 
-        public ApplySettingsMessage(DisplayTypes type, DisplaySettings displaySettings, TransitionDescription transition, double duration)
+        public ApplySettingsMessage(DisplayTypes type, DisplaySettings displaySettings, TransitionDescription transition, double duration = 0)
         {
             Type = type;
             DisplaySettings = displaySettings;

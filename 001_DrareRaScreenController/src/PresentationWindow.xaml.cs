@@ -55,7 +55,7 @@ namespace DrareRa.ScreenController
 
             display = new Display();
             display.Initialise();
-            display.Type = DisplayTypes.Custom;
+            display.Type = DisplayTypes.Presentation;
             display.VideoManager = videoManager;
             display.PowerPointController = powerPointController;
             display.GoogleSlidesManager = googleSlidesManager;

@@ -7,7 +7,7 @@ using System.Windows.Interop;
 using System.Windows.Media;
 using DrareRa.Core;
 using DrareRa.Libraries.PowerPoint;
-using DrareRa.Libraries.PowerPoint.PowerpointOverlayWF;
+using static DrareRa.Libraries.PowerPoint.PowerpointOverlayWF;
 using NLog;
 using Point = System.Windows.Point;
 

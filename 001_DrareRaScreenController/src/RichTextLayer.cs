@@ -59,7 +59,7 @@ namespace DrareRa.ScreenController
 			StackPanel stackPanel = new StackPanel
 			{
 				Orientation = System.Windows.Controls.Orientation.Vertical,
-				VerticalAlignment = settings.TextFont.VerticalAlignment!.Value,
+				VerticalAlignment = settings.TextFont.VerticalAlignment,
 				HorizontalAlignment = alignment
 			};
 			textList = new();
@@ -81,12 +81,12 @@ namespace DrareRa.ScreenController
 				var texts = Regex.Split(lines[i], @"(<.*?>)|(.+?(?=<|$))");
 				foreach (var text in texts)
 				{
-					if (text.StartsWith('<') && text.EndsWith('>'))
+					if (text.StartsWith("<") && text.EndsWith(">"))
 					{
 						//Check start or end
 						var tag = text[1..^1];
 						var endTag = false;
-						if (tag.StartsWith('/'))
+						if (tag.StartsWith("/"))
 						{
 							tag = tag[1..];
 							endTag = true;
@@ -127,10 +127,10 @@ namespace DrareRa.ScreenController
 								Text = words[wordIndex],
 								Control = wordControl,
 								Line = i,
-								Font = new FontSettings(settings.TextFont)
+								Font = settings.TextFont with
 								{
-									Bold = settings.TextFont.Bold.Value || specialFormat.HasFlag(RichTextInfo.SpecialFormatting.Bold),
-									Italic = settings.TextFont.Italic.Value || specialFormat.HasFlag(RichTextInfo.SpecialFormatting.Italic),
+									Bold = settings.TextFont.Bold || specialFormat.HasFlag(RichTextInfo.SpecialFormatting.Bold),
+									Italic = settings.TextFont.Italic || specialFormat.HasFlag(RichTextInfo.SpecialFormatting.Italic),
 									FontAlignment = TextAlignment.Left,
 									FontSize = specialFormat.HasFlag(RichTextInfo.SpecialFormatting.Subscript) || specialFormat.HasFlag(RichTextInfo.SpecialFormatting.Superscript) ?
 									settings.TextFont.FontSize * 0.5f : settings.TextFont.FontSize,
@@ -169,14 +169,14 @@ namespace DrareRa.ScreenController
 			{
 				lineCount++;
 
-				if (settings.TextFont.ShadowEnabled!.Value && !speedDraw)
+				if (settings.TextFont.Shadow.Enabled && !speedDraw)
 				{
 					var dropShadow = new DropShadowEffect()
 					{
-						Color = word.Font.ShadowColour!.Value.ToColor(),
-						Opacity = word.Font.ShadowColour.Value.A / 255d,
+						Color = word.Font.Shadow.Colour.ToColor(),
+						Opacity = word.Font.Shadow.Colour.A / 255d,
 						RenderingBias = RenderingBias.Performance,
-						Direction = word.Font.ShadowDirection!.Value
+						Direction = word.Font.Shadow.Direction
 					};
 
 					word.Control.Effect = dropShadow;
@@ -208,10 +208,10 @@ namespace DrareRa.ScreenController
 			{
 				lineCount++;
 
-				if (word.Font.ShadowEnabled!.Value && !speedDraw && word.Control.Effect != null)
+				if (word.Font.Shadow.Enabled && !speedDraw && word.Control.Effect != null)
 				{
-					((DropShadowEffect)word.Control.Effect).ShadowDepth = word.Font.ShadowSize!.Value * SizeRatio;
-					((DropShadowEffect)word.Control.Effect).BlurRadius = word.Font.ShadowBlur!.Value * SizeRatio;
+					((DropShadowEffect)word.Control.Effect).ShadowDepth = word.Font.Shadow.Size * SizeRatio;
+					((DropShadowEffect)word.Control.Effect).BlurRadius = word.Font.Shadow.Blur * SizeRatio;
 				}
 			}
 		}
@@ -226,7 +226,7 @@ namespace DrareRa.ScreenController
 			};
 		}
 
-		public override void ChangeDisplaySize()
+		protected override void Layer_SizeChanged(object sender, SizeChangedEventArgs e)
 		{
 			// Skips degenerate sizes and sizes that have already been rendered, so repeated calls
 			// at the same size do not regenerate every word.
@@ -234,7 +234,7 @@ namespace DrareRa.ScreenController
 
 			try
 			{
-				base.ChangeDisplaySize();
+				base.Layer_SizeChanged(sender, e);
 
 				// UpdateLayout runs first so that ContentGrid.ActualWidth/ActualHeight reflect the
 				// new size before the text is generated.
@@ -253,9 +253,9 @@ namespace DrareRa.ScreenController
 				renderedWidth = ActualWidth;
 				renderedHeight = ActualHeight;
 			}
-			catch (Exception e)
+			catch (Exception ex)
 			{
-				logger.Warn(e, "Could not change layer display size");
+				logger.Warn(ex, "Could not change layer display size");
 			}
 		}
 	}

@@ -79,12 +79,12 @@ public class StageDisplay : Display, IStageDisplay
     {
         await base.ApplySettings(msg);
 
-        if (msg.Type.HasFlag(DisplayTypes.Background))
+        if (msg.Type.HasFlag(DisplayTypes.Live))
         {
             SetSlideTitle(msg.DisplaySettings.Title);
         }
 
-        if (msg.Type.HasFlag(DisplayTypes.Text))
+        if (msg.Type.HasFlag(DisplayTypes.Preview))
         {
             SetSlideNextTitle(msg.DisplaySettings.Title + Environment.NewLine + Environment.NewLine + msg.DisplaySettings.SubTitle);
         }

@@ -19,7 +19,7 @@ public class VideoLayer : Layer
 
     private bool allowFade;
     private DisplayTypes displayType;
-    private (string uri, VideoPurpose purpose) videoKey;
+    private (string uri, VideoManager.VideoPurpose purpose) videoKey;
     private VideoManager videoManager;
 
     public VideoLayer(VideoLayerSettings settings, DisplayTypes displayType, VideoManager videoManager) : base(settings)

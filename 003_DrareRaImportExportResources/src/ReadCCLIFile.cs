@@ -51,6 +51,8 @@ public class ReadCCLIFile : ISongImportFormat
 
     public bool Initialise(string filename, string outputDirectory)
     {
+        // The window reuses one reader for every file, so each file starts uncompleted.
+        Completed = false;
         Initialised = true;
         this.filename = filename;
         linenum = 0;
@@ -88,14 +90,14 @@ public class ReadCCLIFile : ISongImportFormat
         // 6 - CCLI No
         // 7 - copyright
         string title = lines[0];
-        string[] txtfields = lines[^5..];
+        string[] txtfields = lines.Skip(lines.Length - 5).ToArray();
         string author = txtfields[0];
         string ccli = txtfields[1].Replace(CCLI_SONG_PREFIX, "");
         string copyright = txtfields[2];
 
         // Lyrics are lines 2 up to but not including the sixth-from-last line, so the author block
         // and the blank line before it are left out. With 12 lines this joins lines 2 to 5.
-        var parseResult = new SongParser().ParseSongAndGetOrder(string.Join(Environment.NewLine, lines[2..^6]));
+        var parseResult = new SongParser().ParseSongAndGetOrder(string.Join(Environment.NewLine, lines.Skip(2).Take(lines.Length - 8)));
 
         // A text export holds a single song, so the importer is finished after one read.
         Completed = true;
@@ -104,7 +106,7 @@ public class ReadCCLIFile : ISongImportFormat
         {
             Words = parseResult.Verses.ToList(),
             Titles = new List<Song.Title> { new Song.Title(title) },
-            Authors = author.Split(",", StringSplitOptions.TrimEntries).Select(name => new Song.Author(name)).ToList(),
+            Authors = author.Split(',').Select(name => new Song.Author(name.Trim())).ToList(),
             CcliNo = ccli,
             Copyright = copyright
         };
@@ -258,7 +260,7 @@ public class ReadCCLIFile : ISongImportFormat
                 }
                 else if (parts[0].StartsWith("("))
                 {
-                    verse.Type = SongVerseTypes.Tag;
+                    verse.Type = SongVerseTypes.Ending;
                     s = parts[1];
                 }
             }
@@ -285,7 +287,7 @@ public class ReadCCLIFile : ISongImportFormat
         {
             //Split name into first+last
             string formattedAuthor = auth;
-            var split = auth.Split(",");
+            var split = auth.Split(',');
             if (split.Length > 1)
             {
                 // "Last, First" becomes "First Last"; anything after a second comma is dropped.

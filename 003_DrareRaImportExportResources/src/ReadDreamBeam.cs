@@ -107,11 +107,11 @@ public class ReadDreamBeam : ISongImportFormat
                                             break;
 
                                         case "ending":
-                                            latestVerse.Type = SongVerseTypes.Tag;
+                                            latestVerse.Type = SongVerseTypes.Ending;
                                             break;
 
                                         case "end":
-                                            latestVerse.Type = SongVerseTypes.Tag;
+                                            latestVerse.Type = SongVerseTypes.Ending;
                                             break;
 
                                         case "pre":
@@ -176,11 +176,11 @@ public class ReadDreamBeam : ISongImportFormat
                                             break;
 
                                         case "ending":
-                                            latestVerseSequence.Type = SongVerseTypes.Tag;
+                                            latestVerseSequence.Type = SongVerseTypes.Ending;
                                             break;
 
                                         case "end":
-                                            latestVerseSequence.Type = SongVerseTypes.Tag;
+                                            latestVerseSequence.Type = SongVerseTypes.Ending;
                                             break;
 
                                         case "pre":

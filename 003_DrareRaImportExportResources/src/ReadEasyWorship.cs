@@ -89,6 +89,7 @@ public class ReadEasyWorship : ISongImportFormat
 
         // Starts at -1 because ReadSong adds one before reading, so the first call reads row 0.
         currentRowIndex = -1;
+        completed = false;
         initialised = true;
         return true;
     }

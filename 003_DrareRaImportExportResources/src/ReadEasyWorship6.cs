@@ -5,7 +5,7 @@ using NLog;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SQLite;
+using Microsoft.Data.Sqlite;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -38,7 +38,7 @@ public class ReadEasyWorship6 : ISongImportFormat
 
     private string outputDirectory;
 
-    private SQLiteDataReader dataReader;
+    private SqliteDataReader dataReader;
     private int currentSong;
     private long songCount;
 
@@ -62,16 +62,16 @@ public class ReadEasyWorship6 : ISongImportFormat
 
         string dir = Path.GetDirectoryName(filename);
         // Only the folder of the chosen file is used; the file names are fixed.
-        string dbString = $"Data Source={dir}\\Songs.db;Version=3;";
-        var connection = new SQLiteConnection(dbString);
+        string dbString = $"Data Source={Path.Combine(dir, "Songs.db")};";
+        var connection = new SqliteConnection(dbString);
 
-        var attachCommand = new SQLiteCommand(connection)
+        var attachCommand = new SqliteCommand(null, connection)
         {
             CommandText = "ATTACH @songWordsPath AS SongWordsDB"
         };
         // SongWords.db is attached so the song and its words are joined in one query.
-        attachCommand.Parameters.AddWithValue("@songWordsPath", $"{dir}\\SongWords.db");
-        var command = new SQLiteCommand(connection)
+        attachCommand.Parameters.AddWithValue("@songWordsPath", Path.Combine(dir, "SongWords.db"));
+        var command = new SqliteCommand(null, connection)
         {
             CommandText = @"SELECT title, author, copyright, administrator, reference_number, words
                                             FROM song
@@ -79,7 +79,7 @@ public class ReadEasyWorship6 : ISongImportFormat
         };
 
 
-        var countCommand = new SQLiteCommand(connection)
+        var countCommand = new SqliteCommand(null, connection)
         {
             CommandText = @"SELECT count(*)
                                                  FROM song
@@ -114,7 +114,8 @@ public class ReadEasyWorship6 : ISongImportFormat
 
         rtfBox = new RichTextBox();
 
-
+        currentSong = 0;
+        Completed = false;
 
         Initialised = true;
         return true;

@@ -210,9 +210,9 @@ namespace DrareRa.ImportExportResources
                                                 case 1: verse.Type = SongVerseTypes.Chorus; break;
                                                 case 2: verse.Type = SongVerseTypes.Bridge; break;
                                                 case 3: verse.Type = SongVerseTypes.Verse; break;
-                                                case 4: verse.Type = SongVerseTypes.Prechorus; break;
+                                                case 4: verse.Type = SongVerseTypes.PreChorus; break;
                                                 case 5: verse.Type = SongVerseTypes.Verse; break;
-                                                case 6: verse.Type = SongVerseTypes.Outro; break;
+                                                case 6: verse.Type = SongVerseTypes.Ending; break;
                                             }
                                             break;
                                         case "Text":

@@ -169,9 +169,9 @@ namespace DrareRa.ImportExportResources
                 if (authorInfo[i].StartsWith("\xA9"))
                     song.Copyright = authorInfo[i].Substring(2);
                 else if (authorInfo[i].StartsWith("tr."))
-                    song.Authors.Add(new Song.Author(authorInfo[i].Substring(4), SongAuthorType.Translator));
+                    song.Authors.Add(new Song.Author(authorInfo[i].Substring(4), SongAuthorType.Translation));
                 else
-                    song.Authors.Add(new Song.Author(authorInfo[i], SongAuthorType.WordsMusic));
+                    song.Authors.Add(new Song.Author(authorInfo[i], SongAuthorType.General));
             }
 
             // Separate the verses

@@ -161,7 +161,7 @@ namespace DrareRa.ImportExportResources
                             string[] author = xmlReader.ReadElementContentAsString().Split(new string[] { "&", " and ", ";", "," }, StringSplitOptions.RemoveEmptyEntries);
                             for (int i = 0; i < author.Length; i++)
                             {
-                                s.Authors.Add(new Song.Author(author[i].Trim(), SongAuthorType.SongWriter));
+                                s.Authors.Add(new Song.Author(author[i].Trim(), SongAuthorType.General));
                             }
 
                             break;

@@ -166,7 +166,7 @@ namespace DrareRa.ImportExportResources
                     {
                         case "#A":// Author
                             this.linenum++;
-                            s.Authors.Add(new Song.Author(this.stripRtf(this.lines[this.linenum]), SongAuthorType.SongWriter));
+                            s.Authors.Add(new Song.Author(this.stripRtf(this.lines[this.linenum]), SongAuthorType.General));
                             continue;
 
                         case "#B": // Bridge
@@ -189,7 +189,7 @@ namespace DrareRa.ImportExportResources
                                     v = new Verse(SongVerseTypes.Chorus, null, "a", string.Empty);
                                     break;
                                 case "#D":
-                                    v = new Verse(SongVerseTypes.Doxology, null, "a", string.Empty);
+                                    v = new Verse(SongVerseTypes.Ending, null, "a", string.Empty);
                                     break;
                                 case "#2":
                                     v = new Verse(SongVerseTypes.Verse, 2, "a", string.Empty);

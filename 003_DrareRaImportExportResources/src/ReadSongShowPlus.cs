@@ -195,7 +195,7 @@ namespace DrareRa.ImportExportResources
                                 string[] _parts = authorName.Split(new string[] { "," }, StringSplitOptions.None);
                                 author = _parts[1].Trim() + ' ' + _parts[0].Trim();
                             }
-                            song.Authors.Add(new Song.Author(author, SongAuthorType.Composer));
+                            song.Authors.Add(new Song.Author(author, SongAuthorType.Music));
                         }
                         break;
                     case COPYRIGHT:
@@ -205,17 +205,17 @@ namespace DrareRa.ImportExportResources
                         song.CcliNo = Read_String(fileBytes, readPosition, length);
                         break;
                     case VERSE:
-                        words.Add(new Verse(SongVerseTypes.verse, verseNumber));
+                        words.Add(new Verse(SongVerseTypes.Verse, verseNumber));
                         // Dropping "\r" before replacing "\n" makes both "\r\n" and "\n" a single
                         // <br/>.
                         words.Last().Lines = Read_String(fileBytes, readPosition, length).Replace("\r", "").Replace("\n", "<br/>");
                         break;
                     case CHORUS:
-                        words.Add(new Verse(SongVerseTypes.chorus, verseNumber));
+                        words.Add(new Verse(SongVerseTypes.Chorus, verseNumber));
                         words.Last().Lines = Read_String(fileBytes, readPosition, length).Replace("\r", "").Replace("\n", "<br/>");
                         break;
                     case BRIDGE:
-                        words.Add(new Verse(SongVerseTypes.bridge, verseNumber));
+                        words.Add(new Verse(SongVerseTypes.Bridge, verseNumber));
                         words.Last().Lines = Read_String(fileBytes, readPosition, length).Replace("\r", "").Replace("\n", "<br/>");
                         break;
                     case TOPIC:

@@ -58,9 +58,9 @@ namespace DrareRa.ImportExportResources
         }
 
         static SongVerseTypes[] BlockTypes = new SongVerseTypes[] {
-            /* Unknown */ SongVerseTypes.verse,
-            /* Chorus */ SongVerseTypes.chorus,
-            /* Bridge */ SongVerseTypes.bridge
+            /* Unknown */ SongVerseTypes.Verse,
+            /* Chorus */ SongVerseTypes.Chorus,
+            /* Bridge */ SongVerseTypes.Bridge
         };
 
         public Song ReadSong()
@@ -82,7 +82,9 @@ namespace DrareRa.ImportExportResources
             // Header
             if (Encoding.UTF8.GetString(fileBytes, 0, 19) != "WoW File\nSong Words")
             {
-                // Files without this exact 19-byte header give null rather than a song.
+                // Files without this exact 19-byte header give null rather than a song, and end
+                // the file so the caller stops reading.
+                Completed = true;
                 return null;
             }
 
@@ -93,6 +95,7 @@ namespace DrareRa.ImportExportResources
             if (Encoding.UTF8.GetString(fileBytes, 66, 16) != "CSongDoc::CBlock")
             {
                 // The block header text must fill bytes 66 to 81, otherwise null is returned.
+                Completed = true;
                 return null;
             }
 
@@ -138,7 +141,7 @@ namespace DrareRa.ImportExportResources
             int authors = Encoding.UTF8.GetString(fileBytes, readPosition++, 1)[0];
             if (authors > 0)
             {
-                song.Authors.Add(new Song.Author(Encoding.UTF8.GetString(fileBytes, readPosition, authors), SongAuthorType.Composer));
+                song.Authors.Add(new Song.Author(Encoding.UTF8.GetString(fileBytes, readPosition, authors), SongAuthorType.Music));
                 readPosition += authors;
             }
 

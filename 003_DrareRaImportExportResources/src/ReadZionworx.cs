@@ -51,7 +51,7 @@ namespace DrareRa.ImportExportResources
                                 string[] parts = reader.Value.Split(new string[] { "\r\n\r\n", "\n\n" }, StringSplitOptions.RemoveEmptyEntries);
                                 for (int i=0; i<parts.Length; i++)
                                 {
-                                    Verse w = new Verse(SongVerseTypes.verse, i + 1);
+                                    Verse w = new Verse(SongVerseTypes.Verse, i + 1);
                                     // Empty lines inside a verse are dropped before the rest are
                                     // joined with <br/>.
                                     var xx = parts[i].Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
@@ -66,7 +66,7 @@ namespace DrareRa.ImportExportResources
                                 var authors = reader.Value.Split(new string[] { " & ", " and " }, StringSplitOptions.RemoveEmptyEntries);
                                 for (int i=0; i<authors.Length; i++)
                                 {
-                                    song.Authors.Add(new Song.Author(authors[i], SongAuthorType.Composer));
+                                    song.Authors.Add(new Song.Author(authors[i], SongAuthorType.Music));
                                 }
                                 break;
                             case "Copyright":

@@ -5,23 +5,6 @@ using System.Windows;
 namespace DrareRa.DataStructures
 {
     /// <summary>
-    /// Declares a class that has a number of background settings
-    /// </summary>
-    [XmlInclude(typeof(ImageBackgroundSettings))]
-    [XmlInclude(typeof(GradientBackgroundSettings))]
-    [XmlInclude(typeof(VideoBackgroundSettings))]
-    [XmlInclude(typeof(SolidBackgroundSettings))]
-    public abstract class BackgroundSettings
-    {
-        /// <summary>
-        /// Set by each subclass constructor so it matches the concrete type; the XmlInclude
-        /// attributes above let XmlSerializer write and read the subclass through this abstract
-        /// base.
-        /// </summary>
-        public BackgroundType Type;
-    }
-
-    /// <summary>
     /// Deals with the settings for a solid background
     /// </summary>
     public class SolidBackgroundSettings : BackgroundSettings

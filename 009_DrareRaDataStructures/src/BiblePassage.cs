@@ -46,7 +46,7 @@ public class BiblePassage:ObservableObject
         else if (this.reference.Book != null && this.reference.Chapter != null)
         {
             // Chapter without a verse takes the whole chapter.
-            Verses = bible[(BookName)this.reference.Book][(int)this.reference.Chapter].Verses;
+            Verses = bible[(BookName)this.reference.Book][(int)this.reference.Chapter].Verses.Values.ToImmutableList();
         }
     }
 }

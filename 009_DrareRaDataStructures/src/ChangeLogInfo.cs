@@ -111,7 +111,7 @@ namespace DrareRa.DataStructures
             public static ChangeLogEntry FromLine(string p)
             {
                 p = p.TrimStart(' ', '-');
-                string[] parts = p.Split(':', 2);
+                string[] parts = p.Split(new[] { ':' }, 2);
                 if (parts.Length > 1)
                     return new ChangeLogEntry(parts[0].Trim(), parts[1].Trim());
                 return new ChangeLogEntry("", p.Trim());

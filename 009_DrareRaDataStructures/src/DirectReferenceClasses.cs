@@ -3,18 +3,6 @@ using System;
 namespace DrareRa.DataStructures
 {
     /// <summary>
-    /// Carries verse text to event handlers.
-    /// </summary>
-    public class VerseEventArgs : EventArgs
-    {
-        public VerseEventArgs(string lyrics)
-        {
-            Lyrics = lyrics;
-        }
-
-        public string Lyrics { get; set; }
-    }
-    /// <summary>
     /// Identifies a database item and the kind of edit; NewIndex is not set by the constructor.
     /// </summary>
     public class DatabaseItemEventArgs : EventArgs

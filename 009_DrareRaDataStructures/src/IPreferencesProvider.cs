@@ -3,15 +3,15 @@ using DrareRa.DataStructures.Settings;
 namespace DrareRa.DataStructures
 {
     /// <summary>
-    /// Load with a path returns Preferences; the parameterless Load returns nothing.
+    /// Load with a path returns ApplicationSettings; the parameterless Load returns nothing.
     /// </summary>
     public interface IPreferencesProvider
     {
-        Preferences Preferences { get; set; }
+        ApplicationSettings Preferences { get; set; }
 
         void Load();
 
-        Preferences Load(string path);
+        ApplicationSettings Load(string path);
 
         void Save();
     }

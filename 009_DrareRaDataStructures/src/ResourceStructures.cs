@@ -225,23 +225,4 @@ namespace DrareRa.DataStructures
             return true;
         }
     }
-
-    /// <summary>
-    /// XmlInclude lets a Song.Title be serialized where a ServiceItemTitle is expected.
-    /// </summary>
-    [XmlInclude(typeof(Song.Title))]
-    public class ServiceItemTitle
-    {
-        public string Content;
-
-        public ServiceItemTitle(string name)
-        {
-            Content = name;
-        }
-
-        public ServiceItemTitle()
-        {
-            Content = "";
-        }
-    }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Xml.Serialization;
 using Ionic.Zip;
+using DrareRa.DataStructures.Settings;
 
 namespace DrareRa.DataStructures
 {

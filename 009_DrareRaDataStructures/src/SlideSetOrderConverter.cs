@@ -1,4 +1,5 @@
 using DrareRa.Languages;
+using DrareRa.DataStructures.Database;
 
 namespace DrareRa.DataStructures
 {

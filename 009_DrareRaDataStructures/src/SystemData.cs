@@ -1,5 +1,6 @@
 using System.Reflection;
 using DrareRa.Core;
+using DrareRa.Logging;
 
 namespace DrareRa.DataStructures;
 

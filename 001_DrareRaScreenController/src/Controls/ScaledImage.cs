@@ -7,7 +7,7 @@ namespace DrareRa.ScreenController.Controls;
 
 public class ScaledImage : Image
 {
-    public static readonly DependencyProperty FillTypeProperty = DependencyProperty.Register(nameof(FillType), typeof(ImageFillType), typeof(ScaledImage), new UIPropertyMetadata(ImageFillType.Center, new PropertyChangedCallback(fillTypeChanged)));
+    public static readonly DependencyProperty FillTypeProperty = DependencyProperty.Register(nameof(FillType), typeof(ImageFillType), typeof(ScaledImage), new UIPropertyMetadata(ImageFillType.ScaleToFit, new PropertyChangedCallback(fillTypeChanged)));
 
     public ImageFillType FillType
     {
@@ -47,17 +47,17 @@ public class ScaledImage : Image
             HorizontalAlignment = HorizontalAlignment.Center;
             switch (FillType)
             {
-                case ImageFillType.Actual:
-                    Stretch = Stretch.Uniform;
-                    break;
-                case ImageFillType.Scale:
-                    Stretch = Stretch.UniformToFill;
-                    break;
                 case ImageFillType.Center:
                     Stretch = Stretch.Uniform;
                     break;
-                case ImageFillType.Zoom:
-                case ImageFillType.Stretch:
+                case ImageFillType.CropToFill:
+                    Stretch = Stretch.UniformToFill;
+                    break;
+                case ImageFillType.ScaleToFit:
+                    Stretch = Stretch.Uniform;
+                    break;
+                case ImageFillType.StretchToFill:
+                case ImageFillType.Custom:
                     Stretch = Stretch.Fill;
                     break;
             }
@@ -65,10 +65,10 @@ public class ScaledImage : Image
             // Forces a layout pass so the new Stretch is measured before the explicit size is set.
             UpdateLayout();
 
-            // Actual fixes the size to the source scaled by SizeRatio, e.g. a 800x600 source at
+            // Center fixes the size to the source scaled by SizeRatio, e.g. a 800x600 source at
             // 0.5 becomes 400x300; every other mode clears the size with NaN so it follows the
             // container.
-            if (FillType == ImageFillType.Actual && Source is not null)
+            if (FillType == ImageFillType.Center && Source is not null)
             {
                 Width = SizeRatio * Source.Width;
                 Height = SizeRatio * Source.Height;

@@ -14,7 +14,7 @@ namespace DrareRa.ScreenController.Controls;
 /// </summary>
 public class StreamContentControl : ContentControl
 {
-    public static readonly DependencyProperty FillTypeProperty = DependencyProperty.Register(nameof(FillType), typeof(ImageFillType), typeof(StreamContentControl), new UIPropertyMetadata(ImageFillType.Center, new PropertyChangedCallback(fillTypeChanged)));
+    public static readonly DependencyProperty FillTypeProperty = DependencyProperty.Register(nameof(FillType), typeof(ImageFillType), typeof(StreamContentControl), new UIPropertyMetadata(ImageFillType.ScaleToFit, new PropertyChangedCallback(fillTypeChanged)));
 
     public ImageFillType FillType
     {
@@ -45,10 +45,10 @@ public class StreamContentControl : ContentControl
     }
 
     /// <summary>
-    /// Changing the display type reruns layout, since the Backdrop flag decides whether the stream
+    /// Changing the display type reruns layout, since the Presentation flag decides whether the stream
     /// size is pushed.
     /// </summary>
-    public static readonly DependencyProperty DisplayTypeProperty = DependencyProperty.Register(nameof(DisplayType), typeof(DisplayTypes), typeof(StreamContentControl), new PropertyMetadata(DisplayTypes.Primary, new PropertyChangedCallback(fillTypeChanged)));
+    public static readonly DependencyProperty DisplayTypeProperty = DependencyProperty.Register(nameof(DisplayType), typeof(DisplayTypes), typeof(StreamContentControl), new PropertyMetadata(DisplayTypes.Live, new PropertyChangedCallback(fillTypeChanged)));
 
     public DisplayTypes DisplayType
     {
@@ -96,9 +96,9 @@ public class StreamContentControl : ContentControl
         // Does nothing until the control has width and the content is a D3DRenderer.
         if (ActualWidth is not 0 && renderer is not null)
         {
-            if (DisplayType.HasFlag(DisplayTypes.Backdrop))
+            if (DisplayType.HasFlag(DisplayTypes.Presentation))
             {
-                // Only a layer flagged Backdrop pushes its pixel size to the stream; fractions are
+                // Only a layer flagged Presentation pushes its pixel size to the stream; fractions are
                 // truncated by the int casts.
                 StreamManager.SetStreamSize(VideoKey, (int)ActualWidth, (int)ActualHeight);
             }
@@ -107,17 +107,17 @@ public class StreamContentControl : ContentControl
             HorizontalAlignment = HorizontalAlignment.Center;
             switch (FillType)
             {
-                case ImageFillType.Actual:
-                    renderer.Stretch = Stretch.Uniform;
-                    break;
-                case ImageFillType.Scale:
-                    renderer.Stretch = Stretch.UniformToFill;
-                    break;
                 case ImageFillType.Center:
                     renderer.Stretch = Stretch.Uniform;
                     break;
-                case ImageFillType.Zoom:
-                case ImageFillType.Stretch:
+                case ImageFillType.CropToFill:
+                    renderer.Stretch = Stretch.UniformToFill;
+                    break;
+                case ImageFillType.ScaleToFit:
+                    renderer.Stretch = Stretch.Uniform;
+                    break;
+                case ImageFillType.StretchToFill:
+                case ImageFillType.Custom:
                     renderer.Stretch = Stretch.Fill;
                     break;
             }
@@ -125,9 +125,9 @@ public class StreamContentControl : ContentControl
             // Lays out again so the renderer's new Stretch takes effect before its size is set.
             UpdateLayout();
 
-            // Actual mode takes the size from StreamManager for this key, e.g. 1920x1080 at
+            // Center mode takes the size from StreamManager for this key, e.g. 1920x1080 at
             // SizeRatio 0.25 gives 480x270; otherwise NaN lets the renderer follow the control.
-            if (FillType == ImageFillType.Actual && !string.IsNullOrEmpty(VideoKey))
+            if (FillType == ImageFillType.Center && !string.IsNullOrEmpty(VideoKey))
             {
                 var size = StreamManager.GetStreamSize(VideoKey);
                 renderer.Width = SizeRatio * size.Width;

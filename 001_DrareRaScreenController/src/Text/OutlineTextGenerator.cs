@@ -1,4 +1,4 @@
-using DrareRa.Core.Utilities;
+using DrareRa.Managers.Utilities;
 using DrareRa.DataStructures.DisplaySettings;
 using NLog.Fluent;
 using System;
@@ -248,19 +248,19 @@ namespace DrareRa.ScreenController.Text
 
 			Font = settings.TextFont.FontFamily;
 
-			FontColour = settings.TextFont.FontColour!.Value.ToDrawingColor();
-			if (settings.TextFont.OutlineEnabled!.Value)
+			FontColour = settings.TextFont.FontColour.ToDrawingColor();
+			if (settings.TextFont.Outline.Enabled)
 			{
-				StrokeColour = settings.TextFont.OutlineColour!.Value.ToDrawingColor();
-				StrokeThickness = settings.TextFont.OutlineSize!.Value;
+				StrokeColour = settings.TextFont.Outline.Colour.ToDrawingColor();
+				StrokeThickness = settings.TextFont.Outline.Size;
 			}
 
-			Bold = settings.TextFont.Bold!.Value;
-			Italic = settings.TextFont.Italic!.Value;
-			TextAlignment = settings.TextFont.FontAlignment!.Value;
+			Bold = settings.TextFont.Bold;
+			Italic = settings.TextFont.Italic;
+			TextAlignment = settings.TextFont.FontAlignment;
 
 			AutoSize = settings.AutoSize;
-			FontSize = settings.TextFont.FontSize!.Value;
+			FontSize = settings.TextFont.FontSize;
 
 			SuspendLayout = false;
 		}

@@ -1,4 +1,3 @@
-using DrareRa.DataStructures.DisplaySettings.SerialisableParameters;
 using DrareRa.DataStructures.Settings;
 using System;
 using System.Collections;

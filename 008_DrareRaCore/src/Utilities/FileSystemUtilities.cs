@@ -236,6 +236,27 @@ namespace DrareRa.Core.Utilities
             }
         }
 
+        /// <summary>
+        /// Copies a folder with all its files and subfolders to a new folder.
+        /// </summary>
+        public static void CopyDirectory(string source, string target)
+        {
+            Directory.CreateDirectory(target);
+            foreach (string file in Directory.GetFiles(source))
+                File.Copy(file, Path.Combine(target, Path.GetFileName(file)));
+            foreach (string directory in Directory.GetDirectories(source))
+                CopyDirectory(directory, Path.Combine(target, Path.GetFileName(directory)));
+        }
+
+        /// <summary>
+        /// Turns stored line breaks into the platform newline, e.g. "a\r\nb" and "a\nb" both into
+        /// "a" + NewLine + "b".
+        /// </summary>
+        public static string ReloadLineFeeds(string input)
+        {
+            return input.Replace("\r\n", "\n").Replace("\n", Environment.NewLine);
+        }
+
         private static List<string> filterPatterns(string filter)
         {
             if (string.IsNullOrWhiteSpace(filter))

@@ -1,5 +1,4 @@
 using System.Collections.Concurrent;
-using DrareRa.Core.Language;
 using NLog;
 
 namespace DrareRa.DataStructures.Database;

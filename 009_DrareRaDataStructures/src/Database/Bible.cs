@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using System.Linq;
 using System.Xml;
-using DrareRa.Languages.DataStructures;
 using System.IO;
 using System.IO.Compression;
 using System.Text;
@@ -30,6 +29,11 @@ namespace DrareRa.DataStructures.Database
         /// The books of the Bible, keyed by their number.
         /// </summary>
         public Dictionary<int, Book> Books { get; set; }
+
+        /// <summary>
+        /// The book with that name's number (Genesis is 1); throws KeyNotFoundException if absent.
+        /// </summary>
+        public Book this[BookName book] => Books[(int)book];
 
         private string name = "";
         /// <summary>
@@ -935,7 +939,7 @@ namespace DrareRa.DataStructures.Database
         /// Represents a portion of a Bible book. 
         /// Passage can have any number of verses.
         /// </summary>
-        public class BiblePassage
+        public class LegacyBiblePassage
         {
 
             /// <summary>
@@ -985,7 +989,7 @@ namespace DrareRa.DataStructures.Database
             /// <param name="bible"></param>
             /// <param name="verse"></param>
             /// <param name="wholeVerse"></param>
-            public BiblePassage(Bible bible, string verse, string wholeVerse = "")
+            public LegacyBiblePassage(Bible bible, string verse, string wholeVerse = "")
             {
                 this.Verse = verse;
                 // An empty wholeVerse means the passage starts fully selected, with WholeVerse
@@ -1313,6 +1317,8 @@ namespace DrareRa.DataStructures.Database
             /// </summary>
             public Dictionary<int, Chapter> Chapters { get; set; }
 
+            public Chapter this[int chapter] => Chapters[chapter];
+
             /// <summary>
             /// Represents the number of the book
             /// </summary>
@@ -1516,6 +1522,8 @@ namespace DrareRa.DataStructures.Database
             /// A list of verses in the Bible chapter;
             /// </summary>
             public Dictionary<int, Verse> Verses { get; set; }
+
+            public Verse this[int verse] => Verses[verse];
 
             /// <summary>
             /// The number of the chapter

@@ -119,7 +119,7 @@ namespace DrareRa.DataStructures.Database
 		{
 			foreach (var item in getListCompatibleFiles())
 			{
-				FileInfo fi = new FileInfo(Path.Join(item.FullName, SlideSet.MetaDataFileName));
+				FileInfo fi = new FileInfo(Path.Combine(item.FullName, SlideSet.MetaDataFileName));
 				if (ItemExists(item.Name))
 				{
 					// When set.xml is missing, LastWriteTime is a very early date, so such sets

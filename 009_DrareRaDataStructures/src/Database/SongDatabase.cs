@@ -530,7 +530,7 @@ namespace DrareRa.DataStructures.Database
 
                 foreach (var titleObj in song.Titles)
                 {
-                    var title = titleObj as Song.Title;
+                    var title = titleObj;
 
                     writer.WriteStartElement("title");
 
@@ -722,10 +722,10 @@ namespace DrareRa.DataStructures.Database
 
                         if (verse.Lines != "")
                         {
-                            // ReplaceLineEndings turns "\r\n", "\r" and "\n" into
-                            // Environment.NewLine so one split handles all of them. Example:
-                            // "A\nB" is written as A<br/>B, with no br after the last line.
-                            var lines = verse.Lines.ReplaceLineEndings().Split(Environment.NewLine, StringSplitOptions.None);
+                            // "\r\n", "\r" and "\n" are all turned into "\n" so one split
+                            // handles all of them. Example: "A\nB" is written as A<br/>B, with
+                            // no br after the last line.
+                            var lines = verse.Lines.Replace("\r\n", "\n").Replace('\r', '\n').Split('\n');
 
                             for (int i = 0; i < lines.Length; i++)
                             {
@@ -784,6 +784,23 @@ namespace DrareRa.DataStructures.Database
             {
                 logger.Warn(ex, $"Song directory not found {song.Filename}");
             }
+        }
+
+        /// <summary>
+        /// Saves a blank song under a new unique file name and returns that name.
+        /// </summary>
+        protected override string createNewItem()
+        {
+            var song = new Song();
+            Save(song, FullDatabasePath);
+            return song.Filename;
+        }
+
+        protected override bool renameItem(string filename, string newFilename)
+        {
+            File.Move(FullDatabasePath + filename, FullDatabasePath + newFilename);
+            Items[filename].Filename = newFilename;
+            return true;
         }
 
         protected override bool deleteItem(string filename)

@@ -18,7 +18,7 @@ namespace DrareRa.DataStructures.DisplaySettings
         public GoogleSlideLayerSettings(string presentationId, int slideIndex, string slideId, int subSlideIndex)
         {
             // No thumbnail is given when building from ids alone.
-            SubSlide = new Managers.GoogleSlides.SubSlide(presentationId, slideIndex, slideId, subSlideIndex, thumbnail: null);
+            SubSlide = new Managers.GoogleSlides.SubSlide(presentationId, slideIndex, slideId, subSlideIndex, previewImage: null);
             Type = LayerType.GoogleSlide;
         }
 

@@ -16,7 +16,7 @@ namespace DrareRa.DataStructures.DisplaySettings
         public string ImageLocation { get; set; }
 
         [DataMember]
-        public Managers.ImageFillType FillType { get; set; }
+        public Managers.Images.ImageFillType FillType { get; set; }
 
         #endregion Properties
 
@@ -25,14 +25,14 @@ namespace DrareRa.DataStructures.DisplaySettings
             ImageLocation = imageLocation;
             Type = LayerType.Image;
             // default is the enum's first (zero) value.
-            FillType = default(Managers.ImageFillType);
+            FillType = default(Managers.Images.ImageFillType);
         }
 
         public ImageLayerSettings()
         {
             ImageLocation = "";
             Type = LayerType.Image;
-            FillType = default(Managers.ImageFillType);
+            FillType = default(Managers.Images.ImageFillType);
         }
 
         public override LayerSettings Clone()

@@ -7,10 +7,7 @@ namespace DrareRa.DataStructures.DisplaySettings
     {
         [ResourceEnum("Text")]
         Text,
-        /// <summary>
-        /// This entry passes a second, empty argument to ResourceEnum.
-        /// </summary>
-        [ResourceEnum("BibleText", string.Empty)]
+        [ResourceEnum("BibleText")]
         BibleText,
         [ResourceEnum("Image")]
         Image,

@@ -29,7 +29,7 @@ namespace DrareRa.DataStructures.FW2
             if (Type == LicenceType.CCLI)
             {
                 // Number is printed as is, so 0 and negative values also appear.
-                return SongEdit.SongEdit_CCLINo + " " + Number.ToString();
+                return BasicView.License_CCLNo + " " + Number.ToString();
             }
             return "";
         }

@@ -46,6 +46,16 @@ namespace DrareRa.DataStructures.Settings
         public SongSearchOptionsConverter() : base(typeof(SongSearchOptions), Enums.ResourceManager)
         { }
     }
+    public class AlertColoursConverter : ResourceEnumConverter
+    {
+        public AlertColoursConverter() : base(typeof(AlertColours), Enums.ResourceManager)
+        { }
+    }
+    public class AlertTypesConverter : ResourceEnumConverter
+    {
+        public AlertTypesConverter() : base(typeof(AlertTypes), Enums.ResourceManager)
+        { }
+    }
 
 
     // BASIC MODE

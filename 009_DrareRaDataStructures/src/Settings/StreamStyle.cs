@@ -1,5 +1,4 @@
 using DrareRa.Core.Utilities;
-using DrareRa.Managers.Videos.Graphing;
 using System;
 
 namespace DrareRa.DataStructures.Settings

@@ -1,5 +1,5 @@
 using System;
-using AutoMapper;
+using Mapster;
 
 namespace DrareRa.DataStructures.Settings;
 
@@ -11,40 +11,13 @@ public class StyleAggregator
 {
     static StyleAggregator()
     {
-        var config = new MapperConfiguration(cfg =>
-        {
-            // IncludeAllDerived lets the Style map apply to subclasses as well as the per-type
-            // maps below.
-            cfg.CreateMap<Style, Style>()
-                .IncludeAllDerived()
-                .ForAllMembers(opts => opts.Condition((Style src, Style dest, object srcMember) => srcMember != null));
-
-            cfg.CreateMap<AlertStyle, AlertStyle>().ForAllMembers(opts =>
-                opts.Condition((AlertStyle src, AlertStyle dest, object srcMember) => srcMember != null));
-            cfg.CreateMap<BibleStyle, BibleStyle>().ForAllMembers(opts =>
-                opts.Condition((src, dest, srcMember) => srcMember != null));
-            cfg.CreateMap<ImageStyle, ImageStyle>().ForAllMembers(opts =>
-                opts.Condition((ImageStyle src, ImageStyle dest, object srcMember) => srcMember != null));
-            cfg.CreateMap<MediaStyle, MediaStyle>().ForAllMembers(opts =>
-                opts.Condition((src, dest, srcMember) => srcMember != null));
-            cfg.CreateMap<SlideStyle, SlideStyle>().ForAllMembers(opts =>
-                opts.Condition((src, dest, srcMember) => srcMember != null));
-            cfg.CreateMap<SongStyle, SongStyle>().ForAllMembers(opts =>
-                opts.Condition((src, dest, srcMember) => srcMember != null));
-            cfg.CreateMap<StreamStyle, StreamStyle>().ForAllMembers(opts =>
-                opts.Condition((src, dest, srcMember) => srcMember != null));
-            cfg.CreateMap<TextStyle, TextStyle>().ForAllMembers(opts =>
-                opts.Condition((src, dest, srcMember) => srcMember != null));
-            cfg.CreateMap<TimeStyle, TimeStyle>().ForAllMembers(opts =>
-                opts.Condition((src, dest, srcMember) => srcMember != null));
-            cfg.CreateMap<VideoStyle, VideoStyle>().ForAllMembers(opts =>
-                opts.Condition((src, dest, srcMember) => srcMember != null));
-        });
-
-        mapper = new Mapper(config);
+        // Applies to every style type (and AlertStyle): members that are null in the overriding
+        // style keep the base style's values.
+        config = new TypeAdapterConfig();
+        config.Default.IgnoreNullValues(true);
     }
 
-    private static readonly Mapper mapper;
+    private static readonly TypeAdapterConfig config;
 
     public static TStyle Aggregate<TStyle>(TStyle preferencesStyle, TStyle itemStyle) where TStyle : Style
     {
@@ -57,8 +30,9 @@ public class StyleAggregator
         
 
         //Get copy of the base style to make sure the original is not changed
-        TStyle target = (TStyle)((Style)preferencesStyle with{});
+        TStyle target = (TStyle)preferencesStyle.Clone();
 
-        return mapper.Map(itemStyle, target);
+        // Mapped by the runtime type, so the members of the derived style are merged too.
+        return (TStyle)itemStyle.Adapt(target, target.GetType(), target.GetType(), config);
     }
 }

@@ -2,7 +2,6 @@ using DrareRa.Core.Utilities;
 using DrareRa.DataStructures.DisplaySettings;
 using DrareRa.Managers.Images;
 using DrareRa.Managers.Videos;
-using DrareRa.Managers.Videos.Graphing;
 using NLog;
 using System;
 using System.Xml.Serialization;

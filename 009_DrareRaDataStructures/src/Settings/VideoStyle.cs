@@ -2,10 +2,7 @@ using DrareRa.Core.Utilities;
 using DrareRa.DataStructures.DisplaySettings;
 using DrareRa.Languages;
 using DrareRa.Managers.Images;
-using DrareRa.Managers.Textures;
 using DrareRa.Managers.Videos;
-using DrareRa.Managers.Videos.Graphing;
-using DrareRa.PluginAPI;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -18,6 +15,18 @@ namespace DrareRa.DataStructures.Settings
     {
         public VideoStyle()
         {
+        }
+
+        public VideoStyle(VideoStyle style) : base(style)
+        {
+        }
+
+        /// <summary>
+        /// Goes through the copy constructor, so the clone stays a VideoStyle.
+        /// </summary>
+        public override object Clone()
+        {
+            return new VideoStyle(this);
         }
 
         public override bool Equals(object? obj)

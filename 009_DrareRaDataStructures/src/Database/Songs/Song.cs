@@ -267,6 +267,7 @@ namespace DrareRa.DataStructures.Database.Songs
                 this.Lang = lang;
             }
             public Author(string content, SongAuthorType type) : this(content, type, "") { }
+            public Author(string content) : this(content, SongAuthorType.General) { }
         }
 
         public struct Songbook

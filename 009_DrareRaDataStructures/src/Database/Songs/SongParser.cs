@@ -345,7 +345,7 @@ namespace DrareRa.DataStructures.Database.Songs
                 [SongVerseTypes.Ending] = new(verses.Where(v => v.Type == SongVerseTypes.Ending && v.Number == null)),
             };
 
-            Dictionary<SongVerseTypes, IEnumerable<Verse>> fallbackVerses = GetFallbackSequences(verses).ToDictionary();
+            Dictionary<SongVerseTypes, IEnumerable<Verse>> fallbackVerses = GetFallbackSequences(verses).ToDictionary(pair => pair.Key, pair => pair.Value);
 
 
             public List<Verse> GetVerse(SongVerseTypes type)

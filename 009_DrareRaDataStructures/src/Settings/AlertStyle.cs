@@ -1,9 +1,9 @@
 using System;
 
-namespace DrareRa.DataStructures
+namespace DrareRa.DataStructures.Settings
 {
     /// <summary>
-    /// The defaults are a news ticker in BlueBuletin, size 3, with normal case.
+    /// The defaults are a news ticker in BlueBulletin, size 3, with normal case.
     /// </summary>
     [Serializable()]
     public class AlertStyle
@@ -16,7 +16,7 @@ namespace DrareRa.DataStructures
         public AlertStyle()
         {
             AlertType = AlertTypes.NewsTicker;
-            AlertColour = AlertColours.BlueBuletin;
+            AlertColour = AlertColours.BlueBulletin;
             Size = 3;
             CapitalLetters = false;
         }

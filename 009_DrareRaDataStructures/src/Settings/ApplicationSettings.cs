@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Resources;
 using System.Windows;
+using System.Xml;
 using System.Xml.Serialization;
 using DrareRa.DataStructures.DisplaySettings;
 using GradientType = DrareRa.DataStructures.DisplaySettings.GradientType;
@@ -22,17 +23,42 @@ namespace DrareRa.DataStructures.Settings;
 /// and are not saved.
 /// </summary>
 [XmlType("ApplicationSettings")]
-public class Preferences
+public class ApplicationSettings
 {
     /// <summary>
-    /// The private parameterless constructor skips PopulateDefaultValues and pathProvider, leaving
-    /// those fields to be filled by the caller.
+    /// Where the settings are kept by default.
     /// </summary>
-    public Preferences(IPathProvider pathProvider)
+    public static readonly string STORAGE_PATH = new PathProvider().StorageFolder;
+
+    /// <summary>
+    /// The private parameterless constructor skips PopulateNullsWithDefaultValues and pathProvider,
+    /// leaving those fields to be filled by the caller.
+    /// </summary>
+    public ApplicationSettings(IPathProvider pathProvider)
     {
         this.pathProvider = pathProvider;
-        PopulateDefaultValues();
+        PopulateNullsWithDefaultValues();
     }
+
+    /// <summary>
+    /// Uses the default locations, or keeps everything under the given storage folder instead.
+    /// </summary>
+    public ApplicationSettings(string storageFolderOverride = "")
+        : this(string.IsNullOrEmpty(storageFolderOverride) ? new PathProvider() : new StorageFolderPathProvider(storageFolderOverride))
+    {
+    }
+
+    /// <summary>
+    /// Ends with a directory separator, as callers add file names to it directly.
+    /// </summary>
+    [XmlIgnore]
+    public string StorageFolder => pathProvider.StorageFolder.TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
+
+    [XmlIgnore]
+    public string TempFolder => pathProvider.TempFolder;
+
+    [XmlIgnore]
+    public string DefaultDatabaseLocation => pathProvider.DefaultDatabaseLocation;
 
     [XmlIgnore]
     public string DatabaseLocation => Environment.ExpandEnvironmentVariables(RawDatabaseLocation);
@@ -115,22 +141,19 @@ public class Preferences
 
     private TimeStyle defaultTimeStyle = new()
     {
-        FontAlignment = TextAlignment.Center,
-        FontColour = Colour.FromColor(MediaColors.Green),
-        FontFamily = "Courier New",
-        FontSize = 96,
-        VerticalAlignment = VerticalAlignment.Center,
+        Font = new FontSettings
+        {
+            FontAlignment = TextAlignment.Center,
+            FontColour = Colour.FromColor(MediaColors.Green),
+            FontFamily = "Courier New",
+            FontSize = 96,
+            VerticalAlignment = VerticalAlignment.Center,
+            Bold = false,
+            Italic = false,
+            Outline = new OutlineSettings { Enabled = true, Colour = Colour.FromRgb(0, 0, 0), Size = 3 },
+            Shadow = new ShadowSettings { Enabled = false, Colour = Colour.FromRgb(0, 0, 0), Size = 3, Blur = 5, Direction = -35 }
+        },
         Margins = new MarginsPercentage(5),
-        Bold = false,
-        Italic = false,
-        OutlineEnabled = true,
-        OutlineColour = Colour.FromRgb(0, 0, 0),
-        OutlineSize = 3,
-        ShadowEnabled = false,
-        ShadowColour = Colour.FromRgb(0, 0, 0),
-        ShadowSize = 3,
-        ShadowBlur = 5,
-        ShadowDirection = -35,
         AutoSize = true,
         Wrap = true
     };
@@ -148,21 +171,18 @@ public class Preferences
     private TimeStyle clockOverlayStyle = new()
     {
         AutoSize = true,
-        Bold = true,
-        FontAlignment = TextAlignment.Right,
-        FontColour = Colour.FromColor(MediaColors.White),
-        FontFamily = "Lucida Sans Typewriter",
-        FontSize = 18,
-        Italic = false,
-        VerticalAlignment = VerticalAlignment.Top,
-        OutlineEnabled = true,
-        OutlineColour = Colour.FromColor(MediaColors.Black),
-        OutlineSize = 4,
-        ShadowEnabled = false,
-        ShadowBlur = 0,
-        ShadowColour = Colour.FromRgb(0, 0, 0),
-        ShadowDirection = 0,
-        ShadowSize = 0,
+        Font = new FontSettings
+        {
+            Bold = true,
+            FontAlignment = TextAlignment.Right,
+            FontColour = Colour.FromColor(MediaColors.White),
+            FontFamily = "Lucida Sans Typewriter",
+            FontSize = 18,
+            Italic = false,
+            VerticalAlignment = VerticalAlignment.Top,
+            Outline = new OutlineSettings { Enabled = true, Colour = Colour.FromColor(MediaColors.Black), Size = 4 },
+            Shadow = new ShadowSettings { Enabled = false, Blur = 0, Colour = Colour.FromRgb(0, 0, 0), Direction = 0, Size = 0 }
+        },
         Margins = new MarginsPercentage(2),
         Wrap = false
     };
@@ -209,12 +229,12 @@ public class Preferences
 
     private static Logger logger = LogManager.GetCurrentClassLogger();
 
-    private Preferences()
+    private ApplicationSettings()
     {
 
     }
 
-    private void PopulateDefaultValues()
+    public void PopulateNullsWithDefaultValues()
     {
         // Always overwritten with the running assembly version, whatever was loaded.
         Version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
@@ -232,7 +252,7 @@ public class Preferences
                     : WinFormsScreen.AllScreens[0].DeviceName;
                 // Device names can carry a trailing NUL and padding; the name is cut at the first
                 // NUL so it can compare equal to screen names.
-                if (DisplayMonitor.Contains('\0')) DisplayMonitor = DisplayMonitor[..DisplayMonitor.IndexOf('\0')].Trim();
+                if (DisplayMonitor.Contains('\0')) DisplayMonitor = DisplayMonitor.Substring(0, DisplayMonitor.IndexOf('\0')).Trim();
             }
             else
             {
@@ -246,7 +266,7 @@ public class Preferences
             {
                 StageDisplayMonitor = WinFormsScreen.AllScreens[1].DeviceName;
                 if (StageDisplayMonitor.Contains('\0'))
-                    StageDisplayMonitor = StageDisplayMonitor[..StageDisplayMonitor.IndexOf('\0')].Trim();
+                    StageDisplayMonitor = StageDisplayMonitor.Substring(0, StageDisplayMonitor.IndexOf('\0')).Trim();
             }
             else
             {
@@ -306,5 +326,46 @@ public class Preferences
         public string SongCopyrightPosition { get; set; } = "Bottom";
     }
 
+    /// <summary>
+    /// Reads settings saved by Save. The result keeps this instance's locations. Malformed
+    /// content throws InvalidOperationException or XmlException, so the caller can fall back to
+    /// a backup copy.
+    /// </summary>
+    public ApplicationSettings Load(string path)
+    {
+        ApplicationSettings settings;
+        using (var fileStream = new FileStream(path, FileMode.Open))
+        {
+            XmlSerializer xmlSerializer = new XmlSerializer(typeof(ApplicationSettings));
+            XmlReader xmlReader = XmlReader.Create(fileStream, new XmlReaderSettings { CheckCharacters = false });
+            settings = (ApplicationSettings)xmlSerializer.Deserialize(xmlReader)!;
+        }
+
+        settings.pathProvider = pathProvider;
+        settings.PopulateNullsWithDefaultValues();
+        settings.ReloadLineFeeds();
+        return settings;
+    }
+
+    /// <summary>
+    /// Writes the whole document, replacing any file at the path.
+    /// </summary>
+    public void Save(string path)
+    {
+        XmlSerializer xs = new XmlSerializer(typeof(ApplicationSettings));
+        using (TextWriter tw = new StreamWriter(File.Create(path)))
+        {
+            xs.Serialize(tw, this);
+        }
+    }
+
     private IPathProvider pathProvider;
+
+    /// <summary>
+    /// The default locations, with the settings (and the database below them) in another folder.
+    /// </summary>
+    private class StorageFolderPathProvider(string storageFolder) : PathProvider
+    {
+        public override string StorageFolder => storageFolder;
+    }
 }

@@ -1,0 +1,143 @@
+using System.Xml.Serialization;
+using DrareRa.DataStructures;
+using DrareRa.DataStructures.Database;
+using DrareRa.DataStructures.Database.Songs;
+using DrareRa.DataStructures.Settings;
+using DrareRa.Managers.Images;
+using Xunit;
+using FW2 = DrareRa.DataStructures.FW2;
+
+namespace DrareRa.Tests
+{
+    // ApplicationSettings, the text styles and FW2.ApplicationSettings hold WPF types
+    // (TextAlignment, Colors, Thickness) that Mono cannot load, so the settings tests go through
+    // the parts below them that do not.
+    public class DataStructuresTests : IDisposable
+    {
+        readonly string folder = Path.Combine(Path.GetTempPath(), "ds-" + Guid.NewGuid());
+
+        public DataStructuresTests() => Directory.CreateDirectory(folder);
+
+        public void Dispose() => Directory.Delete(folder, true);
+
+        [Fact]
+        public void BackgroundSettingsSavedToXmlLoadBackAsTheirOwnKinds_ApplicationSettingsNeedsWpf()
+        {
+            BackgroundSettings[] backgrounds =
+            {
+                new ImageBackgroundSettings { ImagePath = "...\\Media\\a.jpg", FillType = ImageFillType.Center },
+                new StreamBackgroundSettings { StreamPath = "rtsp://camera" },
+                new GradientBackgroundSettings { Colour1 = Colour.FromRgb(1, 2, 3) }
+            };
+            string path = Path.Combine(folder, "settings.xml");
+            var serializer = new XmlSerializer(typeof(BackgroundSettings[]));
+            using (var writer = new StreamWriter(path))
+                serializer.Serialize(writer, backgrounds);
+
+            BackgroundSettings[] loaded;
+            using (var reader = File.OpenRead(path))
+                loaded = (BackgroundSettings[])serializer.Deserialize(reader);
+
+            Assert.Equal(backgrounds.Take(2), loaded.Take(2));
+            // Colour.Equals also compares WPF colours, so the gradient is checked by hand.
+            Assert.Equal(2, Assert.IsType<GradientBackgroundSettings>(loaded[2]).Colour1.G);
+        }
+
+        [Fact]
+        public void SongSavedInTheDatabaseIsFoundAgainInItsVerseOrder()
+        {
+            var database = new SongDatabase();
+            database.UpdateDatabaseLocation(folder);
+            var song = new Song();
+            song.Titles[0] = new Song.Title("Amazing Grace");
+            song.Words = SongParser.Singleton.ParseSong("Verse 1\nAmazing grace\n\nChorus\nHow sweet the sound\n\nVerse 2\nTwas grace");
+            song.DefaultVerseOrder = new NamedVerseOrder(SongParser.Singleton.ParseVerseHeaders(new[] { "v1", "c", "v2", "c" }), true);
+
+            database.Save(song, database.FullDatabasePath);
+            database.RefreshDatabase();
+
+            Song found = database[song.Filename];
+            Assert.Equal("Amazing Grace.xml", song.Filename);
+            Assert.Equal("Amazing Grace", found.Name);
+            Assert.Equal(new[] { "Amazing grace", "How sweet the sound", "Twas grace", "How sweet the sound" },
+                SongParser.Singleton.GetOrderedVerses(found).Select(verse => verse.Lines.Trim()));
+        }
+
+        [Fact]
+        public void ReferenceIsResolvedToTheVersesOfALoadedBible()
+        {
+            File.WriteAllText(Path.Combine(folder, "test.xml"),
+                "<XMLBIBLE><INFORMATION><title>Test Bible</title></INFORMATION>" +
+                "<BIBLEBOOK bnumber=\"43\" bname=\"John\"><CHAPTER cnumber=\"3\">" +
+                "<VERS vnumber=\"15\">fifteen</VERS><VERS vnumber=\"16\">sixteen</VERS><VERS vnumber=\"17\">seventeen</VERS>" +
+                "<VERS vnumber=\"18\">eighteen</VERS><VERS vnumber=\"19\">nineteen</VERS></CHAPTER></BIBLEBOOK></XMLBIBLE>");
+
+            Bible bible = Bible.Read(folder + Path.DirectorySeparatorChar, "test.xml");
+            var passage = new BiblePassage(bible, BibleReference.Parse("John 3:16-18"));
+
+            Assert.Equal(new[] { "sixteen", "seventeen", "eighteen" }, passage.Verses.Select(verse => verse.Text));
+            // Without a verse the whole chapter is taken.
+            Assert.Equal(5, new BiblePassage(bible, BibleReference.Parse("John 3")).Verses.Count);
+        }
+
+        [Fact]
+        public void SlideSetIsRenamedAndDeleted_SetXmlNeedsWpfSoTheSetIsAddedByHand()
+        {
+            var database = new SlideSetDatabase();
+            database.UpdateDatabaseLocation(folder);
+            string setFolder = Path.Combine(folder, "Slides", "Sunday");
+            Directory.CreateDirectory(setFolder);
+            Assert.True(database.AddItem("Sunday", new SlideSet(setFolder)));
+
+            Assert.True(database.RenameItem("Sunday", "Easter"));
+            Assert.Equal("Easter", database["Easter"].Name);
+            Assert.False(Directory.Exists(setFolder));
+            Assert.True(Directory.Exists(Path.Combine(folder, "Slides", "Easter")));
+
+            Assert.True(database.DeleteItem("Easter"));
+            Assert.False(database.ItemExists("Easter"));
+            Assert.False(Directory.Exists(Path.Combine(folder, "Slides", "Easter")));
+        }
+
+        [Fact]
+        public void FW2AlertStyleIsReadAndConverted_FullFW2SettingsNeedWpf()
+        {
+            const string xml = "<AlertStyle><AlertType>Banner</AlertType><AlertColour>BlueBuletin</AlertColour>" +
+                               "<Size>5</Size><CapitalLetters>true</CapitalLetters></AlertStyle>";
+            var fw2 = (FW2.AlertStyle)new XmlSerializer(typeof(FW2.AlertStyle)).Deserialize(new StringReader(xml));
+
+            AlertStyle style = fw2.ToFW3();
+
+            Assert.Equal(AlertTypes.Banner, style.AlertType);
+            Assert.Equal(AlertColours.BlueBulletin, style.AlertColour);
+            Assert.Equal(5, style.Size);
+            Assert.True(style.CapitalLetters);
+        }
+
+        [Fact]
+        public void StyleMergeKeepsBaseValuesWhereTheItemStyleHasNone()
+        {
+            var preferences = new MediaStyle { FillType = ImageFillType.Center, Rotation = 90, Margins = new MarginsPercentage(3) };
+            var item = new MediaStyle { FillType = ImageFillType.CropToFill, Margins = null };
+
+            MediaStyle merged = StyleAggregator.Aggregate(preferences, item);
+
+            Assert.Equal(ImageFillType.CropToFill, merged.FillType);
+            Assert.Equal(new MarginsPercentage(3), merged.Margins);
+            Assert.Equal(ImageFillType.Center, preferences.FillType);
+            Assert.Throws<ArgumentException>(() => StyleAggregator.Aggregate<MediaStyle>(preferences, new ImageStyle()));
+        }
+
+        [Fact]
+        public void TokensFillOptionalPartsAndDropEmptyOnes()
+        {
+            var song = new Song { Copyright = "1779" };
+            song.Titles[0] = new Song.Title("Amazing Grace");
+
+            string text = TokenManager.FormatForSong("\"[song-name]\"[, Words by song-authors-words][ © song-copyright][ settings-licence]", song);
+
+            Assert.Equal("\"Amazing Grace\" © 1779[ settings-licence]", text);
+            Assert.Equal("\"Amazing Grace\" © 1779 CCLI 1", TokenManager.FormatCustom(text, new Dictionary<string, string> { { "settings-licence", "CCLI 1" } }));
+        }
+    }
+}
