@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using DrareRa.DataStructures;
-using DrareRa.Resources;
+using DrareRa.Languages;
 
 namespace DrareRa.FormControls
 {

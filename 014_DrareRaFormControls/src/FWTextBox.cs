@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using DrareRa.Resources;
+using LangStrings = DrareRa.Languages.LangStrings;
 
 namespace DrareRa.FormControls
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.IO;
 using DrareRa.Resources;
+using DrareRa.Languages;
 using System.Threading;
 
 namespace DrareRa.Logging

@@ -57,6 +57,7 @@ namespace NetOffice.PowerPointApi
         public SlideShowSettings SlideShowSettings { get; }
         public void Save() { }
         public void Close() => owner.Remove(this);
+        public void Export(string path, string filterName) { }
         public void Dispose() { }
     }
 

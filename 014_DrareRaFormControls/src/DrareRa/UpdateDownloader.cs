@@ -34,8 +34,8 @@ namespace DrareRa
             webClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(downloadProgressChanged);
             webClient.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(downloadFileCompleted);
 
-            btn_cancel.Text = DrareRa.Resources.MessageBoxes.MsgBx_Option_Cancel;
-            this.Text = DrareRa.Resources.InstallerUpdater.Update_Downloading;
+            btn_cancel.Text = DrareRa.Languages.MessageBoxes.MsgBx_Option_Cancel;
+            this.Text = DrareRa.Languages.InstallerUpdater.Update_Downloading;
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace DrareRa
                 if (webClient != null)
                     webClient.Dispose();
 
-                lbl_progressDetail.Text = DrareRa.Resources.LangStrings.Word_Error + " : " + e.Error.Message;
+                lbl_progressDetail.Text = DrareRa.Languages.LangStrings.Word_Error + " : " + e.Error.Message;
                 this.DialogResult = DialogResult.No;
                 return;
             }
@@ -94,7 +94,7 @@ namespace DrareRa
                 if (webClient != null)
                     webClient.Dispose();
 
-                lbl_progressDetail.Text = DrareRa.Resources.MessageBoxes.MsgBx_Cancelled;
+                lbl_progressDetail.Text = DrareRa.Languages.MessageBoxes.MsgBx_Cancelled;
                 this.DialogResult = DialogResult.Cancel;
                 return;
             }
