@@ -21,6 +21,8 @@ using CefSharp;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using DrareRa.Languages;
+using DrareRa.Logging;
+using Logger = NLog.Logger;
 using DrareRa.Model;
 using DrareRa.ProActivation;
 using DrareRa.Windows;

@@ -38,6 +38,14 @@ namespace DrareRa.DataStructures
         }
 
 		/// <summary>
+		/// The margins in units of an area of the given size, e.g. Left 10 of a width of 800 is 80.
+		/// </summary>
+		public System.Windows.Thickness AbsoluteThickness(double width, double height)
+		{
+			return new System.Windows.Thickness(Left / 100 * width, Top / 100 * height, Right / 100 * width, Bottom / 100 * height);
+		}
+
+		/// <summary>
 		/// Compares values, not references. Two nulls are equal, and null never equals a non-null.
 		/// </summary>
 		public static bool operator ==(MarginsPercentage x, MarginsPercentage y)

@@ -45,6 +45,14 @@ namespace DrareRa.DataStructures
         VerticalIn,
         VerticalOut,
         Crossfade,
-        Seperate
+        Seperate,
+        FromLeft,
+        FromRight,
+        FromTop,
+        FromBottom,
+        FromTopLeft,
+        FromTopRight,
+        FromBottomLeft,
+        FromBottomRight
     }
 }

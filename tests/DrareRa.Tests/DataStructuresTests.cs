@@ -5,10 +5,12 @@ using DrareRa.DataStructures.Database.Songs;
 using DrareRa.DataStructures.Settings;
 using DrareRa.Managers.Images;
 using Xunit;
-using FW2 = DrareRa.DataStructures.FW2;
 
 namespace DrareRa.Tests
 {
+    // Inside the namespace, so it wins over the program's own DrareRa.FW2.
+    using FW2 = DrareRa.DataStructures.FW2;
+
     // ApplicationSettings, the text styles and FW2.ApplicationSettings hold WPF types
     // (TextAlignment, Colors, Thickness) that Mono cannot load, so the settings tests go through
     // the parts below them that do not.

@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
-using DrareRa.Controls.TextBoxComponents;
 using DrareRa.DataStructures.Database;
 using DrareRa.DataStructures.Settings;
 using DrareRa.Events;

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using DrareRa.DataStructures.Database;
-using DrareRa.DataStructures.StaticModels.ViewModels;
 using DrareRa.Events;
 using DrareRa.Managers;
 using static DrareRa.DataStructures.Database.Bible;
@@ -14,6 +13,7 @@ using NLog;
 using System.Windows.Controls;
 using DrareRa.Core.Utilities;
 using DrareRa.Core.Extensions;
+using DrareRa.Managers.Utilities;
 
 namespace DrareRa.Controls;
 

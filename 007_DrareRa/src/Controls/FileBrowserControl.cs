@@ -648,7 +648,7 @@ namespace DrareRa.Controls
             {
                 cutCommand ??= new RelayCommand(() =>
                              {
-                                 Copying.CopyFilesToClipboard(SelectedValues, move: true);        
+                                 Copying.CopyFilesToClipboard(SelectedValues, cut: true);        
                              }, () => SelectedValues.Count > 0 && !string.IsNullOrEmpty(CurrentPath));
                 return cutCommand;
             }
@@ -660,7 +660,7 @@ namespace DrareRa.Controls
             {
                 copyCommand ??= new RelayCommand(() =>
                               {
-                                  Copying.CopyFilesToClipboard(SelectedValues, move: false);
+                                  Copying.CopyFilesToClipboard(SelectedValues, cut: false);
                               }, () => SelectedValues.Count > 0 && !string.IsNullOrEmpty(CurrentPath));
                 return copyCommand;
             }

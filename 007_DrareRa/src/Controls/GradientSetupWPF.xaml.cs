@@ -20,7 +20,7 @@ namespace DrareRa.Controls
         /// positions are left as they are.
         /// </summary>
         public static DependencyProperty TypeProperty = DependencyProperty.Register("Type", typeof(GradientType), typeof(GradientSetupWPF),
-            new PropertyMetadata(GradientType.LINEAR, onGradientChanged));
+            new PropertyMetadata(GradientType.Linear, onGradientChanged));
         public GradientType Type
         {
             get { return (GradientType)GetValue(TypeProperty); }
@@ -166,11 +166,11 @@ namespace DrareRa.Controls
                 // a brush matching Type. Solid has nothing to drag.
                 switch (Type)
                 {
-                    case GradientType.LINEAR:
+                    case GradientType.Linear:
                         ((LinearGradientBrush)Background).StartPoint = StartPosition;
                         ((LinearGradientBrush)Background).EndPoint = EndPosition;
                         break;
-                    case GradientType.RADIAL:
+                    case GradientType.Radial:
                         ((RadialGradientBrush)Background).Center = StartPosition;
                         ((RadialGradientBrush)Background).GradientOrigin = StartPosition;
                         ((RadialGradientBrush)Background).RadiusX = StartPosition.X - EndPosition.X;
@@ -261,7 +261,7 @@ namespace DrareRa.Controls
             {
                 // A solid fill uses colour1 only. The positions have no effect, so the handles are
                 // hidden.
-                case GradientType.SOLID:
+                case GradientType.Solid:
                     Background = new SolidColorBrush(GradientColour1.ToColor());
                     diagLine.Visibility = Visibility.Hidden;
                     circle1.Visibility = Visibility.Hidden;
@@ -269,14 +269,14 @@ namespace DrareRa.Controls
 
                     break;
 
-                case GradientType.LINEAR:
+                case GradientType.Linear:
                     Background = new LinearGradientBrush(gs, StartPosition, EndPosition);
                     diagLine.Visibility = Visibility.Visible;
                     circle1.Visibility = Visibility.Visible;
                     circle2.Visibility = Visibility.Visible;
                     break;
 
-                case GradientType.RADIAL:
+                case GradientType.Radial:
                     RadialGradientBrush rgb = new RadialGradientBrush(gs);
                     rgb.Center = StartPosition;
                     // Setting the origin equal to the centre makes the radial gradient symmetric

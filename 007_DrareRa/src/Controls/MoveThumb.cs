@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using DrareRa.Core.Utilities;
+using DrareRa.Managers.Utilities;
 
 namespace DrareRa.Controls {
     /// <summary>

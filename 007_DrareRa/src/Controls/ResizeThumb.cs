@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using DrareRa.Core.Utilities;
+using DrareRa.Managers.Utilities;
 
 namespace DrareRa.Controls {
     /// <summary>

@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using TextBox = System.Windows.Controls.TextBox;
+using DrareRa.Managers.Utilities;
 
 namespace DrareRa.Controls
 {

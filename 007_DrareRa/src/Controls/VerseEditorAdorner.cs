@@ -55,12 +55,12 @@ namespace DrareRa.Controls
                 // The 1.75 offset nudges each band down; for a 12pt font with line spacing 1.2 the
                 // third line (y=2) starts at 30.55.
                 double ypos = y * height + 1.75;
-                if(descriptor.Type == LineType.New || descriptor.Type == LineType.Continues)
+                if(descriptor.Type == LineType.Header || descriptor.Type == LineType.Content)
                 {
                     // Draw meta line
                     drawingContext.DrawLine(new Pen(fillBrush, 10), new Point(6, ypos), new Point(6, ypos + height + 1));
                 }
-                if(descriptor.Type == LineType.New)
+                if(descriptor.Type == LineType.Header)
                 {
                     // Draw background
                     var rect = new Rect(1, ypos, (ActualWidth - 2), height);

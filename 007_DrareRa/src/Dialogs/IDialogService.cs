@@ -75,9 +75,9 @@ namespace DrareRa.Dialogs
         /// <param name="messageBoxText">A string that specifies the text to display.</param>
         /// <param name="caption">A string that specifies the title bar caption to display.</param>
         /// <param name="button">A value that specifies which button or buttons to display.</param>
-        /// <param name="icon">A value that specifies the icon to display.</param>
+        /// <param name="icon">A value that specifies the icon to display; Default when left out.</param>
         /// <returns></returns>
-        MessageBoxResult ShowMessageBox(string messageBoxText, string caption, MessageBoxButtons button, MessageBoxImage icon);
+        MessageBoxResult ShowMessageBox(string messageBoxText, string caption, MessageBoxButtons button, MessageBoxImage icon = MessageBoxImage.Default);
 
         /// <summary>
         /// Shows a messagebox.

@@ -298,14 +298,14 @@ namespace DrareRa.FW2
         /// items, and Slide items become PowerPoint items. Any other type leaves item null, which
         /// throws when Style is set.
         /// </summary>
-        internal ServiceList.ServiceItem ToFW3()
+        internal DrareRa.ServiceList.ServiceItem ToFW3()
         {
-            ServiceList.ServiceItem item = null;
+            DrareRa.ServiceList.ServiceItem item = null;
 
             switch (Type)
             {
                 case ServiceItemTypes.Bible:
-                    item = new ServiceList.BibleServiceItem()
+                    item = new DrareRa.ServiceList.BibleServiceItem()
                     {
                         Index = Index,
                         Title = Name,
@@ -314,7 +314,7 @@ namespace DrareRa.FW2
                     break;
                 case ServiceItemTypes.Header:
 
-                    item = new ServiceList.HeaderServiceItem()
+                    item = new DrareRa.ServiceList.HeaderServiceItem()
                     {
                         Index = Index,
                         Title = Name,
@@ -322,7 +322,7 @@ namespace DrareRa.FW2
                     };
                     break;
                 case ServiceItemTypes.Note:
-                    item = new ServiceList.SlidesServiceItem()
+                    item = new DrareRa.ServiceList.SlidesServiceItem()
                     {
                         Index = Index,
                         Title = Name,
@@ -330,7 +330,7 @@ namespace DrareRa.FW2
                     };
                     break;
                 case ServiceItemTypes.Image:
-                      item = new ServiceList.SlidesServiceItem()
+                      item = new DrareRa.ServiceList.SlidesServiceItem()
                     {
                         Index = Index,
                         Title = Name,
@@ -338,7 +338,7 @@ namespace DrareRa.FW2
                     };
                     break;
                 case ServiceItemTypes.Slide:
-                      item = new ServiceList.PowerPointServiceItem()
+                      item = new DrareRa.ServiceList.PowerPointServiceItem()
                     {
                         Index = Index,
                         Title = Name,
@@ -346,7 +346,7 @@ namespace DrareRa.FW2
                     };
                     break;
                 case ServiceItemTypes.Song:
-                      item = new ServiceList.SongServiceItem()
+                      item = new DrareRa.ServiceList.SongServiceItem()
                     {
                         Index = Index,
                         Title = Name,
@@ -354,18 +354,18 @@ namespace DrareRa.FW2
                     };
                     break;
                 case ServiceItemTypes.Time:
-                      item = new ServiceList.TimeServiceItem()
+                      item = new DrareRa.ServiceList.TimeServiceItem()
                     {
                         Index = Index,
                         Title = Name,
                         Note = Note,
                         StartTime = TimeOptions.StartTime,
                         EndTime = TimeOptions.EndTime,
-                        TimeType = (TimeOptions.TimeType == DataStructures.FW2.TimeType.Digital ? DataStructures.DisplaySettings.TimeType.Digital : DataStructures.DisplaySettings.TimeType.Timer)
+                        TimeType = (TimeOptions.TimeType == DataStructures.FW2.TimeType.Clock ? DataStructures.DisplaySettings.TimeType.Clock : DataStructures.DisplaySettings.TimeType.Timer)
                     };
                     break; 
                 case ServiceItemTypes.Video:
-                    item = new ServiceList.VideoServiceItem()
+                    item = new DrareRa.ServiceList.VideoServiceItem()
                     {
                         Index = Index,
                         Title = Name,
@@ -380,7 +380,7 @@ namespace DrareRa.FW2
 
                     break;
                 case ServiceItemTypes.VideoStream:
-                    item = new ServiceList.VideoStreamServiceItem()
+                    item = new DrareRa.ServiceList.VideoStreamServiceItem()
                     {
                         Title = Name,
                         Note = Note,
@@ -537,7 +537,7 @@ namespace DrareRa.FW2
 
         public TimeOptions()
         {
-            TimeType = DataStructures.FW2.TimeType.Digital;
+            TimeType = DataStructures.FW2.TimeType.Clock;
             StartTime = TimeSpan.Zero;
             EndTime = TimeSpan.Zero;
             // A .NET custom time format; the default shows hours without a leading zero, such as

@@ -40,7 +40,7 @@ namespace DrareRa.Helpers
             }
             else
             {
-                format = VerseDescriptorFormat.Short;
+                format = VerseDescriptorFormat.Default;
             }
 
             return desc.ToString(format);

@@ -32,7 +32,7 @@ namespace DrareRa.Helpers
             {
                 bible = DrareRaApp.Model.DefaultBible;
             }
-            return new Bible.BiblePassage(bible, (string)values[0], "").PassageName;
+            return new Bible.LegacyBiblePassage(bible, (string)values[0], "").PassageName;
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace DrareRa.Helpers
             {
                 return "";
             }
-            return new Bible.BiblePassage(DrareRaApp.Model.DefaultBible, (string)value, "").PassageName;
+            return new Bible.LegacyBiblePassage(DrareRaApp.Model.DefaultBible, (string)value, "").PassageName;
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)

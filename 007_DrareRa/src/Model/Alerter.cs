@@ -1,5 +1,4 @@
 using System.Linq;
-using DrareRa.DataStructures.Twitter;
 using System.Collections.ObjectModel;
 using CommunityToolkit.Mvvm.ComponentModel;
 

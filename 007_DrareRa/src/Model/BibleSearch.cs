@@ -1,4 +1,5 @@
 using DrareRa.Core.Utilities;
+using DrareRa.DataStructures;
 using DrareRa.DataStructures.Database;
 using DrareRa.DataStructures.Settings;
 using System;

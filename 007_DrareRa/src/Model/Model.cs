@@ -11,7 +11,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Messaging;
 using DrareRa.Bibles;
 using DrareRa.Core;
-using DrareRa.Core.Bindings;
 using DrareRa.Core.Utilities;
 using DrareRa.DataStructures;
 using DrareRa.DataStructures.Database;
@@ -21,10 +20,10 @@ using DrareRa.DataStructures.Settings;
 using DrareRa.Dialogs;
 using DrareRa.ImportExportResources;
 using DrareRa.Languages;
-using DrareRa.Libraries.Favourites;
 using DrareRa.Libraries.PowerPoint;
 using DrareRa.Managers.GoogleSlides;
 using DrareRa.Managers.Images;
+using DrareRa.Managers.Utilities;
 using DrareRa.Managers.Videos;
 using DrareRa.ProActivation;
 using DrareRa.ScreenController;
@@ -32,6 +31,7 @@ using DrareRa.ServiceList;
 using DrareRa.ViewModel;
 using NLog;
 using Squirrel;
+using ServiceItem = DrareRa.ServiceList.ServiceItem;
 
 namespace DrareRa.Model
 {
@@ -67,7 +67,7 @@ namespace DrareRa.Model
         private BibleDatabase bibleDatabase = new BibleDatabase();
         [ObservableProperty]
         private SlideSetDatabase slideSetDatabase = new SlideSetDatabase();
-        private ServiceList.ServiceList serviceList = ServiceList.ServiceList.NewServiceList();
+        private ServiceList.ServiceList serviceList = DrareRa.ServiceList.ServiceList.NewServiceList();
         private static Logger logger = LogManager.GetCurrentClassLogger();
         #endregion
 
@@ -96,7 +96,7 @@ namespace DrareRa.Model
             {
                 // Windows version 6.3 is Windows 8.1, the first version that gets the newer spell
                 // checker.
-                if (OperatingSystem.IsWindowsVersionAtLeast(6, 3))
+                if (Environment.OSVersion.Version >= new Version(6, 3))
                 {
                     SpellCheckHandler = new SpellCheckHandlerWin81Win10();
                     logger.Info(@"Created Win8.1/Win10 spell checker");
@@ -190,7 +190,7 @@ namespace DrareRa.Model
                 case nameof(TimeServiceItem.StartTimeTicks):
                 case nameof(TimeServiceItem.EndTimeTicks):
                 case nameof(WebpageServiceItem.BrowserBrush):
-                case nameof(StreamServiceItem.MediaType):
+                case nameof(VideoServiceItem.MediaType):
                     RebuildPreview();
                     break;
                 case nameof(ServiceItem.ItemExists):
@@ -314,7 +314,7 @@ namespace DrareRa.Model
             switch (e.PropertyName)
             {
                 case nameof(PreviewDisplaySettings):
-                    await WeakReferenceMessenger.Default.Send(new ApplySettingsMessage(DisplayTypes.Preview, PreviewDisplaySettings, TransitionDescription.NoTransition));
+                    await WeakReferenceMessenger.Default.Send(new ApplySettingsMessage(DisplayTypes.Preview, PreviewDisplaySettings, TransitionDescription.NoTransition)).GetResponsesAsync();
                     VideoManager.CleanUpVideos(GetVideoKeysFromActiveAndOutgoingLayers());
                     break;
                 case nameof(LiveDisplaySettings):
@@ -324,11 +324,11 @@ namespace DrareRa.Model
                     // straight after the assignment and still get a cut with no transition.
                     if (!updateLiveInstant)
                     {
-                        liveSettingsReplies = await WeakReferenceMessenger.Default.Send(new ApplySettingsMessage(DisplayTypes.Live, LiveDisplaySettings, SelectedTransition, TransitionDuration));
+                        liveSettingsReplies = await WeakReferenceMessenger.Default.Send(new ApplySettingsMessage(DisplayTypes.Live, LiveDisplaySettings, SelectedTransition, TransitionDuration)).GetResponsesAsync();
                     }
                     else
                     {
-                        liveSettingsReplies = await WeakReferenceMessenger.Default.Send(new ApplySettingsMessage(DisplayTypes.Live, LiveDisplaySettings, TransitionDescription.NoTransition));
+                        liveSettingsReplies = await WeakReferenceMessenger.Default.Send(new ApplySettingsMessage(DisplayTypes.Live, LiveDisplaySettings, TransitionDescription.NoTransition)).GetResponsesAsync();
                     }
                     var displaySettingsApplied = liveSettingsReplies.Select(reply => reply.SettingsApplied).ToArray();
                     // Each live display returns a wait handle that is set when it has finished

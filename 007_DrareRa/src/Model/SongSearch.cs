@@ -1,4 +1,5 @@
 using DrareRa.Core.Utilities;
+using DrareRa.DataStructures;
 using DrareRa.DataStructures.Database.Songs;
 using DrareRa.DataStructures.Settings;
 using DrareRa.Languages;
@@ -95,7 +96,7 @@ namespace DrareRa.Model
                                         {
                                             songSearchResult.Title.Add(new StringMatch() { Content = titleContentChunk });
                                         }
-                                        startWordMultiplier = titleContentChunk.EndsWith(' ') ? 1 : 0;
+                                        startWordMultiplier = titleContentChunk.EndsWith(" ") ? 1 : 0;
                                     }
                                 }
                                 // Only the first matching title is scored and highlighted.
@@ -145,7 +146,7 @@ namespace DrareRa.Model
                                     {
                                         songSearchResult.Author.Add(new StringMatch() { Content = authorContentChunk });
                                     }
-                                    first = authorContentChunk.EndsWith(' ');
+                                    first = authorContentChunk.EndsWith(" ");
                                 }
                                 break;
                             }

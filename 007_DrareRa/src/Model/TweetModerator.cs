@@ -1,8 +1,5 @@
-using DrareRa.DataStructures.ControlOutput;
-using DrareRa.DataStructures.Database.MediaManager;
 using DrareRa.DataStructures.DisplaySettings;
 using DrareRa.DataStructures.Settings;
-using DrareRa.DataStructures.WallpaperConfig;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;

@@ -102,7 +102,7 @@ namespace DrareRa.Model
             }
         }
         private string drareRaRegistryKeyName = @"HKEY_CURRENT_USER\SOFTWARE\DrareRa\";
-        private IFilteredStream filteredStream = Stream.CreateFilteredStream();
+        private IFilteredStream filteredStream = Tweetinvi.Stream.CreateFilteredStream();
         private bool canConnectToTwitter = true;
 
         public TwitterQuerent()
@@ -274,7 +274,7 @@ namespace DrareRa.Model
         private void raiseTweetRecievedEvent(ITweet tweet)
         {
             // The trailing 1 is passed through to AlertDetails as given.
-            AlertDetails newTweetAlert = new AlertDetails(new AlertSettings(tweet.Text, new AlertStyle(), DataStructures.DisplaySettings.AlertContentType.Author, tweet.CreatedBy.ScreenName), 1);
+            AlertDetails newTweetAlert = new AlertDetails(new AlertSettings(tweet.Text, new AlertStyle(), DataStructures.DisplaySettings.AlertContentType.Tweet, tweet.CreatedBy.ScreenName), 1);
 
             if (tweet.Media?.Count > 0)
             {

@@ -1,7 +1,4 @@
-using DrareRa.Controls.Media_Display;
 using DrareRa.DataStructures.Settings;
-using DrareRa.EventArgObjects.EventArgs.Service_Item_Events;
-using DrareRa.Managers;
 using DrareRa.ViewModel;
 using NLog;
 

@@ -20,9 +20,9 @@ namespace DrareRa.ServiceList
     public class BibleServiceItem : ServiceItem
     {
         [XmlIgnore]
-        public BiblePassage Passage { get => passage; set => passage = value; }
+        public LegacyBiblePassage Passage { get => passage; set => passage = value; }
         [NonSerialized]
-        private BiblePassage passage;
+        private LegacyBiblePassage passage;
 
         [XmlIgnore]
         public Bible Bible
@@ -184,10 +184,10 @@ namespace DrareRa.ServiceList
 
                 switch (s.Name)
                 {
-                    case PassageName.WholePassage:
+                    case PassageName.Whole:
                         verseNames.Add("[bible-wholepassage]");
                         break;
-                    case PassageName.Passage:
+                    case PassageName.Current:
                         verseNames.Add("[bible-passage]");
                         break;
                 }
@@ -275,7 +275,7 @@ namespace DrareRa.ServiceList
         {
             if (Bible != null)
             {
-                Passage = new BiblePassage(Bible, Index, "");
+                Passage = new LegacyBiblePassage(Bible, Index, "");
             }
         }
 

@@ -37,17 +37,17 @@ namespace DrareRa.ServiceList
 
         private void SlideSetDatabase_SlideSetUpdated(object? sender, DatabaseItemEventArgs e)
         {
-            if (e.ItemIndex == Index)
+            if (e.Index == Index)
             {
-                if (e.EventType == EditEventType.Updated)
+                if (e.EventType == EditEventType.Rename)
                 {
-                    // On an update the set may have been renamed, so both the lookup key and the
-                    // shown title follow the new index.
+                    // A renamed set is followed, so both the lookup key and the shown title take
+                    // the new index.
                     Index = e.NewIndex;
                     Title = e.NewIndex;
                 }
 
-                // Runs for both updates and deletions so the exists flag tracks the database.
+                // Runs for every change so the exists flag tracks the database.
                 CheckItemExistsChanged();
             }
         }

@@ -5,6 +5,7 @@ using DrareRa.DataStructures.DisplaySettings;
 using DrareRa.ViewModel;
 using DrareRa.DataStructures.Settings;
 using DrareRa.Languages;
+using System.Windows;
 
 namespace DrareRa.ServiceList
 {
@@ -165,11 +166,11 @@ namespace DrareRa.ServiceList
 
         private void SongDatabase_SongUpdated(object? sender, DatabaseItemEventArgs e)
         {
-            if (e.ItemIndex == Index)
+            if (e.Index == Index)
             {
                 // On deletion the song is cleared but Index is kept, so the item shows as missing
                 // rather than being removed.
-                if (e.EventType == EditEventType.Deleted)
+                if (e.EventType == EditEventType.Delete)
                 {
                     Song = null;
                     ReloadLyrics();

@@ -4,7 +4,6 @@ using DrareRa.DataStructures.DisplaySettings;
 using DrareRa.DataStructures.Settings;
 using DrareRa.Languages;
 using DrareRa.Managers;
-using DrareRaApp;
 using NLog;
 using DisplaySettings = DrareRa.DataStructures.DisplaySettings;
 
@@ -115,7 +114,7 @@ public class TimeServiceItem : ServiceItem
     public override void Reload()
     {
         ClockFaceType = ClockFaceType.Analog;
-        TimeType = TimeType.Current;
+        TimeType = TimeType.Clock;
         StartTime = TimeSpan.FromMinutes(1);
         EndTime = TimeSpan.Zero;
         TargetTimeEnabled = false;
@@ -132,7 +131,7 @@ public class TimeServiceItem : ServiceItem
     public override DisplaySettings.DisplaySettings BuildDisplaySettings(object subItem)
     {
         // Select the style for this service item.
-        TimeStyle itemStyle = (TimeStyle)Style ?? Model.CurrentSettings.DefaultTimeStyle;
+        TimeStyle itemStyle = (TimeStyle)Style ?? DrareRaApp.Model.CurrentSettings.DefaultTimeStyle;
 
         // The style cast above needs Style to be null or a TimeStyle; any other style type throws.
         // Null falls back to the default time style.
@@ -160,7 +159,7 @@ public class TimeServiceItem : ServiceItem
         displaySettings.Layers.Add(timeLayerSettings);
         
         // Add the background.
-        displaySettings.AddBackgroundLayer(Background ?? Model.CurrentSettings.DefaultTimeBackground, Model.CurrentSettings.DatabaseLocation);
+        displaySettings.AddBackgroundLayer(Background ?? DrareRaApp.Model.CurrentSettings.DefaultTimeBackground, DrareRaApp.Model.CurrentSettings.DatabaseLocation);
 
         return displaySettings;
     }

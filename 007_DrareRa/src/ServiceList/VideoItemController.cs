@@ -1,8 +1,6 @@
 using System;
 using DrareRa.DataStructures.Settings;
-using DrareRa.DataStructures.Settings.Backgrounds;
 using DrareRa.ViewModel;
-using DrareRaApp;
 
 namespace DrareRa.ServiceList;
 
@@ -21,9 +19,9 @@ public class VideoItemController : ServiceItemController
 
     public override ServiceItemTypes ServiceItemType => ServiceItemTypes.Video;
     
-    public override BackgroundSettings DefaultBackgroundFromSettings() => Model.CurrentSettings.Media.DefaultVideoBackground;
+    public override BackgroundSettings DefaultBackgroundFromSettings() => DrareRaApp.Model.CurrentSettings.Media.DefaultVideoBackground;
     
-    public override Style DefaultStyleFromSettings() => Model.CurrentSettings.Media.DefaultVideoStyle;
+    public override Style DefaultStyleFromSettings() => DrareRaApp.Model.CurrentSettings.Media.DefaultVideoStyle;
     
     public override ServiceItem GenerateItem() => new VideoServiceItem();
     

@@ -8,7 +8,6 @@ using DrareRa.DataStructures.Settings;
 using DrareRa.Languages;
 using DrareRa.Managers;
 using DrareRa.Managers.Videos;
-using DrareRaApp;
 using NLog;
 using DisplaySettings = DrareRa.DataStructures.DisplaySettings;
 
@@ -119,13 +118,13 @@ public partial class VideoServiceItem : ServiceItem
     protected override bool checkItemExists()
     {
         // If a custom media type, it doesn't need to exist.
-        return MediaType != MediaTypes.Video || !string.IsNullOrEmpty(Index) && File.Exists(FileSystemUtilities.PathFromDatabaseRelative(Index, Model.CurrentSettings.DatabaseLocation));
+        return MediaType != MediaTypes.Video || !string.IsNullOrEmpty(Index) && File.Exists(FileSystemUtilities.PathFromDatabaseRelative(Index, DrareRaApp.Model.CurrentSettings.DatabaseLocation));
     }
 
     public override DisplaySettings.DisplaySettings BuildDisplaySettings(object subItem)
     {
         // Select the style for this service item.
-        VideoStyle itemStyle = (VideoStyle)Style ?? Model.CurrentSettings.Media.DefaultVideoStyle;
+        VideoStyle itemStyle = (VideoStyle)Style ?? DrareRaApp.Model.CurrentSettings.Media.DefaultVideoStyle;
         
         // The style cast above needs Style to be null or a VideoStyle; any other style type
         // throws.
@@ -137,7 +136,7 @@ public partial class VideoServiceItem : ServiceItem
         // 1. Build the foreground.
         if (!string.IsNullOrEmpty(Index))
         {
-            string path = FileSystemUtilities.PathFromDatabaseRelative(Index, Model.CurrentSettings.DatabaseLocation);
+            string path = FileSystemUtilities.PathFromDatabaseRelative(Index, DrareRaApp.Model.CurrentSettings.DatabaseLocation);
             // A media stream skips the IsVideo check. Any other path that fails it gets no video
             // layer, so only the background shows.
             if (MediaType == MediaTypes.MediaStream || VideoManager.IsVideo(path, true))
@@ -162,9 +161,9 @@ public partial class VideoServiceItem : ServiceItem
                 };
 
                 // Colour adjustments apply only for pro users; everyone else gets 0 for all three.
-                videoLayerSettings.VideoDisplayArgs.Brightness = Model.ActivationManager.IsProUser ? Brightness : 0;
-                videoLayerSettings.VideoDisplayArgs.Contrast = Model.ActivationManager.IsProUser ? Contrast : 0;
-                videoLayerSettings.VideoDisplayArgs.Saturation = Model.ActivationManager.IsProUser ? Saturation : 0;
+                videoLayerSettings.VideoDisplayArgs.Brightness = DrareRaApp.Model.ActivationManager.IsProUser ? Brightness : 0;
+                videoLayerSettings.VideoDisplayArgs.Contrast = DrareRaApp.Model.ActivationManager.IsProUser ? Contrast : 0;
+                videoLayerSettings.VideoDisplayArgs.Saturation = DrareRaApp.Model.ActivationManager.IsProUser ? Saturation : 0;
 
                 displaySettings.Layers.Add(videoLayerSettings);
             }
@@ -179,11 +178,11 @@ public partial class VideoServiceItem : ServiceItem
         if (Background != null)
         {
             // The item's own background takes precedence over the media default.
-            displaySettings.AddBackgroundLayer(Background, Model.CurrentSettings.DatabaseLocation);
+            displaySettings.AddBackgroundLayer(Background, DrareRaApp.Model.CurrentSettings.DatabaseLocation);
         }
         else
         {
-            displaySettings.AddBackgroundLayer(Model.CurrentSettings.Media.DefaultVideoBackground, Model.CurrentSettings.DatabaseLocation);
+            displaySettings.AddBackgroundLayer(DrareRaApp.Model.CurrentSettings.Media.DefaultVideoBackground, DrareRaApp.Model.CurrentSettings.DatabaseLocation);
         }
 
         return displaySettings;

@@ -3,7 +3,6 @@ using DrareRa.DataStructures.DisplaySettings;
 using DrareRa.DataStructures.Settings;
 using DrareRa.Languages;
 using DrareRa.Managers.Images;
-using DrareRaApp;
 using DisplaySettings = DrareRa.DataStructures.DisplaySettings;
 
 namespace DrareRa.ServiceList;
@@ -52,7 +51,7 @@ public class VideoStreamServiceItem : ServiceItem
             displaySettings.Layers.Add(videoLayerSettings);
         }
 
-        displaySettings.AddBackgroundLayer(Background ?? Model.CurrentSettings.Media.DefaultStreamBackground, Model.CurrentSettings.DatabaseLocation);
+        displaySettings.AddBackgroundLayer(Background ?? DrareRaApp.Model.CurrentSettings.Media.DefaultStreamBackground, DrareRaApp.Model.CurrentSettings.DatabaseLocation);
 
         return displaySettings;
     }

@@ -1,8 +1,6 @@
 using System;
 using DrareRa.DataStructures.Settings;
-using DrareRa.DataStructures.Settings.Backgrounds;
 using DrareRa.ViewModel;
-using DrareRaApp;
 
 namespace DrareRa.ServiceList;
 

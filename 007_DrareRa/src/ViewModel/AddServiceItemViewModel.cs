@@ -119,7 +119,7 @@ namespace DrareRa.ViewModel {
         /// Any change to a Bible rebuilds the search settings so the selected Bible follows the
         /// default style's BibleToUse.
         /// </summary>
-        private void BibleDatabase_ItemChanged(object sender, DataStructures.DatabaseItemEventArgs e) {
+        private void BibleDatabase_ItemChanged(object sender, DataStructures.Database.DatabaseItemEventArgs e) {
             BibleSearchSetting=new BibleSearchSettings {
                 SelectedBible=DrareRaApp.Model.CurrentSettings.Bibles.DefaultStyle.BibleToUse
             };
@@ -151,7 +151,7 @@ namespace DrareRa.ViewModel {
             }
         }
 
-        private void SlideSetDatabase_SlideSetUpdated(object sender, DataStructures.DatabaseItemEventArgs e) {
+        private void SlideSetDatabase_SlideSetUpdated(object sender, DataStructures.Database.DatabaseItemEventArgs e) {
             ReloadSlidesList();
         }
 
@@ -189,7 +189,7 @@ namespace DrareRa.ViewModel {
                     if(DrareRaApp.Model.DefaultBible!=null) {
                         DrareRaApp.Model.AddItemToServiceList(
                         new BibleServiceItem(
-                            new Bible.BiblePassage(DrareRaApp.Model.DefaultBible, param.Verse, "").PassageName,
+                            new Bible.LegacyBiblePassage(DrareRaApp.Model.DefaultBible, param.Verse, "").PassageName,
                             param.Verse
                         ));
                     }
@@ -221,9 +221,9 @@ namespace DrareRa.ViewModel {
         private static void addBibleByKeywordToService(BibleSelectedEventArgs param) {
             BibleServiceItem item;
             if(param.BibleKey==DrareRaApp.Model.DefaultBible.Filename||!DrareRaApp.Model.BibleDatabase.Items.ContainsKey(param.BibleKey)) {
-                item = new BibleServiceItem(new Bible.BiblePassage(DrareRaApp.Model.DefaultBible, param.BibleIndex, "").PassageName, param.BibleIndex);
+                item = new BibleServiceItem(new Bible.LegacyBiblePassage(DrareRaApp.Model.DefaultBible, param.BibleIndex, "").PassageName, param.BibleIndex);
             } else {
-                item=new BibleServiceItem(new Bible.BiblePassage(DrareRaApp.Model.BibleDatabase.Items[param.BibleKey], param.BibleIndex, "").PassageName, param.BibleIndex);
+                item=new BibleServiceItem(new Bible.LegacyBiblePassage(DrareRaApp.Model.BibleDatabase.Items[param.BibleKey], param.BibleIndex, "").PassageName, param.BibleIndex);
                 item.Style=DrareRaApp.Model.BibleItemController.DefaultStyleFromSettings();
                 (item.Style as BibleStyle).BibleToUse=param.BibleKey;
             }
@@ -320,10 +320,10 @@ namespace DrareRa.ViewModel {
             switch(order) {
                 // Sorts ascending, then reverses, so the newest comes first; with equal times this
                 // also reverses their original order.
-                case SlideSetOrder.Last_Added:
+                case SlideSetOrder.LastCreated:
                     res = slides.OrderBy(set => set.CreatedTime).Reverse();
                     break;
-                case SlideSetOrder.Last_Modified:
+                case SlideSetOrder.LastModified:
                     res = slides.OrderBy(set => set.ModifiedTime).Reverse();
                     break;
                 default:

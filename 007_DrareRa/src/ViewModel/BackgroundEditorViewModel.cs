@@ -1,9 +1,10 @@
-using DrareRa.DataStructures.Background;
 using DrareRa.DataStructures.DisplaySettings;
 using DrareRa.DataStructures.Settings;
 using DrareRa.Managers.Images;
 using DrareRa.Managers.Videos;
 using System.Collections.ObjectModel;
+using System.Windows;
+using System.Windows.Media;
 using static NLog.LogManager;
 
 namespace DrareRa.ViewModel;
@@ -183,7 +184,7 @@ public class BackgroundEditorViewModel : BaseViewModel {
 		// fractions of the area.
 		GradStartPosition = new(0, 0.5);
 		GradEndPosition = new(1, 0.5);
-		GradientType = GradientType.Horizontal;
+		GradientType = GradientType.Linear;
 
 		// The designer has no running app model, so one is created here to keep the lines below
 		// from failing.

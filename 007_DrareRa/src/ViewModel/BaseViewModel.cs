@@ -6,6 +6,7 @@ using DrareRa.Model;
 using Newtonsoft.Json;
 using System.ComponentModel;
 using System.Windows;
+using System.Windows.Input;
 
 namespace DrareRa.ViewModel;
 

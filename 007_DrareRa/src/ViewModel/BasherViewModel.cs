@@ -5,6 +5,7 @@ using DrareRa.DataStructures.Settings;
 using DrareRa.Events;
 using DrareRa.Model;
 using DrareRa.ServiceList;
+using System.Windows.Input;
 
 namespace DrareRa.ViewModel;
 
@@ -132,7 +133,7 @@ public class BasherViewModel: BaseViewModel {
     public BasherViewModel() {
         // The designer has no loaded settings, so a fixed mode is used there.
         if(IsInDesignMode){
-            SelectedBasherType = BasherModes.BiblePassage;
+            SelectedBasherType = BasherModes.Bible;
         } else {
             SelectedBasherType = DrareRaApp.Model.CurrentSettings.DefaultBasherMode;
         }
@@ -158,7 +159,7 @@ public class BasherViewModel: BaseViewModel {
         SelectedBasherType = mode;
 
         switch (mode) {
-            case BasherModes.BiblePassage:
+            case BasherModes.Bible:
                 BasherBibleTextFocused = true;
                 break;
             case BasherModes.Slide:
@@ -183,7 +184,7 @@ public class BasherViewModel: BaseViewModel {
     public ICommand AddBiblePassageCommand => addBiblePassageCommand ?? (addBiblePassageCommand = new RelayCommand<PassageChosenEventArgs>((param) => {
         // With no default Bible loaded, choosing a passage does nothing.
         if (DrareRaApp.Model.DefaultBible != null) {
-            BibleServiceItem songToEdit = new BibleServiceItem(new Bible.BiblePassage(DrareRaApp.Model.DefaultBible, param.Verse).PassageName, param.Verse);
+            BibleServiceItem songToEdit = new BibleServiceItem(new Bible.LegacyBiblePassage(DrareRaApp.Model.DefaultBible, param.Verse).PassageName, param.Verse);
             // Goes straight to the live display; the built item is used only to produce display
             // settings.
             DrareRaApp.Model.LiveDisplaySettings = songToEdit.BuildDisplaySettings(songToEdit.Verses);
@@ -202,12 +203,12 @@ public class BasherViewModel: BaseViewModel {
     private ICommand addalertCommand;
     public ICommand AddAlertCommand => addalertCommand ?? (addalertCommand = new RelayCommand(() => {
         // Uses the default alert style for plain text; the number and flag are passed as given.
-        DrareRaApp.Model.Alerter.AddAlert(new AlertDetails(new AlertSettings(AlertText, DrareRaApp.Model.CurrentSettings.DefaultAlertStyle, AlertContentType.Text, "", ""), 1, true));
+        DrareRaApp.Model.Alerter.AddAlert(new AlertDetails(new AlertSettings(AlertText, DrareRaApp.Model.CurrentSettings.DefaultAlertStyle, AlertContentType.Normal, "", ""), 1, true));
     }));
 
     private ICommand addStageAlertCommand;
     public ICommand AddStageAlertCommand => addStageAlertCommand ?? (addStageAlertCommand = new RelayCommand(() => {
-        DrareRaApp.Model.Alerter.AddStageAlert(new AlertDetails(new AlertSettings(StageAlertText, DrareRaApp.Model.CurrentSettings.DefaultAlertStyle, AlertContentType.Text, "", ""), 1));
+        DrareRaApp.Model.Alerter.AddStageAlert(new AlertDetails(new AlertSettings(StageAlertText, DrareRaApp.Model.CurrentSettings.DefaultAlertStyle, AlertContentType.Normal, "", ""), 1));
     }));
 
 }

@@ -185,15 +185,15 @@ namespace DrareRa.ViewModel
 
 			switch (e.PropertyName)
 			{
-				case nameof(DrareRaApp.LiveServiceSubItem):
+				case nameof(DrareRa.Model.Model.LiveServiceSubItem):
 					OnPropertyChanged(nameof(LiveVerses));
 					break;
 
-				case nameof(DrareRaApp.ServiceList):
+				case nameof(DrareRa.Model.Model.ServiceList):
 					OnPropertyChanged(nameof(StylingVisible));
 					break;
 
-				case nameof(DrareRaApp.CurrentSettings):
+				case nameof(DrareRa.Model.Model.CurrentSettings):
 					OnPropertyChanged(nameof(StylingVisible));
 					break;
 			}

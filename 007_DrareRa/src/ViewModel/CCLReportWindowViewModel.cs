@@ -281,7 +281,7 @@ namespace DrareRa.ViewModel
                         },
                         Authors = new List<Song.Author>()
                     {
-                        new Song.Author("John Newton", SongAuthorType.Composer),
+                        new Song.Author("John Newton", SongAuthorType.Music),
                     }
                     }
                 };

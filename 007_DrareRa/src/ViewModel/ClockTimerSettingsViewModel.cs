@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Windows.Input;
 using NLog;
 using DrareRa.Languages;
-using DrareRa.DataStructures.Database.Bibles;
 using DrareRa.DataStructures.Database.Songs;
 
 namespace DrareRa.ViewModel

@@ -2,7 +2,6 @@ using CommunityToolkit.Mvvm.Input;
 using DrareRa.Bibles;
 using DrareRa.DataStructures.Database;
 using DrareRa.DataStructures.Database.Songs;
-using DrareRa.DataStructures.Settings.Bibles;
 using DrareRa.Dialogs;
 using DrareRa.Languages;
 using DrareRa.Model;

@@ -211,7 +211,7 @@ namespace DrareRa.ViewModel
                     {
                         new VerseDescriptor(SongVerseTypes.Chorus, 1, "a", true),
                         new VerseDescriptor(SongVerseTypes.Verse, 2, "a", true),
-                        new VerseDescriptor(SongVerseTypes.PreCh, 2, "a", true),
+                        new VerseDescriptor(SongVerseTypes.PreChorus, 2, "a", true),
                         new VerseDescriptor(SongVerseTypes.Chorus, 2, "a", true),
                     }, true),
                     CustomVerseOrders = ImmutableList.Create(new[]
@@ -219,7 +219,7 @@ namespace DrareRa.ViewModel
                         new NamedVerseOrder(new List<VerseDescriptor>
                         {
                             new VerseDescriptor(SongVerseTypes.Chorus, 1, "a", true),
-                            new VerseDescriptor(SongVerseTypes.PreCh, 1, "a", true),
+                            new VerseDescriptor(SongVerseTypes.PreChorus, 1, "a", true),
                             new VerseDescriptor(SongVerseTypes.Chorus, 2, "a", true),
                         }, false)
                         {
@@ -229,7 +229,7 @@ namespace DrareRa.ViewModel
                         {
                             new VerseDescriptor(SongVerseTypes.Chorus, 1, "a", true),
                             new VerseDescriptor(SongVerseTypes.Chorus, 2, "a", true),
-                            new VerseDescriptor(SongVerseTypes.PreCh, 1, "a", true),
+                            new VerseDescriptor(SongVerseTypes.PreChorus, 1, "a", true),
                         }, false)
                         {
                             Name = "Second Custom order",
@@ -240,7 +240,7 @@ namespace DrareRa.ViewModel
                     {
                         new Verse(SongVerseTypes.Chorus,1,"a","Verse 1 text<br/>Ending line"),
                         new Verse(SongVerseTypes.Chorus,2,"a","Verse 2 text<br/>Ending line"),
-                        new Verse(SongVerseTypes.PreCh,null,"a","Chorus, chorus<br/>Always repeats"),
+                        new Verse(SongVerseTypes.PreChorus,null,"a","Chorus, chorus<br/>Always repeats"),
                     }
                 };
                 this.Song = new SongVM(songDataToTest);
@@ -296,7 +296,7 @@ namespace DrareRa.ViewModel
                             MessageBoxes.MsgBx_SaveSongChanges,
                             MessageBoxes.MsgBx_SaveChangesTitle,
                             MessageBoxButtons.YesNo,
-                            DrareRa.Dialogs.MessageBoxImage.None) == MessageBoxResults.Yes)
+                            DrareRa.Dialogs.MessageBoxImage.None) == DrareRa.Dialogs.MessageBoxResult.Yes)
                         {
                             Saved = false;
                             this.OnRequestClose();

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Input;
 using CommunityToolkit.Mvvm.Input;
-using DrareRa.Core.Mvvm;
 using DrareRa.Core.Utilities;
-using DrareRa.DataStructures.DataManagement;
 using DrareRa.DataStructures.Settings;
 using DrareRa.Managers.Videos;
 
@@ -128,7 +126,7 @@ public class FileBrowserViewModel : BaseViewModel
 
         protected override void Model_PropertyChanged(object? sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            if(e.PropertyName == nameof(Model.Model.CurrentSettings))
+            if(e.PropertyName == nameof(DrareRa.Model.Model.CurrentSettings))
             {
                 OnPropertyChanged(nameof(DefaultBrowserPath));
                 // BrowserPath may be stored relative to the library location, so a settings change

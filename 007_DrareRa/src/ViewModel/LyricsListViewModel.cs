@@ -44,31 +44,31 @@ namespace DrareRa.ViewModel
             sItem.Song = new Song();
             sItem.Song.Words = new List<Verse>()
              {
-                 new Verse(SongVerseTypes.VERSE, 1, "a", "Amazing Grace, how sweet the sound,<br/>That saved a wretch like me.<br/>I once was lost but now am found,<br/>Was blind, but now I see."),
-                 new Verse(SongVerseTypes.VERSE, 2, "a", "T'was Grace that taught my heart to fear.<br/>And Grace, my fears relieved.<br/>How precious did that Grace appear<br/>The hour I first believed."),
-                 new Verse(SongVerseTypes.VERSE, 3, "a", "The third verse"),
-                 new Verse(SongVerseTypes.VERSE, 4, "a", "The fourth verse"),
+                 new Verse(SongVerseTypes.Verse, 1, "a", "Amazing Grace, how sweet the sound,<br/>That saved a wretch like me.<br/>I once was lost but now am found,<br/>Was blind, but now I see."),
+                 new Verse(SongVerseTypes.Verse, 2, "a", "T'was Grace that taught my heart to fear.<br/>And Grace, my fears relieved.<br/>How precious did that Grace appear<br/>The hour I first believed."),
+                 new Verse(SongVerseTypes.Verse, 3, "a", "The third verse"),
+                 new Verse(SongVerseTypes.Verse, 4, "a", "The fourth verse"),
              };
             sItem.Song.DefaultVerseOrder = new NamedVerseOrder(
                     ImmutableList.Create(
-                        new VerseDescriptor(SongVerseTypes.VERSE, 1, "a"),
-                        new VerseDescriptor(SongVerseTypes.VERSE, 2, "a"),
-                        new VerseDescriptor(SongVerseTypes.VERSE, 3, "a"),
-                        new VerseDescriptor(SongVerseTypes.VERSE, 4, "a")), true);
+                        new VerseDescriptor(SongVerseTypes.Verse, 1, "a"),
+                        new VerseDescriptor(SongVerseTypes.Verse, 2, "a"),
+                        new VerseDescriptor(SongVerseTypes.Verse, 3, "a"),
+                        new VerseDescriptor(SongVerseTypes.Verse, 4, "a")), true);
             sItem.Song.CustomVerseOrders = ImmutableList.Create(new NamedVerseOrder[]
                 {
                         new NamedVerseOrder(new List<VerseDescriptor>() {
-                            new VerseDescriptor(SongVerseTypes.VERSE, 1, "a"),
-                            new VerseDescriptor(SongVerseTypes.VERSE, 2, "a"),
-                            new VerseDescriptor(SongVerseTypes.VERSE, 3, "a"),
-                            new VerseDescriptor(SongVerseTypes.VERSE, 1, "a"),
+                            new VerseDescriptor(SongVerseTypes.Verse, 1, "a"),
+                            new VerseDescriptor(SongVerseTypes.Verse, 2, "a"),
+                            new VerseDescriptor(SongVerseTypes.Verse, 3, "a"),
+                            new VerseDescriptor(SongVerseTypes.Verse, 1, "a"),
                         }, false) { Name = "First Custom order" },
                         new NamedVerseOrder(new List<VerseDescriptor>() {
-                            new VerseDescriptor(SongVerseTypes.VERSE, 1, "a"),
-                            new VerseDescriptor(SongVerseTypes.VERSE, 2, "a"),
-                            new VerseDescriptor(SongVerseTypes.VERSE, 1, "a"),
-                            new VerseDescriptor(SongVerseTypes.VERSE, 3, "a"),
-                            new VerseDescriptor(SongVerseTypes.VERSE, 1, "a"),
+                            new VerseDescriptor(SongVerseTypes.Verse, 1, "a"),
+                            new VerseDescriptor(SongVerseTypes.Verse, 2, "a"),
+                            new VerseDescriptor(SongVerseTypes.Verse, 1, "a"),
+                            new VerseDescriptor(SongVerseTypes.Verse, 3, "a"),
+                            new VerseDescriptor(SongVerseTypes.Verse, 1, "a"),
                         }, false) { Name = "Second Custom order" },
                 });
 
@@ -293,11 +293,11 @@ namespace DrareRa.ViewModel
                     // After lyrics are reloaded, the selection is moved to the verse with the same
                     // acronym title, or to the first verse if that title is gone. With no lyrics
                     // it becomes null.
-                    var oldSelectedVerseTitle = SelectedVerse?.Verse.Descriptor.ToString(VerseDescriptorFormat.UpperAcronym);
+                    var oldSelectedVerseTitle = SelectedVerse?.Verse.Descriptor.ToString(VerseDescriptorFormat.Default);
 
                     OnPropertyChanged(nameof(Lyrics));
 
-                    var newSelectedVerse = Lyrics.FirstOrDefault((v) => v.Verse.Descriptor.ToString(VerseDescriptorFormat.UpperAcronym) == oldSelectedVerseTitle);
+                    var newSelectedVerse = Lyrics.FirstOrDefault((v) => v.Verse.Descriptor.ToString(VerseDescriptorFormat.Default) == oldSelectedVerseTitle);
 
                     if (newSelectedVerse != null)
                     {

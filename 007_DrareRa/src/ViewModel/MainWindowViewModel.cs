@@ -31,6 +31,7 @@ using DrareRa.DataStructures.Database;
 using DrareRa.DataStructures.Settings;
 using DrareRa.DataStructures.DisplaySettings;
 using DrareRa.ServiceList;
+using ServiceItem = DrareRa.ServiceList.ServiceItem;
 using DrareRa.DataStructures.Database.Songs;
 using DrareRa.Windows;
 using DrareRa.ProActivation;
@@ -94,7 +95,7 @@ namespace DrareRa.ViewModel
 
             updateDisplayName();
 
-            LiveVideoOverlayVM = new VideoOverlayControlsViewModel(DisplaySettings.DisplayTypes.Live);
+            LiveVideoOverlayVM = new VideoOverlayControlsViewModel(DisplayTypes.Live);
 
             SetSkin();
 

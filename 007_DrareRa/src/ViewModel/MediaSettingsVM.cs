@@ -1,10 +1,7 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using DrareRa.DataStructures.Settings;
 using DrareRa.Libraries;
-using DrareRa.Libraries.Videos;
-using DrareRa.Managers.VideoManager;
 using DrareRa.ServiceList;
-using DrareRa.ViewModel.ServiceListItems;
 using NLog;
 
 namespace DrareRa.ViewModel;

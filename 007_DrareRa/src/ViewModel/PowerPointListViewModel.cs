@@ -9,7 +9,6 @@ using DrareRa.DataStructures.Settings;
 using DrareRa.Libraries.PowerPoint;
 using DrareRa.Managers;
 using DrareRa.ServiceList;
-using DrareRa.ViewModel.ServiceListItems;
 
 namespace DrareRa.ViewModel;
 

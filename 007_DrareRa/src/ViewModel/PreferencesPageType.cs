@@ -1,6 +1,5 @@
 using DrareRa.Dialogs;
 using DrareRa.Languages;
-using DrareRa.Managers.Entangle;
 using Microsoft.Win32;
 using System.Diagnostics.CodeAnalysis;
 using DrareRa.Dialogs.OpenFile;

@@ -9,8 +9,8 @@ using CommunityToolkit.Mvvm.Input;
 using DrareRa.Windows;
 
 using DrareRa.ServiceList;
+using ServiceItem = DrareRa.ServiceList.ServiceItem;
 using DrareRa.DataStructures.Database;
-using DrareRa.DataStructures.Database.Bible;
 using DrareRa.DataStructures.Settings;
 using System.Linq;
 using System.IO;
@@ -22,10 +22,6 @@ using System.Media;
 using DrareRa.Helpers;
 using DrareRa.DataStructures.Database.Songs;
 using DrareRa.Model;
-using DrareRa.Core.Controllers.Slides;
-using DrareRa.Core.DataStructures.Database;
-using DrareRa.Core.DataStructures.Database.Songs;
-using DrareRa.Core.Controllers.PowerPoints;
 using DrareRa.DataStructures;
 
 
@@ -158,7 +154,7 @@ namespace DrareRa.ViewModel
                 DrareRaApp.Model.SongDatabase.Items.Add("AmazingGrace.xml", new DataStructures.Database.Songs.Song
                 {
                     Titles = new System.Collections.Generic.List<DataStructures.Database.Songs.Song.Title> { new DataStructures.Database.Songs.Song.Title("Amazing Grace") },
-                    Authors = new System.Collections.Generic.List<DataStructures.Database.Songs.Song.Author> { new DataStructures.Database.Songs.Song.Author("John Newton", DataStructures.Database.Songs.SongAuthorType.Author) }
+                    Authors = new System.Collections.Generic.List<DataStructures.Database.Songs.Song.Author> { new DataStructures.Database.Songs.Song.Author("John Newton", DataStructures.Database.Songs.SongAuthorType.General) }
                 });
             }
         }
@@ -328,7 +324,7 @@ namespace DrareRa.ViewModel
                         IsRenamingItem = false;
                         // The passage is rebuilt from the item's reference with the current Bible,
                         // and its canonical name becomes the title.
-                        BiblePassage passage = new BiblePassage(BibleToUse, SelectedItem.Index, "");
+                        Bible.LegacyBiblePassage passage = new Bible.LegacyBiblePassage(BibleToUse, SelectedItem.Index, "");
                         SelectedItem.Title = passage.PassageName;
                         // Assigning the same item again re-raises change notifications so bound
                         // views pick up the new title.

@@ -15,6 +15,7 @@ using DrareRa.DataStructures.Settings;
 using System.ComponentModel;
 using DrareRa.Windows;
 using DrareRa.DataStructures.DisplaySettings;
+using MarginsPercentage = DrareRa.DataStructures.MarginsPercentage;
 
 namespace DrareRa.ViewModel
 {

@@ -7,6 +7,7 @@ using DrareRa.ServiceList;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
+using DrareRa.Managers.Utilities;
 
 namespace DrareRa.ViewModel
 {

@@ -10,7 +10,6 @@ using CommunityToolkit.Mvvm.Input;
 using DrareRa.Core;
 using DrareRa.DataStructures.Database.Songs;
 using DrareRa.ImportExportResources;
-using static DrareRaApp.Model;
 using NLog;
 
 namespace DrareRa.ViewModel
@@ -131,7 +130,7 @@ namespace DrareRa.ViewModel
                     StartCommand.NotifyCanExecuteChanged();
                     break;
                 case nameof(FileBrowserViewModel.State):
-                    CurrentSettings.FileBrowserStates.SongImporter = FileBrowserVM.State;
+                    Model.CurrentSettings.FileBrowserStates.SongImporter = FileBrowserVM.State;
                     break;
             }
         }

@@ -9,7 +9,6 @@ using DrareRa.DataStructures.Database.Songs;
 using DrareRa.ImportExportResources;
 using DrareRa.ServiceList;
 using DrareRa.DataStructures.Settings;
-using DrareRaApp;
 using System.Text.RegularExpressions;
 using DrareRa.Libraries.CefSharpHelpers;
 using DrareRa.Core;

@@ -7,7 +7,6 @@ using System.Linq;
 using System;
 using CommunityToolkit.Mvvm.ComponentModel;
 using DrareRa.DataStructures.Database.Songs;
-using DrareRaApp;
 
 namespace DrareRa.ViewModel
 {
@@ -555,11 +554,11 @@ namespace DrareRa.ViewModel
                 UpdateSong();
                 if (!string.IsNullOrEmpty(song.Filename))
                 {
-                    Model.SongDatabase.Items[song.Filename] = song;
-                    Model.SongDatabase.NotifyItemChanged(song.Filename);
+                    DrareRaApp.Model.SongDatabase.Items[song.Filename] = song;
+                    DrareRaApp.Model.SongDatabase.NotifyItemChanged(song.Filename, DataStructures.EditEventType.Update);
                 }
             }
-            Model.SongDatabase.Save(song, directory);
+            DrareRaApp.Model.SongDatabase.Save(song, directory);
         }
 
         #region Nested classes

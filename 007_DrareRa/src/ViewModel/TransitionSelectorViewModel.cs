@@ -125,7 +125,7 @@ namespace DrareRa.ViewModel
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Fade,
-                Direction = TransitionDirection.Separate,
+                Direction = TransitionDirection.Seperate,
                 ID = 2,
                 Image = @"Image.Transition.Fade.Separate",
                 TransitionInBack = TransitionType.Linear,

@@ -58,7 +58,7 @@ class VideoStreamListViewModel : ServiceItemDisplayViewModel
 		}
 	}
 
-	public bool ShowActiveStreams => DrareRaApp.Model.DisplaysController.VideoPreviewLevel == DataStructures.Settings.VideoPreviewLevels.All;
+	public bool ShowActiveStreams => DrareRaApp.Model.DisplaysController.VideoPreviewLevel == DataStructures.Settings.VideoPreviewLevels.Full;
 
 	public ImageFillType SelectedFillType
 	{

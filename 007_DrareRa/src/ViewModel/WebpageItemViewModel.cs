@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.Input;
 using DrareRa.DataStructures;
-using DrareRa.EventArgObjects;
 using DrareRa.ServiceList;
 using System.ComponentModel;
 using System.Windows;

@@ -1,5 +1,4 @@
 using DrareRa.Core.Utilities;
-using DrareRa.DataStructures.Bindings;
 using DrareRa.Model;
 using DrareRa.ViewModel;
 using DrareRa.WindowViewModelMapping;

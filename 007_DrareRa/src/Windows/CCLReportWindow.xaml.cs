@@ -1,5 +1,4 @@
 using DrareRa.DataStructures;
-using DrareRa.DataStructures.Bindings;
 using DrareRa.Languages;
 using DrareRa.ViewModel;
 using DrareRa.WindowViewModelMapping;

@@ -1,12 +1,7 @@
 using System.Text.Json;
 using System.Windows.Controls;
-using DrareRa.Data;
-using DrareRa.Data.Models;
-using DrareRa.Data.Services;
 using DrareRa.Managers;
-using DrareRa.Settings;
 using DrareRa.ViewModel;
-using DrareRa.ViewModel.Singletons;
 using NLog;
 
 namespace DrareRa.Windows

@@ -1,11 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
-using DrareRa.Data;
-using DrareRa.Libraries.Auth;
 using DrareRa.Languages;
-using DrareRa.ViewModel.Singletons;
 using NLog;
-using OfflineContentRendererLibrary;
 
 namespace DrareRa.Windows
 {

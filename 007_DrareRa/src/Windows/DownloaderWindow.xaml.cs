@@ -2,10 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows.Media.Animation;
 using NLog;
 using System.Windows.Controls;
-using DrareRa.IO;
-using DrareRa.Updater;
-using DrareRa.Updater.Apis;
-using OfflineContentRendererLibrary;
 
 namespace DrareRa.Windows
 {

@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
-using DrareRa.ViewModel.PreferenceViewModels;
 
 namespace DrareRa.Windows
 {

@@ -3,9 +3,7 @@ using System.Windows;
 using System.Windows.Media.Effects;
 using CefSharp;
 using CefSharp.Wpf;
-using DrareRa.DragAndDrop;
 using DrareRa.ViewModel;
-using DrareRa.ViewModel.Singletons;
 
 namespace DrareRa.Windows
 {

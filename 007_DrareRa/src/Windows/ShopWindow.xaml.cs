@@ -1,11 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using CefSharp;
 using CefSharp.Wpf;
-using DrareRa.Libraries.Auth.Plugins;
-using DrareRa.Updater;
 using DrareRa.ViewModel;
-using DrareRa.ViewModel.Singletons;
-using DrareRa.DragAndDrop;
 using NLog;
 
 namespace DrareRa.Windows

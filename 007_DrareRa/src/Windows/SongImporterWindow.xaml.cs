@@ -8,14 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Media.Effects;
 using CefSharp;
 using CefSharp.Wpf;
-using DrareRa.Data;
-using DrareRa.Data.Models;
-using DrareRa.Data.Services;
-using DrareRa.DatabaseGateway;
-using DrareRa.DataStructures.Components;
-using DrareRa.DataStructures.Structures;
 using DrareRa.Managers;
-using DrareRa.Themes;
 using DrareRa.ViewModel;
 
 namespace DrareRa.Windows

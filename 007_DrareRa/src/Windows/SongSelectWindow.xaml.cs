@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using CefSharp;
 using CefSharp.Wpf;
-using DrareRa.Libraries.Auth.OAuth2;
 using DrareRa.Core;
 using DrareRa.Languages;
 using System.Windows;

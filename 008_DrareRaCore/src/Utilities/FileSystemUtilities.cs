@@ -59,6 +59,64 @@ namespace DrareRa.Core.Utilities
         }
 
         /// <summary>
+        /// Turns a full path inside baseFolder into one relative to it (starting with ".\"), the
+        /// reverse of RelativePathToAbsolutePath; other paths are returned unchanged.
+        /// </summary>
+        public static string AbsolutePathToRelativePath(string path, string baseFolder)
+        {
+            if (string.IsNullOrEmpty(path) || string.IsNullOrEmpty(baseFolder))
+                return path;
+            string folder = withSeparator(normalise(baseFolder));
+            string full = path.Replace('/', '\\');
+            if (full.StartsWith(folder, StringComparison.OrdinalIgnoreCase))
+                return ".\\" + full.Substring(folder.Length);
+            return path;
+        }
+
+        /// <summary>
+        /// Shortens a path to at most length characters as "parent...dir...\file...", keeping
+        /// the start of each part. Shorter paths are returned unchanged.
+        /// </summary>
+        public static string TrimPath(string path, int length = 50)
+        {
+            try
+            {
+                if (path.Length <= length)
+                    return path;
+
+                DirectoryInfo info = new DirectoryInfo(Path.GetDirectoryName(path));
+                DirectoryInfo parentDir = info.Parent;
+                string fileName = Path.GetFileName(path);
+                // The leading backslash counts in dirName's length when space is shared out.
+                string dirName = "\\" + info.Name;
+                string format = "{0}...{1}\\{2}";
+
+                int parentDirLength = Math.Max(length - fileName.Length - dirName.Length - 4, 0);
+                int dirLength = Math.Max(length - parentDirLength - fileName.Length - 4, 0);
+                // A shortened directory keeps at least 6 characters, room for "..." and some text.
+                if (dirLength != dirName.Length && dirLength > 0)
+                    dirLength = Math.Max(dirLength, 6);
+
+                int fileLength = length - parentDirLength - dirLength - 4;
+                if (fileLength != fileName.Length)
+                {
+                    fileLength -= 3;
+                    format += "...";
+                }
+
+                if (dirLength != dirName.Length)
+                    dirName = dirLength > 0 ? dirName.Substring(0, dirLength - 3) + "..." : "";
+
+                return string.Format(format, parentDir.FullName.Substring(0, parentDirLength), dirName, fileName.Substring(0, fileLength));
+            }
+            catch (ArgumentException error)
+            {
+                logger.Warn(error, "Could not trim path " + path);
+                return path;
+            }
+        }
+
+        /// <summary>
         /// Joins two parts with exactly one backslash between them.
         /// </summary>
         public static string PathCombine(string first, string second)

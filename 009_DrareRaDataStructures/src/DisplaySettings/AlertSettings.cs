@@ -41,7 +41,7 @@ namespace DrareRa.DataStructures.DisplaySettings
 
         #endregion Properties
 
-        public AlertSettings(string text, AlertStyle style, AlertContentType contentType, string author, string image)
+        public AlertSettings(string text, AlertStyle style, AlertContentType contentType = AlertContentType.Normal, string author = "", string image = "")
         {
             // Null is rejected here, while an empty string is allowed and reads back as "".
             if (text == null) { throw new ArgumentException("Alert cannot be null", "text"); }

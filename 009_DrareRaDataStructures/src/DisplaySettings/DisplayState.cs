@@ -7,7 +7,9 @@ namespace DrareRa.DataStructures.DisplaySettings
         Black,
         Logo,
         Background,
-        Content
+        Content,
+        Clear,
+        SECOND_SCREEN_MAIN_SCREEN
     }
 
     public enum DisplayStateVisual
@@ -26,6 +28,8 @@ namespace DrareRa.DataStructures.DisplaySettings
         None = 0,
         Preview = 1,
         Live = 2,
-        Presentation = 4
+        Presentation = 4,
+        Stage = 8,
+        Foreground = 16
     }
 }

@@ -29,11 +29,16 @@ namespace DrareRa.DataStructures.DisplaySettings
     }
 
     /// <summary>
-    /// Background layers draw beneath foreground layers.
+    /// Background layers draw beneath foreground layers. The newer levels after Foreground are
+    /// set by the program (007) for its items and overlays.
     /// </summary>
     public enum LayerLevel
     {
         Background,
-        Foreground
+        Foreground,
+        Middleground,
+        Middle,
+        Graphic,
+        TopMost
     }
 }

@@ -23,6 +23,7 @@ namespace DrareRa.DataStructures.Settings
     {
         Before,
         After,
-        Bottom
+        Bottom,
+        Separate
     }
 }

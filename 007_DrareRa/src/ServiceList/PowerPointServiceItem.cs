@@ -1,8 +1,8 @@
 using DrareRa.DataStructures.DisplaySettings;
 using DrareRa.DataStructures.Settings;
 using DrareRa.Libraries.PowerPoint;
+using DrareRa.Languages;
 using DrareRa.ViewModel;
-using Ninject;
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -13,15 +13,16 @@ using DispatcherHelper = DrareRa.Core.DispatcherHelper;
 namespace DrareRa.ServiceList
 {
     /// <summary>
-    /// Presents a presentation file as a list of cues, one per animation step of each slide, with
-    /// the slides loaded in the background.
+    /// Presents a presentation file as a list of sub-items, one per animation step of each slide,
+    /// with the slides loaded in the background.
     /// </summary>
-    public class PowerPointRundownItem : RundownItemSingleCue<PowerPointRundownItemDTO, PPTSlideDataVM, Style>
+    [Serializable]
+    public class PowerPointServiceItem : ServiceItem
     {
-        private readonly IPowerpointController powerpointController;
         private bool loaded;
         private List<PowerpointController.SlideData> slides;
 
+        [XmlIgnore]
         public bool Loaded
         {
             get => loaded;
@@ -35,6 +36,7 @@ namespace DrareRa.ServiceList
             }
         }
 
+        [XmlIgnore]
         public List<PowerpointController.SlideData> Slides
         {
             get => slides;
@@ -48,12 +50,10 @@ namespace DrareRa.ServiceList
             }
         }
 
-        public bool IsValidPowerpointFile => !string.IsNullOrEmpty(Data.Index) && PowerpointController.IsPPT(databaseEscapedPath);
+        [XmlIgnore]
+        public bool IsValidPowerpointFile => !string.IsNullOrEmpty(Index) && PowerpointController.IsPPT(databaseEscapedPath);
 
-        private string databaseEscapedPath => Core.Utilities.FileSystemUtilities.PathFromDatabaseRelative(Data.Index, songDatabase?.DatabaseRootPath);
-
-        public DataStructures.Database.SongDatabase songDatabase { get; }
-        public override Style DefaultStyle => new();
+        private string databaseEscapedPath => Core.Utilities.FileSystemUtilities.PathFromDatabaseRelative(Index, DrareRaApp.Model.CurrentSettings.DatabaseLocation);
 
         [NonSerialized]
         private Task loadSlidesTask = Task.Factory.StartNew(() => { });
@@ -61,10 +61,18 @@ namespace DrareRa.ServiceList
         [NonSerialized]
         private CancellationTokenSource loadSlidesCancelTokenSource = new();
 
-        public PowerPointRundownItem(PowerPointRundownItemDTO data, DataStructures.Database.IDatabase database, Preferences preferences, IPowerpointController powerpointController) : base(data, database, preferences)
+        public PowerPointServiceItem(string name, string index) : base(name, index)
         {
-            this.powerpointController = powerpointController;
+            // A new file means new slides, so the slides are loaded again whenever Index changes.
+            PropertyChanged += (_, e) =>
+            {
+                if (e.PropertyName == nameof(Index))
+                    Reload();
+            };
+            Reload();
         }
+
+        public PowerPointServiceItem() : this(string.Format(BasicView.AltText_NewObject, ResourceEnumConverter.ConvertToString(ServiceItemTypes.PowerPoint)), "") { }
 
         public void LoadSlideData()
         {
@@ -97,7 +105,7 @@ namespace DrareRa.ServiceList
                 CancellationToken loadSlidesCancelToken = loadSlidesCancelTokenSource.Token;
                 loadSlidesCancelToken.ThrowIfCancellationRequested();
 
-                List<PowerpointController.SlideData> tempSlides = powerpointController.GetSlideData(path, false);
+                List<PowerpointController.SlideData> tempSlides = DrareRaApp.Model.PowerPointController.GetSlideData(path, false);
 
                 // Checked again after the slow read so that a cancelled load never overwrites the
                 // slides of a newer one.
@@ -133,7 +141,7 @@ namespace DrareRa.ServiceList
             {
                 // Only acts when this item is live and the event concerns its own file, so slide
                 // changes from other items are ignored.
-                if (this == DrareRaApp.Model.LiveRundownItem && e.Path == Data.Index)
+                if (this == DrareRaApp.Model.LiveServiceItem && e.Path == Index)
                 {
                     PPTSlideDataVM cue = new(Slides.Find(slide => slide.Number == e.SlideNumber), e.SlideStep);
                     DrareRaApp.Model.GoLiveWithoutSelectionInstant(this, cue, BuildDisplaySettings(cue));
@@ -141,9 +149,9 @@ namespace DrareRa.ServiceList
             });
         }
 
-        public override PPTSlideDataVM GetNextCue(PPTSlideDataVM currentCue)
+        public override object SelectNextSubItem(object currentSubItem, bool wrapSelection)
         {
-            PPTSlideDataVM _currentCue = currentCue;
+            PPTSlideDataVM _currentCue = currentSubItem as PPTSlideDataVM;
 
             if (Slides == null || Slides.Count == 0)
             {
@@ -151,7 +159,7 @@ namespace DrareRa.ServiceList
             }
             if (_currentCue == null)
             {
-                return GetFirstCueTyped();
+                return SelectFirstSubItem();
             }
             // Steps count from 1 up to Parts; for a slide with Parts 3, step 2 moves to step 3 and
             // step 3 moves to step 1 of the next slide.
@@ -171,9 +179,9 @@ namespace DrareRa.ServiceList
                 return new PPTSlideDataVM(Slides[index], 1);
             }
         }
-        public override PPTSlideDataVM GetPreviousCue(PPTSlideDataVM currentCue)
+        public override object SelectPreviousSubItem(object currentSubItem, bool wrapSelection)
         {
-            PPTSlideDataVM _currentCue = currentCue;
+            PPTSlideDataVM _currentCue = currentSubItem as PPTSlideDataVM;
 
             if (Slides == null || Slides.Count == 0)
             {
@@ -181,7 +189,7 @@ namespace DrareRa.ServiceList
             }
             if (_currentCue == null)
             {
-                return GetLastCueTyped();
+                return SelectLastSubItem();
             }
             if (_currentCue.Step > 1)
             {
@@ -199,7 +207,7 @@ namespace DrareRa.ServiceList
                 return new PPTSlideDataVM(Slides[index], Slides[index].Parts);
             }
         }
-        public override PPTSlideDataVM GetFirstCueTyped()
+        public override object SelectFirstSubItem()
         {
             if (Slides == null || Slides.Count == 0)
             {
@@ -207,7 +215,7 @@ namespace DrareRa.ServiceList
             }
             return new PPTSlideDataVM(Slides[0], 1);
         }
-        public override PPTSlideDataVM GetLastCueTyped()
+        public override object SelectLastSubItem()
         {
             if (Slides == null || Slides.Count == 0)
             {
@@ -216,29 +224,30 @@ namespace DrareRa.ServiceList
             return new PPTSlideDataVM(Slides[^1], Slides[^1].Parts);
         }
 
-        public override DisplaySettings BuildDisplaySettings(PPTSlideDataVM cue)
+        public override DisplaySettings BuildDisplaySettings(object subItem)
         {
+            PPTSlideDataVM cue = subItem as PPTSlideDataVM;
             DisplaySettings result = new()
             {
-                Title = Data.Title
+                Title = Title
             };
 
             if (cue != null && cue.Slide != null)
             {
-                PowerPointLayerSettings powerpoint = new(Data.Index, cue.Slide.Number, cue.Step)
+                PowerPointLayerSettings powerpoint = new(Index, cue.Slide.Number, cue.Step)
                 {
                     ThumbnailPath = cue.Slide.ThumbnailPath
                 };
                 powerpoint.Level = LayerLevel.Foreground;
                 result.Layers.Add(powerpoint);
                 // Gives titles like "Hymns - Slide 4.2" for slide 4, step 2.
-                result.Title = Data.Title + " - Slide " + powerpoint.Slide.ToString() + "." + powerpoint.Step.ToString();
+                result.Title = Title + " - Slide " + powerpoint.Slide.ToString() + "." + powerpoint.Step.ToString();
             }
 
             return result;
         }
 
-        public override void RefreshCuelist()
+        public override void Reload()
         {
             // The fields are set directly so that no change notice is raised before the reload
             // sets them again.
@@ -247,9 +256,30 @@ namespace DrareRa.ServiceList
 
             LoadSlideData();
 
-            // ItemExists only checks that the file is there, while loading also requires it to be
-            // a presentation file.
-            ItemExists = !string.IsNullOrEmpty(Data.Index) && System.IO.File.Exists(databaseEscapedPath);
+            CheckItemExistsChanged();
+        }
+
+        /// <summary>
+        /// Only checks that the file is there, while loading also requires it to be a
+        /// presentation file.
+        /// </summary>
+        protected override bool checkItemExists()
+        {
+            return !string.IsNullOrEmpty(Index) && System.IO.File.Exists(databaseEscapedPath);
+        }
+
+        /// <summary>
+        /// True when there is no step before (or after) the given one, as for the first step of
+        /// the first slide.
+        /// </summary>
+        public override bool IsFirstItem(object subItem)
+        {
+            return SelectPreviousSubItem(subItem, false) == null;
+        }
+
+        public override bool IsLastItem(object subItem)
+        {
+            return SelectNextSubItem(subItem, false) == null;
         }
     }
 }
