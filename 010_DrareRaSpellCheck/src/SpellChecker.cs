@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using NHunspell;
-using DrareRa.Resources;
+using DrareRa.Languages;
 using DrareRa.Logging;
 
 namespace DrareRa.SpellCheck
@@ -20,14 +20,14 @@ namespace DrareRa.SpellCheck
                 // The native path is set before the Hunspell instance is constructed, because
                 // construction loads the native library.
                 Hunspell.NativeDllPath = @".\Lib\NHunspell";
-                hunspell = new Hunspell(@".\Lang\" + Resources.SpellChecker.SpellCheck_Dictionary + ".aff",
-                                        @".\Lang\" + Resources.SpellChecker.SpellCheck_Dictionary + ".dic");
+                hunspell = new Hunspell(@".\Lang\" + Languages.SpellChecker.SpellCheck_Dictionary + ".aff",
+                                        @".\Lang\" + Languages.SpellChecker.SpellCheck_Dictionary + ".dic");
             }
             catch (System.IO.FileNotFoundException e)
             {
                 // Only a missing file is caught; the instance stays null, which leaves spell
                 // checking switched off.
-                Logger.WriteLog(Logger.LogLevel.Exception, "Could not find spell check file\n" + e.Message);
+                Logger.WriteLog(Logger.LogLevel.Error, "Could not find spell check file\n" + e.Message);
             }
         }
 

@@ -67,5 +67,11 @@ namespace DrareRa.Languages {
             }
         }
         
+        public static string SpellCheck_Dictionary {
+            get {
+                return ResourceManager.GetString("SpellCheck_Dictionary", resourceCulture);
+            }
+        }
+        
     }
 }
