@@ -460,7 +460,7 @@ namespace DrareRa
                             DataStructures.Screen.EnsureTwoScreens();
 
                             Model.DisplaysController.ProjectionWindowDisplayed = true;
-                            Model.DisplaysController.CurrentState = DataStructures.DisplaySettings.DisplayState.SECOND_SCREEN_MAIN_SCREEN;
+                            Model.DisplaysController.CurrentState = DataStructures.DisplaySettings.DisplayState.Content;
                         })
                     });
                     notification.Buttons.Add(new NotificationButtonDescriptor()

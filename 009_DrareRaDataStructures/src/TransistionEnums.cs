@@ -45,14 +45,6 @@ namespace DrareRa.DataStructures
         VerticalIn,
         VerticalOut,
         Crossfade,
-        Seperate,
-        FromLeft,
-        FromRight,
-        FromTop,
-        FromBottom,
-        FromTopLeft,
-        FromTopRight,
-        FromBottomLeft,
-        FromBottomRight
+        Seperate
     }
 }

@@ -42,14 +42,7 @@ namespace DrareRa.Managers.Videos
             Thumbnail,
             Background,
             Preview,
-            Presentation,
-            // Keys built by the display layers and the model.
-            PresentationLive,
-            Unspecified,
-            Preview_ActiveLayerBackground,
-            Preview_Wipe,
-            Live_Wipe,
-            Preservation_LivePreserved
+            Presentation
         }
 
         public IVideoPlayerFactory VideoPlayerFactory { get; set; } = new VideoPlayerFactory();
@@ -203,9 +196,9 @@ namespace DrareRa.Managers.Videos
             player.Brightness = info.Brightness;
             player.Contrast = info.Contrast;
             player.Saturation = info.Saturation;
-            // Only presentation (live) players get sound. MaxVolume 0 also clamps the current Volume
-            // to 0.
-            if (purpose is VideoPurpose.Presentation or VideoPurpose.PresentationLive or VideoPurpose.Live_Wipe or VideoPurpose.Preservation_LivePreserved)
+            // Only presentation players get sound. MaxVolume 0 also clamps the current Volume to
+            // 0.
+            if (purpose == VideoPurpose.Presentation)
                 player.MaxVolume = info.Volume;
             else player.MaxVolume = 0;
 

@@ -12,6 +12,11 @@ namespace DrareRa.Controls;
 public class BibleSearchBox : SearchTextBox<BibleSearch>
 {
     /// <summary>
+    /// The default style key of this box (its generic base type), for Themes/Generic.xaml.
+    /// </summary>
+    public static readonly Type ThemeStyleKey = typeof(SearchTextBox<BibleSearch>);
+
+    /// <summary>
     /// These flags stop a loop between rebuilding the list and rebuilding the settings. Rebuilding
     /// fires selection changes, and assigning SearchSettings can trigger a rebuild.
     /// </summary>

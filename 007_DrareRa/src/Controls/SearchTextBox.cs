@@ -11,6 +11,7 @@ using DrareRa.DataStructures.Settings;
 using System.Collections.Generic;
 using System.Windows.Media;
 using DrareRa.Helpers;
+using Style = System.Windows.Style;
 
 namespace DrareRa.Controls
 {

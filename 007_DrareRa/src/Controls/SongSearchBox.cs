@@ -15,6 +15,11 @@ namespace DrareRa.Controls;
 public class SongSearchBox() : SearchTextBox<SongSearch>() {
 
     /// <summary>
+    /// The default style key of this box (its generic base type), for Themes/Generic.xaml.
+    /// </summary>
+    public static readonly Type ThemeStyleKey = typeof(SearchTextBox<SongSearch>);
+
+    /// <summary>
     /// loadingSections keeps the checkbox handler from writing settings while the list is rebuilt.
     /// changingSections makes a rebuild a no-op while the handler is assigning settings.
     /// </summary>

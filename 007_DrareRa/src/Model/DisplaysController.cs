@@ -178,7 +178,7 @@ public partial class DisplaysController : ObservableObject
         }
     }
 
-    private DisplayState currentState = DisplayState.Clear;
+    private DisplayState currentState = DisplayState.Background;
 
     public VideoPreviewLevels VideoPreviewLevel
     {
@@ -291,7 +291,7 @@ public partial class DisplaysController : ObservableObject
     {
         TimeLayerSettings layer = new()
         {
-            Level = LayerLevel.TopMost,
+            Level = LayerLevel.Foreground,
             ClockFaceType = ClockFaceType.Digital,
             TimeType = TimeType.Clock,
             TargetTimeEnabled = false,

@@ -324,11 +324,11 @@ namespace DrareRa.Model
                     // straight after the assignment and still get a cut with no transition.
                     if (!updateLiveInstant)
                     {
-                        liveSettingsReplies = await WeakReferenceMessenger.Default.Send(new ApplySettingsMessage(DisplayTypes.Live, LiveDisplaySettings, SelectedTransition, TransitionDuration)).GetResponsesAsync();
+                        liveSettingsReplies = await WeakReferenceMessenger.Default.Send(new ApplySettingsMessage(DisplayTypes.Live | DisplayTypes.Presentation, LiveDisplaySettings, SelectedTransition, TransitionDuration)).GetResponsesAsync();
                     }
                     else
                     {
-                        liveSettingsReplies = await WeakReferenceMessenger.Default.Send(new ApplySettingsMessage(DisplayTypes.Live, LiveDisplaySettings, TransitionDescription.NoTransition)).GetResponsesAsync();
+                        liveSettingsReplies = await WeakReferenceMessenger.Default.Send(new ApplySettingsMessage(DisplayTypes.Live | DisplayTypes.Presentation, LiveDisplaySettings, TransitionDescription.NoTransition)).GetResponsesAsync();
                     }
                     var displaySettingsApplied = liveSettingsReplies.Select(reply => reply.SettingsApplied).ToArray();
                     // Each live display returns a wait handle that is set when it has finished
@@ -419,47 +419,25 @@ namespace DrareRa.Model
         /// <summary>
         /// This collects every video still referenced by the preview, the live screen, and the live
         /// settings still transitioning out. CleanUpVideos is given these keys so it keeps them.
+        /// The keys are built as the displays build them for their players (BuildVideoKey).
         /// </summary>
         private IEnumerable<(string, VideoManager.VideoPurpose)> GetVideoKeysFromActiveAndOutgoingLayers()
         {
             var toReturn = new List<(string, VideoManager.VideoPurpose)>();
             foreach (var layer in PreviewDisplaySettings.Layers.Where(l => l.Type == LayerType.Video).Cast<VideoLayerSettings>())
             {
-                // A foreground video is tracked as live-preserved wherever it appears. A
-                // middleground video is tracked under the purpose of its screen.
-                if(layer.Level == LayerLevel.Foreground) 
-                {
-                    toReturn.Add((layer.VideoDisplayArgs.VideoLocation, VideoManager.VideoPurpose.Preservation_LivePreserved));
-                }
-                else if(layer.Level == LayerLevel.Middleground)
-                {
-                    toReturn.Add((layer.VideoDisplayArgs.VideoLocation, VideoManager.VideoPurpose.Preview_ActiveLayerBackground));
-                    toReturn.Add((layer.VideoDisplayArgs.VideoLocation, VideoManager.VideoPurpose.Preview_Wipe));
-                }
+                toReturn.Add(layer.BuildVideoKey(DisplayTypes.Preview));
             }
             foreach (var layer in LiveDisplaySettings.Layers.Where(l => l.Type == LayerType.Video).Cast<VideoLayerSettings>())
             {
-                if (layer.Level == LayerLevel.Foreground) 
-                {
-                    toReturn.Add((layer.VideoDisplayArgs.VideoLocation, VideoManager.VideoPurpose.Preservation_LivePreserved));
-                }
-                else if (layer.Level == LayerLevel.Middleground)
-                {
-                    toReturn.Add((layer.VideoDisplayArgs.VideoLocation, VideoManager.VideoPurpose.Live_Wipe));
-                }
+                // The live and presentation displays share one key.
+                toReturn.Add(layer.BuildVideoKey(DisplayTypes.Live));
             }
             if(outgoingLiveDisplaySettings != null)
             {
                 foreach (var layer in outgoingLiveDisplaySettings.Layers.Where(l => l.Type == LayerType.Video).Cast<VideoLayerSettings>())
                 {
-                    if (layer.Level == LayerLevel.Foreground)
-                    {
-                        toReturn.Add((layer.VideoDisplayArgs.VideoLocation, VideoManager.VideoPurpose.Preservation_LivePreserved));
-                    }
-                    else if (layer.Level == LayerLevel.Middleground)
-                    {
-                        toReturn.Add((layer.VideoDisplayArgs.VideoLocation, VideoManager.VideoPurpose.Live_Wipe));
-                    }
+                    toReturn.Add(layer.BuildVideoKey(DisplayTypes.Live));
                 }
             }
             return toReturn;

@@ -218,17 +218,17 @@ namespace DrareRa.ServiceList
                         case PassageNamePosition.After:
                             selectedVerses = selectedVerses.Append(new BibleVerseDTO() { Verse = 0, Text = "\n" + verseText });
                             break;
-                        case PassageNamePosition.Separate:
+                        case PassageNamePosition.Bottom:
                             // A separate title uses the passage font at three-quarter size,
                             // right-aligned at the bottom.
                             FontSettings f = s.Font with { FontAlignment = TextAlignment.Right, FontSize = s.Font.FontSize * 0.75f, VerticalAlignment = VerticalAlignment.Bottom };
-                            var titlePart = new TextLayerSettings(verseText, f) { Level = LayerLevel.Middle, AutoSize = false, Margin = new MarginsPercentage(2) };
+                            var titlePart = new TextLayerSettings(verseText, f) { Level = LayerLevel.Foreground, AutoSize = false, Margin = new MarginsPercentage(2) };
                             d.Layers.Add(titlePart);
                             break;
                     }
                 }
 
-                d.Layers.Add(new BibleTextLayerSettings(selectedVerses, s.Font, (Style as BibleStyle)?.VerseNums ?? true) { Level = LayerLevel.Middle, Margin = s.Margins, Wrap = s.Wrap, AutoSize = s.AutoSize });
+                d.Layers.Add(new BibleTextLayerSettings(selectedVerses, s.Font, (Style as BibleStyle)?.VerseNums ?? true) { Level = LayerLevel.Foreground, Margin = s.Margins, Wrap = s.Wrap, AutoSize = s.AutoSize });
 
 
                 d.Title += " - " + Passage.PassageName;

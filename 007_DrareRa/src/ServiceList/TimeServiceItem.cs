@@ -142,7 +142,7 @@ public class TimeServiceItem : ServiceItem
 
         DisplaySettings.TimeLayerSettings timeLayerSettings = new()
         {
-            Level = DisplaySettings.LayerLevel.Graphic,
+            Level = DisplaySettings.LayerLevel.Foreground,
             ClockFaceType = ClockFaceType,
             TimeType = TimeType,
             TargetTimeEnabled = TargetTimeEnabled,

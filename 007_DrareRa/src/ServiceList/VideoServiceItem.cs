@@ -154,7 +154,7 @@ public partial class VideoServiceItem : ServiceItem
 
                     FillType = itemStyle.FillType,
 
-                    Level = DisplaySettings.LayerLevel.Graphic,
+                    Level = DisplaySettings.LayerLevel.Foreground,
                     
                     // Position and size.
                     Margin = itemStyle.Margins

@@ -39,13 +39,13 @@ public class VideoStreamServiceItem : ServiceItem
         // An empty Index gives no stream layer, only the background.
         if (!string.IsNullOrEmpty(Index))
         {
-            // FillType comes from a StreamStyle; a null or other style falls back to Stretch
+            // FillType comes from a StreamStyle; a null or other style falls back to StretchToFill
             // instead of throwing.
             DisplaySettings.VideoStreamLayerSettings videoLayerSettings = new(Index)
             {
-                FillType = Style is StreamStyle ? (Style as StreamStyle).FillType : ImageFillType.Stretch,
+                FillType = Style is StreamStyle ? (Style as StreamStyle).FillType : ImageFillType.StretchToFill,
 
-                Level = DisplaySettings.LayerLevel.Graphic
+                Level = DisplaySettings.LayerLevel.Foreground
             };
 
             displaySettings.Layers.Add(videoLayerSettings);

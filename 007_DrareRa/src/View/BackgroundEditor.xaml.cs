@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using static DrareRa.MonitorUtilities.MonitorUtilities;
 
 namespace DrareRa.View
 {

@@ -1,4 +1,3 @@
-using DrareRa.MonitorUtilities;
 using System.Windows;
 using System.Windows.Controls;
 

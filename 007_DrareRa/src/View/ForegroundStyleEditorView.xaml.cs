@@ -1,4 +1,3 @@
-using DrareRa.DataStructures.CustomSettings;
 using System.Windows;
 using System.Windows.Controls;
 

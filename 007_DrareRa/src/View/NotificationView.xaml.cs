@@ -1,9 +1,5 @@
-using DrareRa.DataStructures.Caches;
-using DrareRa.Handlers.Server.SignalR;
 using DrareRa.Libraries;
-using DrareRa.Libraries.IPInfoService;
 using DrareRa.Managers;
-using DrareRa.ProfileSettings;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -70,8 +70,8 @@ public class PowerPointListViewModel : ServiceItemDisplayViewModel
         get => (SelectedSlide?.Slide);
         set
         {
-            // Assumes a slide is selected. Selecting new data always starts again at step 1.
-            if (SelectedSlide.Slide == value)
+            // Selecting new data always starts again at step 1.
+            if (SelectedSlide?.Slide == value)
                 return;
             SelectedSlide = new PPTSlideDataVM(value, 1);
             OnPropertyChanged();

@@ -175,6 +175,7 @@ namespace DrareRa.ViewModel
             if (e.PropertyName == "SelectedServiceItem")
             {
                 OnPropertyChanged(nameof(SelectedIndex));
+                OnPropertyChanged(nameof(BibleToUse));
                 EditItemCommand.NotifyCanExecuteChanged();
                 MoveUpCommand.NotifyCanExecuteChanged();
                 MoveDownCommand.NotifyCanExecuteChanged();

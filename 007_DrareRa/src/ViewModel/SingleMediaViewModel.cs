@@ -59,15 +59,15 @@ namespace DrareRa.ViewModel
         public FileBrowserViewModel FileBrowserVM { get; set; }
 
         /// <summary>
-        /// The video preview is shown only when the configured preview level includes the
-        /// foreground layer.
+        /// The video preview is shown only when the configured preview level includes the preview
+        /// display.
         /// </summary>
         public bool PreviewVideoRequested
         {
             get
             {
                 VideoPreviewLevels videoPreviewLevels = DrareRaApp.Model.DisplaysController.VideoPreviewLevel;
-                return VideoPreviewLevelsConverter.ConvertToDisplayType(videoPreviewLevels).HasFlag(DisplayTypes.Foreground);
+                return VideoPreviewLevelsConverter.ConvertToDisplayType(videoPreviewLevels).HasFlag(DisplayTypes.Preview);
             }
         }
 
@@ -731,7 +731,7 @@ namespace DrareRa.ViewModel
             if (string.IsNullOrEmpty(videoPath) || (!VideoManager.IsVideo(videoPath, true) && MediaType == MediaTypes.FileSystem))
                 return;
 
-            // Players are created only when the current preview level includes the foreground, so
+            // Players are created only when the current preview level includes the preview, so
             // lower preview levels use no video decoding in this editor.
             if (PreviewVideoRequested)
             {
@@ -815,12 +815,12 @@ namespace DrareRa.ViewModel
         }
 
         /// <summary>
-        /// Raises the preview level to Edit for this editor. resetVideoPreviewLevel puts back the
+        /// Raises the preview level to Full for this editor. resetVideoPreviewLevel puts back the
         /// level from settings when another item is selected.
         /// </summary>
         private void enableVideoControlsTemporarily()
         {
-            DrareRaApp.Model.DisplaysController.VideoPreviewLevel = VideoPreviewLevels.Edit;
+            DrareRaApp.Model.DisplaysController.VideoPreviewLevel = VideoPreviewLevels.Full;
         }
 
         private static void resetVideoPreviewLevel()

@@ -114,10 +114,10 @@ namespace DrareRa.ViewModel
                 Direction = TransitionDirection.Crossfade,
                 ID = 1,
                 Image = @"Image.Transition.Fade.Crossfade",
-                TransitionInBack = TransitionType.Linear,
-                TransitionInFore = TransitionType.Linear,
+                TransitionInBack = TransitionType.Fade,
+                TransitionInFore = TransitionType.Fade,
                 TransitionOutBack = TransitionType.None,
-                TransitionOutFore = TransitionType.Linear
+                TransitionOutFore = TransitionType.Fade
 
             });
             // The out part ends at 0.55 and the in part starts at 0.45 of the duration, so the two
@@ -128,10 +128,10 @@ namespace DrareRa.ViewModel
                 Direction = TransitionDirection.Seperate,
                 ID = 2,
                 Image = @"Image.Transition.Fade.Separate",
-                TransitionInBack = TransitionType.Linear,
-                TransitionInFore = TransitionType.Linear,
-                TransitionOutBack = TransitionType.Linear,
-                TransitionOutFore = TransitionType.Linear,
+                TransitionInBack = TransitionType.Fade,
+                TransitionInFore = TransitionType.Fade,
+                TransitionOutBack = TransitionType.Fade,
+                TransitionOutFore = TransitionType.Fade,
                 TransitionOutEnd = 0.55,
                 TransitionInStart = 0.45
             });
@@ -140,142 +140,142 @@ namespace DrareRa.ViewModel
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Flip,
-                Direction = TransitionDirection.FromLeft,
+                Direction = TransitionDirection.Left,
                 ID = 10,
                 Image = @"Image.Transition.Flip.Left",
-                TransitionInBack = TransitionType.DecelerateBackLeftUp,
-                TransitionInFore = TransitionType.DecelerateBackLeftUp,
-                TransitionOutBack = TransitionType.DecelerateBackLeftUp,
-                TransitionOutFore = TransitionType.DecelerateBackLeftUp,
+                TransitionInBack = TransitionType.FlipLeft,
+                TransitionInFore = TransitionType.FlipLeft,
+                TransitionOutBack = TransitionType.FlipLeft,
+                TransitionOutFore = TransitionType.FlipLeft,
                 TransitionOutEnd = 0.5,
                 TransitionInStart = 0.5
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Flip,
-                Direction = TransitionDirection.FromRight,
+                Direction = TransitionDirection.Right,
                 ID = 11,
                 Image = @"Image.Transition.Flip.Right",
-                TransitionInBack = TransitionType.DecelerateBackRightDown,
-                TransitionInFore = TransitionType.DecelerateBackRightDown,
-                TransitionOutBack = TransitionType.DecelerateBackRightDown,
-                TransitionOutFore = TransitionType.DecelerateBackRightDown,
+                TransitionInBack = TransitionType.FlipRight,
+                TransitionInFore = TransitionType.FlipRight,
+                TransitionOutBack = TransitionType.FlipRight,
+                TransitionOutFore = TransitionType.FlipRight,
                 TransitionOutEnd = 0.5,
                 TransitionInStart = 0.5
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Flip,
-                Direction = TransitionDirection.FromBottom,
+                Direction = TransitionDirection.Up,
                 ID = 12,
                 Image = @"Image.Transition.Flip.Up",
-                TransitionInBack = TransitionType.DecelerateBackLeftDown,
-                TransitionInFore = TransitionType.DecelerateBackLeftDown,
-                TransitionOutBack = TransitionType.DecelerateBackLeftDown,
-                TransitionOutFore = TransitionType.DecelerateBackLeftDown,
+                TransitionInBack = TransitionType.FlipUp,
+                TransitionInFore = TransitionType.FlipUp,
+                TransitionOutBack = TransitionType.FlipUp,
+                TransitionOutFore = TransitionType.FlipUp,
                 TransitionOutEnd = 0.5,
                 TransitionInStart = 0.5
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Flip,
-                Direction = TransitionDirection.FromTop,
+                Direction = TransitionDirection.Down,
                 ID = 13,
                 Image = @"Image.Transition.Flip.Down",
-                TransitionInBack = TransitionType.DecelerateBackRightUp,
-                TransitionInFore = TransitionType.DecelerateBackRightUp,
-                TransitionOutBack = TransitionType.DecelerateBackRightUp,
-                TransitionOutFore = TransitionType.DecelerateBackRightUp,
+                TransitionInBack = TransitionType.FlipDown,
+                TransitionInFore = TransitionType.FlipDown,
+                TransitionOutBack = TransitionType.FlipDown,
+                TransitionOutFore = TransitionType.FlipDown,
                 TransitionOutEnd = 0.5,
                 TransitionInStart = 0.5
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Push,
-                Direction = TransitionDirection.FromLeft,
+                Direction = TransitionDirection.Left,
                 ID = 21,
                 Image = @"Image.Transition.Push.Left",
-                TransitionInBack = TransitionType.DecelerateFore,
-                TransitionInFore = TransitionType.DecelerateFore,
-                TransitionOutBack = TransitionType.DecelerateFore,
-                TransitionOutFore = TransitionType.DecelerateFore
+                TransitionInBack = TransitionType.FlyLeft,
+                TransitionInFore = TransitionType.FlyLeft,
+                TransitionOutBack = TransitionType.FlyLeft,
+                TransitionOutFore = TransitionType.FlyLeft
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Push,
-                Direction = TransitionDirection.FromRight,
+                Direction = TransitionDirection.Right,
                 ID = 22,
                 Image = @"Image.Transition.Push.Right",
-                TransitionInBack = TransitionType.DecelerateBack,
-                TransitionInFore = TransitionType.DecelerateBack,
-                TransitionOutBack = TransitionType.DecelerateBack,
-                TransitionOutFore = TransitionType.DecelerateBack
+                TransitionInBack = TransitionType.FlyRight,
+                TransitionInFore = TransitionType.FlyRight,
+                TransitionOutBack = TransitionType.FlyRight,
+                TransitionOutFore = TransitionType.FlyRight
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Push,
-                Direction = TransitionDirection.FromBottom,
+                Direction = TransitionDirection.Up,
                 ID = 23,
                 Image = @"Image.Transition.Push.Up",
-                TransitionInBack = TransitionType.DecelerateBackDown,
-                TransitionInFore = TransitionType.DecelerateBackDown,
-                TransitionOutBack = TransitionType.DecelerateBackDown,
-                TransitionOutFore = TransitionType.DecelerateBackDown
+                TransitionInBack = TransitionType.FlyUp,
+                TransitionInFore = TransitionType.FlyUp,
+                TransitionOutBack = TransitionType.FlyUp,
+                TransitionOutFore = TransitionType.FlyUp
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Push,
-                Direction = TransitionDirection.FromTop,
+                Direction = TransitionDirection.Down,
                 ID = 24,
                 Image = @"Image.Transition.Push.Down",
-                TransitionInBack = TransitionType.DecelerateBackUp,
-                TransitionInFore = TransitionType.DecelerateBackUp,
-                TransitionOutBack = TransitionType.DecelerateBackUp,
-                TransitionOutFore = TransitionType.DecelerateBackUp
+                TransitionInBack = TransitionType.FlyDown,
+                TransitionInFore = TransitionType.FlyDown,
+                TransitionOutBack = TransitionType.FlyDown,
+                TransitionOutFore = TransitionType.FlyDown
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Push,
-                Direction = TransitionDirection.FromTopLeft,
+                Direction = TransitionDirection.UpLeft,
                 ID = 25,
                 Image = @"Image.Transition.Push.UpLeft",
-                TransitionInBack = TransitionType.DecelerateBackDownRight,
-                TransitionInFore = TransitionType.DecelerateBackDownRight,
-                TransitionOutBack = TransitionType.DecelerateBackDownRight,
-                TransitionOutFore = TransitionType.DecelerateBackDownRight
+                TransitionInBack = TransitionType.FlyUpLeft,
+                TransitionInFore = TransitionType.FlyUpLeft,
+                TransitionOutBack = TransitionType.FlyUpLeft,
+                TransitionOutFore = TransitionType.FlyUpLeft
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Push,
-                Direction = TransitionDirection.FromTopRight,
+                Direction = TransitionDirection.UpRight,
                 ID = 26,
                 Image = @"Image.Transition.Push.UpRight",
-                TransitionInBack = TransitionType.DecelerateBackDownLeft,
-                TransitionInFore = TransitionType.DecelerateBackDownLeft,
-                TransitionOutBack = TransitionType.DecelerateBackDownLeft,
-                TransitionOutFore = TransitionType.DecelerateBackDownLeft
+                TransitionInBack = TransitionType.FlyUpRight,
+                TransitionInFore = TransitionType.FlyUpRight,
+                TransitionOutBack = TransitionType.FlyUpRight,
+                TransitionOutFore = TransitionType.FlyUpRight
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Push,
-                Direction = TransitionDirection.FromBottomLeft,
+                Direction = TransitionDirection.DownLeft,
                 ID = 27,
                 Image = @"Image.Transition.Push.DownLeft",
-                TransitionInBack = TransitionType.DecelerateBackUpRight,
-                TransitionInFore = TransitionType.DecelerateBackUpRight,
-                TransitionOutBack = TransitionType.DecelerateBackUpRight,
-                TransitionOutFore = TransitionType.DecelerateBackUpRight
+                TransitionInBack = TransitionType.FlyDownLeft,
+                TransitionInFore = TransitionType.FlyDownLeft,
+                TransitionOutBack = TransitionType.FlyDownLeft,
+                TransitionOutFore = TransitionType.FlyDownLeft
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Push,
-                Direction = TransitionDirection.FromBottomRight,
+                Direction = TransitionDirection.DownRight,
                 ID = 28,
                 Image = @"Image.Transition.Push.DownRight",
-                TransitionInBack = TransitionType.DecelerateBackUpLeft,
-                TransitionInFore = TransitionType.DecelerateBackUpLeft,
-                TransitionOutBack = TransitionType.DecelerateBackUpLeft,
-                TransitionOutFore = TransitionType.DecelerateBackUpLeft
+                TransitionInBack = TransitionType.FlyDownRight,
+                TransitionInFore = TransitionType.FlyDownRight,
+                TransitionOutBack = TransitionType.FlyDownRight,
+                TransitionOutFore = TransitionType.FlyDownRight
             });
 
             // Cover entries set only the in curves, so the outgoing slide gets the default out
@@ -283,74 +283,74 @@ namespace DrareRa.ViewModel
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Cover,
-                Direction = TransitionDirection.FromLeft,
+                Direction = TransitionDirection.Left,
                 ID = 31,
                 Image = @"Image.Transition.Cover.Left",
-                TransitionInBack = TransitionType.DecelerateFore,
-                TransitionInFore = TransitionType.DecelerateFore
+                TransitionInBack = TransitionType.FlyLeft,
+                TransitionInFore = TransitionType.FlyLeft
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Cover,
-                Direction = TransitionDirection.FromRight,
+                Direction = TransitionDirection.Right,
                 ID = 32,
                 Image = @"Image.Transition.Cover.Right",
-                TransitionInBack = TransitionType.DecelerateBack,
-                TransitionInFore = TransitionType.DecelerateBack
+                TransitionInBack = TransitionType.FlyRight,
+                TransitionInFore = TransitionType.FlyRight
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Cover,
-                Direction = TransitionDirection.FromBottom,
+                Direction = TransitionDirection.Up,
                 ID = 33,
                 Image = @"Image.Transition.Cover.Up",
-                TransitionInBack = TransitionType.DecelerateBackDown,
-                TransitionInFore = TransitionType.DecelerateBackDown
+                TransitionInBack = TransitionType.FlyUp,
+                TransitionInFore = TransitionType.FlyUp
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Cover,
-                Direction = TransitionDirection.FromTop,
+                Direction = TransitionDirection.Down,
                 ID = 34,
                 Image = @"Image.Transition.Cover.Down",
-                TransitionInBack = TransitionType.DecelerateBackUp,
-                TransitionInFore = TransitionType.DecelerateBackUp
+                TransitionInBack = TransitionType.FlyDown,
+                TransitionInFore = TransitionType.FlyDown
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Cover,
-                Direction = TransitionDirection.FromTopLeft,
+                Direction = TransitionDirection.UpLeft,
                 ID = 35,
                 Image = @"Image.Transition.Cover.UpLeft",
-                TransitionInBack = TransitionType.DecelerateBackDownRight,
-                TransitionInFore = TransitionType.DecelerateBackDownRight
+                TransitionInBack = TransitionType.FlyUpLeft,
+                TransitionInFore = TransitionType.FlyUpLeft
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Cover,
-                Direction = TransitionDirection.FromTopRight,
+                Direction = TransitionDirection.UpRight,
                 ID = 36,
                 Image = @"Image.Transition.Cover.UpRight",
-                TransitionInBack = TransitionType.DecelerateBackDownLeft,
-                TransitionInFore = TransitionType.DecelerateBackDownLeft
+                TransitionInBack = TransitionType.FlyUpRight,
+                TransitionInFore = TransitionType.FlyUpRight
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Cover,
-                Direction = TransitionDirection.FromBottomLeft,
+                Direction = TransitionDirection.DownLeft,
                 ID = 37,
                 Image = @"Image.Transition.Cover.DownLeft",
-                TransitionInBack = TransitionType.DecelerateBackUpRight,
-                TransitionInFore = TransitionType.DecelerateBackUpRight
+                TransitionInBack = TransitionType.FlyDownLeft,
+                TransitionInFore = TransitionType.FlyDownLeft
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Cover,
-                Direction = TransitionDirection.FromBottomRight,
+                Direction = TransitionDirection.DownRight,
                 ID = 38,
                 Image = @"Image.Transition.Cover.DownRight",
-                TransitionInBack = TransitionType.DecelerateBackUpLeft,
-                TransitionInFore = TransitionType.DecelerateBackUpLeft
+                TransitionInBack = TransitionType.FlyDownRight,
+                TransitionInFore = TransitionType.FlyDownRight
             });
 
             // Uncover entries set only the out curves and InBehind, so the incoming slide sits
@@ -358,81 +358,81 @@ namespace DrareRa.ViewModel
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Uncover,
-                Direction = TransitionDirection.FromLeft,
+                Direction = TransitionDirection.Left,
                 ID = 41,
                 Image = @"Image.Transition.Uncover.Left",
-                TransitionOutBack = TransitionType.DecelerateFore,
-                TransitionOutFore = TransitionType.DecelerateFore,
+                TransitionOutBack = TransitionType.FlyLeft,
+                TransitionOutFore = TransitionType.FlyLeft,
                 InBehind = true
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Uncover,
-                Direction = TransitionDirection.FromRight,
+                Direction = TransitionDirection.Right,
                 ID = 42,
                 Image = @"Image.Transition.Uncover.Right",
-                TransitionOutBack = TransitionType.DecelerateBack,
-                TransitionOutFore = TransitionType.DecelerateBack,
+                TransitionOutBack = TransitionType.FlyRight,
+                TransitionOutFore = TransitionType.FlyRight,
                 InBehind = true
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Uncover,
-                Direction = TransitionDirection.FromBottom,
+                Direction = TransitionDirection.Up,
                 ID = 43,
                 Image = @"Image.Transition.Uncover.Up",
-                TransitionOutBack = TransitionType.DecelerateBackDown,
-                TransitionOutFore = TransitionType.DecelerateBackDown,
+                TransitionOutBack = TransitionType.FlyUp,
+                TransitionOutFore = TransitionType.FlyUp,
                 InBehind = true
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Uncover,
-                Direction = TransitionDirection.FromTop,
+                Direction = TransitionDirection.Down,
                 ID = 44,
                 Image = @"Image.Transition.Uncover.Down",
-                TransitionOutBack = TransitionType.DecelerateBackUp,
-                TransitionOutFore = TransitionType.DecelerateBackUp,
+                TransitionOutBack = TransitionType.FlyDown,
+                TransitionOutFore = TransitionType.FlyDown,
                 InBehind = true
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Uncover,
-                Direction = TransitionDirection.FromTopLeft,
+                Direction = TransitionDirection.UpLeft,
                 ID = 45,
                 Image = @"Image.Transition.Uncover.UpLeft",
-                TransitionOutBack = TransitionType.DecelerateBackDownRight,
-                TransitionOutFore = TransitionType.DecelerateBackDownRight,
+                TransitionOutBack = TransitionType.FlyUpLeft,
+                TransitionOutFore = TransitionType.FlyUpLeft,
                 InBehind = true
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Uncover,
-                Direction = TransitionDirection.FromTopRight,
+                Direction = TransitionDirection.UpRight,
                 ID = 46,
                 Image = @"Image.Transition.Uncover.UpRight",
-                TransitionOutBack = TransitionType.DecelerateBackDownLeft,
-                TransitionOutFore = TransitionType.DecelerateBackDownLeft,
+                TransitionOutBack = TransitionType.FlyUpRight,
+                TransitionOutFore = TransitionType.FlyUpRight,
                 InBehind = true
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Uncover,
-                Direction = TransitionDirection.FromBottomLeft,
+                Direction = TransitionDirection.DownLeft,
                 ID = 47,
                 Image = @"Image.Transition.Uncover.DownLeft",
-                TransitionOutBack = TransitionType.DecelerateBackUpRight,
-                TransitionOutFore = TransitionType.DecelerateBackUpRight,
+                TransitionOutBack = TransitionType.FlyDownLeft,
+                TransitionOutFore = TransitionType.FlyDownLeft,
                 InBehind = true
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Uncover,
-                Direction = TransitionDirection.FromBottomRight,
+                Direction = TransitionDirection.DownRight,
                 ID = 48,
                 Image = @"Image.Transition.Uncover.DownRight",
-                TransitionOutBack = TransitionType.DecelerateBackUpLeft,
-                TransitionOutFore = TransitionType.DecelerateBackUpLeft,
+                TransitionOutBack = TransitionType.FlyDownRight,
+                TransitionOutFore = TransitionType.FlyDownRight,
                 InBehind = true
             });
 
@@ -443,40 +443,40 @@ namespace DrareRa.ViewModel
                 Name = Theming.Transition_HorizontalIn,
                 ID = 51,
                 Image = @"Image.Transition.Split.HorizontalIn",
-                TransitionInBack = TransitionType.Decelerate,
-                TransitionInFore = TransitionType.Decelerate,
+                TransitionInBack = TransitionType.SplitHorizIn,
+                TransitionInFore = TransitionType.SplitHorizIn,
                 TransitionOutBack = TransitionType.None,
-                TransitionOutFore = TransitionType.Decelerate
+                TransitionOutFore = TransitionType.SplitHorizIn
             });
             Transitions.Add(new TransitionDescription {
                 Category = BasicTransitionType.Split,
                 Name = Theming.Transition_HorizontalOut,
                 ID = 52,
                 Image = @"Image.Transition.Split.HorizontalOut",
-                TransitionInBack = TransitionType.DecelerateIn,
-                TransitionInFore = TransitionType.DecelerateIn,
+                TransitionInBack = TransitionType.SplitHorizOut,
+                TransitionInFore = TransitionType.SplitHorizOut,
                 TransitionOutBack = TransitionType.None,
-                TransitionOutFore = TransitionType.DecelerateIn
+                TransitionOutFore = TransitionType.SplitHorizOut
             });
             Transitions.Add(new TransitionDescription {
                 Category = BasicTransitionType.Split,
                 Name = Theming.Transition_VerticalIn,
                 ID = 53,
                 Image = @"Image.Transition.Split.VerticalIn",
-                TransitionInBack = TransitionType.DecelerateBackIn,
-                TransitionInFore = TransitionType.DecelerateBackIn,
+                TransitionInBack = TransitionType.SplitVertIn,
+                TransitionInFore = TransitionType.SplitVertIn,
                 TransitionOutBack = TransitionType.None,
-                TransitionOutFore = TransitionType.DecelerateBackIn
+                TransitionOutFore = TransitionType.SplitVertIn
             });
             Transitions.Add(new TransitionDescription {
                 Category = BasicTransitionType.Split,
                 Name = Theming.Transition_VerticalOut,
                 ID = 54,
                 Image = @"Image.Transition.Split.VerticalOut",
-                TransitionInBack = TransitionType.DecelerateBackOut,
-                TransitionInFore = TransitionType.DecelerateBackOut,
+                TransitionInBack = TransitionType.SplitVertOut,
+                TransitionInFore = TransitionType.SplitVertOut,
                 TransitionOutBack = TransitionType.None,
-                TransitionOutFore = TransitionType.DecelerateBackOut
+                TransitionOutFore = TransitionType.SplitVertOut
             });
 
             // Wipe entries, like Fade crossfade and Split, set TransitionOutBack to None and keep
@@ -484,90 +484,90 @@ namespace DrareRa.ViewModel
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Wipe,
-                Direction = TransitionDirection.FromLeft,
+                Direction = TransitionDirection.Left,
                 ID = 61,
                 Image = @"Image.Transition.Wipe.Left",
-                TransitionInBack = TransitionType.LinearFore,
-                TransitionInFore = TransitionType.LinearFore,
+                TransitionInBack = TransitionType.WipeLeft,
+                TransitionInFore = TransitionType.WipeLeft,
                 TransitionOutBack = TransitionType.None,
-                TransitionOutFore = TransitionType.LinearFore
+                TransitionOutFore = TransitionType.WipeLeft
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Wipe,
-                Direction = TransitionDirection.FromRight,
+                Direction = TransitionDirection.Right,
                 ID = 62,
                 Image = @"Image.Transition.Wipe.Right",
-                TransitionInBack = TransitionType.LinearBack,
-                TransitionInFore = TransitionType.LinearBack,
+                TransitionInBack = TransitionType.WipeRight,
+                TransitionInFore = TransitionType.WipeRight,
                 TransitionOutBack = TransitionType.None,
-                TransitionOutFore = TransitionType.LinearBack
+                TransitionOutFore = TransitionType.WipeRight
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Wipe,
-                Direction = TransitionDirection.FromBottom,
+                Direction = TransitionDirection.Up,
                 ID = 63,
                 Image = @"Image.Transition.Wipe.Up",
-                TransitionInBack = TransitionType.LinearBackDown,
-                TransitionInFore = TransitionType.LinearBackDown,
+                TransitionInBack = TransitionType.WipeUp,
+                TransitionInFore = TransitionType.WipeUp,
                 TransitionOutBack = TransitionType.None,
-                TransitionOutFore = TransitionType.LinearBackDown
+                TransitionOutFore = TransitionType.WipeUp
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Wipe,
-                Direction = TransitionDirection.FromTop,
+                Direction = TransitionDirection.Down,
                 ID = 64,
                 Image = @"Image.Transition.Wipe.Down",
-                TransitionInBack = TransitionType.LinearBackUp,
-                TransitionInFore = TransitionType.LinearBackUp,
+                TransitionInBack = TransitionType.WipeDown,
+                TransitionInFore = TransitionType.WipeDown,
                 TransitionOutBack = TransitionType.None,
-                TransitionOutFore = TransitionType.LinearBackUp
+                TransitionOutFore = TransitionType.WipeDown
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Wipe,
-                Direction = TransitionDirection.FromTopLeft,
+                Direction = TransitionDirection.UpLeft,
                 ID = 65,
                 Image = @"Image.Transition.Wipe.UpLeft",
-                TransitionInBack = TransitionType.LinearBackDownRight,
-                TransitionInFore = TransitionType.LinearBackDownRight,
+                TransitionInBack = TransitionType.WipeUpLeft,
+                TransitionInFore = TransitionType.WipeUpLeft,
                 TransitionOutBack = TransitionType.None,
-                TransitionOutFore = TransitionType.LinearBackDownRight
+                TransitionOutFore = TransitionType.WipeUpLeft
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Wipe,
-                Direction = TransitionDirection.FromTopRight,
+                Direction = TransitionDirection.UpRight,
                 ID = 66,
                 Image = @"Image.Transition.Wipe.UpRight",
-                TransitionInBack = TransitionType.LinearBackDownLeft,
-                TransitionInFore = TransitionType.LinearBackDownLeft,
+                TransitionInBack = TransitionType.WipeUpRight,
+                TransitionInFore = TransitionType.WipeUpRight,
                 TransitionOutBack = TransitionType.None,
-                TransitionOutFore = TransitionType.LinearBackDownLeft
+                TransitionOutFore = TransitionType.WipeUpRight
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Wipe,
-                Direction = TransitionDirection.FromBottomLeft,
+                Direction = TransitionDirection.DownLeft,
                 ID = 67,
                 Image = @"Image.Transition.Wipe.DownLeft",
-                TransitionInBack = TransitionType.LinearBackUpRight,
-                TransitionInFore = TransitionType.LinearBackUpRight,
+                TransitionInBack = TransitionType.WipeDownLeft,
+                TransitionInFore = TransitionType.WipeDownLeft,
                 TransitionOutBack = TransitionType.None,
-                TransitionOutFore = TransitionType.LinearBackUpRight
+                TransitionOutFore = TransitionType.WipeDownLeft
             });
             Transitions.Add(new TransitionDescription
             {
                 Category = BasicTransitionType.Wipe,
-                Direction = TransitionDirection.FromBottomRight,
+                Direction = TransitionDirection.DownRight,
                 ID = 68,
                 Image = @"Image.Transition.Wipe.DownRight",
-                TransitionInBack = TransitionType.LinearBackUpLeft,
-                TransitionInFore = TransitionType.LinearBackUpLeft,
+                TransitionInBack = TransitionType.WipeDownRight,
+                TransitionInFore = TransitionType.WipeDownRight,
                 TransitionOutBack = TransitionType.None,
-                TransitionOutFore = TransitionType.LinearBackUpLeft
+                TransitionOutFore = TransitionType.WipeDownRight
             });
 
             // Zoom in puts the new slide behind the old one; zoom out leaves InBehind unset.
@@ -576,10 +576,10 @@ namespace DrareRa.ViewModel
                 Direction = TransitionDirection.In,
                 ID = 71,
                 Image = @"Image.Transition.Zoom.In",
-                TransitionInBack = TransitionType.AccelerateFore,
-                TransitionInFore = TransitionType.AccelerateFore,
-                TransitionOutBack = TransitionType.AccelerateFore,
-                TransitionOutFore = TransitionType.AccelerateFore,
+                TransitionInBack = TransitionType.ZoomIn,
+                TransitionInFore = TransitionType.ZoomIn,
+                TransitionOutBack = TransitionType.ZoomIn,
+                TransitionOutFore = TransitionType.ZoomIn,
                 InBehind = true
             });
             Transitions.Add(new TransitionDescription {
@@ -587,10 +587,10 @@ namespace DrareRa.ViewModel
                 Direction = TransitionDirection.Out,
                 ID = 72,
                 Image = @"Image.Transition.Zoom.Out",
-                TransitionInBack = TransitionType.AccelerateBack,
-                TransitionInFore = TransitionType.AccelerateBack,
-                TransitionOutBack = TransitionType.AccelerateBack,
-                TransitionOutFore = TransitionType.AccelerateBack
+                TransitionInBack = TransitionType.ZoomOut,
+                TransitionInFore = TransitionType.ZoomOut,
+                TransitionOutBack = TransitionType.ZoomOut,
+                TransitionOutFore = TransitionType.ZoomOut
 
             });
             // Only now may selection writes reach the model again.

@@ -43,9 +43,9 @@ public class VideoOverlayControlsViewModel : BaseViewModel
 	}
 
 	/// <summary>
-	/// The expanded controls only show on the stage display, and only while the mouse is over them.
+	/// The expanded controls only show on the live display, and only while the mouse is over them.
 	/// </summary>
-	public bool ExpandedView => mouseOver && Type == DisplayTypes.Stage;
+	public bool ExpandedView => mouseOver && Type == DisplayTypes.Live;
 
 	#region Countdown
 	private bool showCountdown = false;
@@ -72,14 +72,14 @@ public class VideoOverlayControlsViewModel : BaseViewModel
 	private ICommand? toggleCountdownCommand;
 	private ICommand? playPauseToggleCommand;
 
-	public VideoOverlayControlsViewModel() : this(DisplayTypes.Stage)
+	public VideoOverlayControlsViewModel() : this(DisplayTypes.Live)
 	{
 
 	}
 
 
 	/// <summary>
-	/// In design mode the type is forced to Stage and the mouse is treated as over the control, so
+	/// In design mode the type is forced to Live and the mouse is treated as over the control, so
 	/// the expanded view can be previewed.
 	/// </summary>
 	public VideoOverlayControlsViewModel(DisplayTypes type)
@@ -87,7 +87,7 @@ public class VideoOverlayControlsViewModel : BaseViewModel
 		Type = type;
 		if (IsInDesignMode)
 		{
-			Type = DisplayTypes.Stage;
+			Type = DisplayTypes.Live;
 			MouseOver = true;
 		}
 		PropertyChanged += VideoOverlayControlsViewModel_PropertyChanged;
@@ -99,14 +99,14 @@ public class VideoOverlayControlsViewModel : BaseViewModel
 	}
 
 	/// <summary>
-	/// Only the stage overlay follows the live video. Other display types never get an active
+	/// Only the live overlay follows the live video. Other display types never get an active
 	/// player.
 	/// </summary>
 	protected override void Model_PropertyChanged(object? sender, PropertyChangedEventArgs e)
 	{
 		if (e.PropertyName == nameof(DrareRaApp.Model.LiveDisplaySettings))
 		{
-			if (Type != DisplayTypes.Stage)
+			if (Type != DisplayTypes.Live)
 			{
 				return;
 			}

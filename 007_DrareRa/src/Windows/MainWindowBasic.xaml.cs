@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
@@ -90,6 +91,15 @@ namespace DrareRa.Windows
             backgroundExpanderInit = true;
             backgroundExpanderHeight = BackgroundRow.Height;
             BackgroundRow.Height = new GridLength(1, GridUnitType.Auto);
+        }
+
+        /// <summary>
+        /// The view model's close command gets the event args, so choosing Cancel at the save
+        /// prompt keeps the window open.
+        /// </summary>
+        private void ThemedWindow_Closing(object sender, CancelEventArgs e)
+        {
+            ((MainWindowViewModel)DataContext).CloseMainWindowCommand.Execute(e);
         }
 
         /// <summary>

@@ -7,9 +7,7 @@ namespace DrareRa.DataStructures.DisplaySettings
         Black,
         Logo,
         Background,
-        Content,
-        Clear,
-        SECOND_SCREEN_MAIN_SCREEN
+        Content
     }
 
     public enum DisplayStateVisual
@@ -28,8 +26,6 @@ namespace DrareRa.DataStructures.DisplaySettings
         None = 0,
         Preview = 1,
         Live = 2,
-        Presentation = 4,
-        Stage = 8,
-        Foreground = 16
+        Presentation = 4
     }
 }

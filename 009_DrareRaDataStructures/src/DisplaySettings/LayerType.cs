@@ -29,16 +29,11 @@ namespace DrareRa.DataStructures.DisplaySettings
     }
 
     /// <summary>
-    /// Background layers draw beneath foreground layers. The newer levels after Foreground are
-    /// set by the program (007) for its items and overlays.
+    /// Background layers draw beneath foreground layers.
     /// </summary>
     public enum LayerLevel
     {
         Background,
-        Foreground,
-        Middleground,
-        Middle,
-        Graphic,
-        TopMost
+        Foreground
     }
 }

@@ -62,12 +62,12 @@ public class VideoLayerSettings: LayerSettings
 
     /// <summary>
     /// Purpose is picked by precedence: thumbnail wins over everything, then a background layer,
-    /// then the display type; a Preview display with a foreground layer gives Preview, any display
-    /// not Preview, Presentation or Live gives Unspecified.
+    /// then the display type; a Preview display with a foreground layer gives Preview, Live and
+    /// Presentation share Presentation, and any other display gives None.
     /// </summary>
     public static (string VideoLocation, VideoManager.VideoPurpose Purpose) BuildVideoKey(string location, DisplayTypes displayType, LayerLevel level, bool thumbnail) =>
         new( location, thumbnail ? VideoManager.VideoPurpose.Thumbnail :
             level == LayerLevel.Background? VideoManager.VideoPurpose.Background:
             displayType == DisplayTypes.Preview ? VideoManager.VideoPurpose.Preview :
-            (displayType == DisplayTypes.Presentation || displayType == DisplayTypes.Live) ? VideoManager.VideoPurpose.PresentationLive : VideoManager.VideoPurpose.Unspecified);
+            (displayType == DisplayTypes.Presentation || displayType == DisplayTypes.Live) ? VideoManager.VideoPurpose.Presentation : VideoManager.VideoPurpose.None);
 }

@@ -23,7 +23,6 @@ namespace DrareRa.DataStructures.Settings
     {
         Before,
         After,
-        Bottom,
-        Separate
+        Bottom
     }
 }

@@ -68,34 +68,6 @@ namespace DrareRa.DataStructures.Settings
         [ResourceEnum("FlyUpRight")]
         FlyUpRight,
         [ResourceEnum("FlyUpLeft")]
-        FlyUpLeft,
-        // The easing curves of the newer transition list (007 TransitionSelectorViewModel).
-        Linear,
-        LinearFore,
-        LinearBack,
-        LinearBackUp,
-        LinearBackDown,
-        LinearBackUpLeft,
-        LinearBackUpRight,
-        LinearBackDownLeft,
-        LinearBackDownRight,
-        Decelerate,
-        DecelerateIn,
-        DecelerateFore,
-        DecelerateBack,
-        DecelerateBackUp,
-        DecelerateBackDown,
-        DecelerateBackUpLeft,
-        DecelerateBackUpRight,
-        DecelerateBackDownLeft,
-        DecelerateBackDownRight,
-        DecelerateBackLeftUp,
-        DecelerateBackLeftDown,
-        DecelerateBackRightUp,
-        DecelerateBackRightDown,
-        DecelerateBackIn,
-        DecelerateBackOut,
-        AccelerateFore,
-        AccelerateBack
+        FlyUpLeft
     }
 }

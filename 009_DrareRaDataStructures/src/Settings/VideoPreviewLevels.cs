@@ -20,9 +20,6 @@ namespace DrareRa.DataStructures.Settings
         PresentationLiveOnly,
         [ResourceEnum("Full")]
         [Attributes.SerializationValue("Full", 2)]
-        Full,
-        // Set only while a media item is being edited (007 SingleMediaViewModel).
-        [Attributes.SerializationValue("Edit", 3)]
-        Edit
+        Full
     }
 }

@@ -35,9 +35,6 @@ namespace DrareRa.DataStructures.Settings
                 case VideoPreviewLevels.PresentationOnly:
                     dt = DisplayTypes.Presentation;
                     break;
-                case VideoPreviewLevels.Edit:
-                    dt = DisplayTypes.Preview | DisplayTypes.Live | DisplayTypes.Presentation | DisplayTypes.Foreground;
-                    break;
             }
 
             return dt;
