@@ -1124,12 +1124,12 @@ namespace DrareRa.ScreenController
                 catch (Exception ex)
                 {
                     logger.Warn("Logo could not be loaded", "Exception", ex);
-                    setLogo("Default", ImageFillType.FitWithMaxUpscaleX1);
+                    setLogo("Default", ImageFillType.ScaleToFit);
                 }
             }
             else
             {
-                setLogo("Default", ImageFillType.FitWithMaxUpscaleX1);
+                setLogo("Default", ImageFillType.ScaleToFit);
             }
         }
 
@@ -1167,7 +1167,7 @@ namespace DrareRa.ScreenController
                 }
             }
 
-            ImageLayer logoLayer = new ImageLayer(new ImageLayerSettings(filePath) { FillType = ImageFillType.FitWithMaxUpscaleX1 }, new BitmapImage(new Uri($"pack://application:,,,/DrareRa.ScreenController;component/Images/drareralogo.jpg")));
+            ImageLayer logoLayer = new ImageLayer(new ImageLayerSettings(filePath) { FillType = ImageFillType.ScaleToFit }, new BitmapImage(new Uri($"pack://application:,,,/DrareRa.ScreenController;component/Images/drareralogo.jpg")));
             imgLogoGrid.Children.Add(logoLayer);
         }
 

@@ -17,6 +17,7 @@ namespace CefSharp.Wpf
 
         public ChromiumWebBrowser()
         {
+            Loaded += (s, e) => SetCurrentValue(WebBrowserProperty, this);
         }
 
         public ChromiumWebBrowser(HwndSource parentWindowHwndSource, string initialAddress, Size size)
@@ -42,7 +43,26 @@ namespace CefSharp.Wpf
             remove => loadingStateChanged -= value;
         }
 
-        public string Address { get; set; }
+        // Address and WebBrowser are dependency properties, as in CefSharp, so XAML can bind them
+        // (WebBrowser="{Binding X, Mode=OneWayToSource}" hands the control to a view model).
+        public static readonly DependencyProperty AddressProperty =
+            DependencyProperty.Register(nameof(Address), typeof(string), typeof(ChromiumWebBrowser));
+
+        public static readonly DependencyProperty WebBrowserProperty =
+            DependencyProperty.Register(nameof(WebBrowser), typeof(IWebBrowser), typeof(ChromiumWebBrowser));
+
+        public string Address
+        {
+            get => (string)GetValue(AddressProperty);
+            set => SetValue(AddressProperty, value);
+        }
+
+        public IWebBrowser WebBrowser
+        {
+            get => (IWebBrowser)GetValue(WebBrowserProperty);
+            set => SetValue(WebBrowserProperty, value);
+        }
+
         public bool IsBrowserInitialized => false;
         public ILifeSpanHandler LifeSpanHandler { get; set; }
         public IDownloadHandler DownloadHandler { get; set; }

@@ -10,21 +10,6 @@ namespace DrareRa.Managers.Images
         CropToFill,
         StretchToFill,
         Center,
-        Custom,
-        // Names used by the display controls and media view models.
-        Actual,
-        Scale,
-        Zoom,
-        Stretch,
-        Fit,
-        Fill,
-        Cover,
-        Adjust,
-        Original,
-        StretchFill,
-        CustomMargins,
-        None,
-        Auto,
-        FitWithMaxUpscaleX1
+        Custom
     }
 }

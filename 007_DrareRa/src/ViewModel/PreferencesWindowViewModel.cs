@@ -209,6 +209,11 @@ namespace DrareRa.ViewModel
         public void SelectPage(PreferencesPageType pageType)
             => SelectedPage = Pages.Single(page => page.PageType == pageType);
 
+        /// <summary>
+        /// The page tree's selection, which a TreeView cannot bind two-way.
+        /// </summary>
+        public ICommand SelectPageCommand => new RelayCommand<PreferencesPage>(page => SelectedPage = page);
+
         #region **General
 
         public IEnumerable BasherModesList => Enum.GetValues(typeof(BasherModes)).Cast<BasherModes>();
@@ -236,7 +241,6 @@ namespace DrareRa.ViewModel
         public IEnumerable ImageFillTypes
             =>
                 from ImageFillType f in Enum.GetValues(typeof(ImageFillType))
-                where f != ImageFillType.Auto
                 select f;
 
         private void LogoBrowserViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)

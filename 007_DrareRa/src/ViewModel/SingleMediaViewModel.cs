@@ -145,9 +145,9 @@ namespace DrareRa.ViewModel
                 ((MediaStyle)ItemToDisplay.Style).FillType = value;
                 OnPropertyChanged("SelectedFillType");
 
-                // Fill types other than CustomMargins reset the stored margins. updateMargins then
+                // Fill types other than Custom reset the stored margins. updateMargins then
                 // recomputes the margins shown in the control from the image.
-                ItemStyle.Margins = (SelectedFillType == ImageFillType.CustomMargins ? MarginControlVM.Margins : new MarginsPercentage());
+                ItemStyle.Margins = (SelectedFillType == ImageFillType.Custom ? MarginControlVM.Margins : new MarginsPercentage());
                 updateMargins();
 
                 DrareRaApp.Model.RebuildPreview();
@@ -354,7 +354,7 @@ namespace DrareRa.ViewModel
 
         /// <summary>
         /// Any margin the user drags is stored on the item, and the fill type becomes
-        /// CustomMargins. Margin writes made by updateMargins are ignored here through
+        /// Custom. Margin writes made by updateMargins are ignored here through
         /// updatingMargins.
         /// </summary>
         private void MarginControlVM_PropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -362,7 +362,7 @@ namespace DrareRa.ViewModel
             if (e.PropertyName == "Margins" && !updatingMargins)
             {
                 ItemStyle.Margins = MarginControlVM.Margins;
-                SelectedFillType = ImageFillType.CustomMargins;
+                SelectedFillType = ImageFillType.Custom;
                 DrareRaApp.Model.RebuildPreview();
             }
         }
@@ -655,7 +655,7 @@ namespace DrareRa.ViewModel
         /// It measures the image after rotation, so at 90 or 270 degrees the width and height are
         /// swapped. updatingMargins stays true while MarginControlVM.Margins is written. Without
         /// it, MarginControlVM_PropertyChanged would take the computed margins as a user edit and
-        /// switch the fill type to CustomMargins.
+        /// switch the fill type to Custom.
         /// </summary>
         private void updateMargins()
         {
@@ -674,34 +674,34 @@ namespace DrareRa.ViewModel
             double aspectRatio = (double)bmp2.PixelWidth / (double)bmp2.PixelHeight;
             switch (SelectedFillType)
             {
-                case ImageFillType.StretchFill:
+                case ImageFillType.Center:
                     // Scales against a reference width of 1280 and a height of 1280 divided by the
                     // screen ratio. For example, a 640 pixel wide image gives left and right
                     // margins of 50 - 640/1280*50 = 25%.
                     MarginControlVM.Margins = new MarginsPercentage(50 - bmp2.Width / 1280 * 50, 50 - bmp2.Height / (1280 / AspectRatio) * 50, 50 - bmp2.Width / 1280 * 50, 50 - bmp2.Height / (1280 / AspectRatio) * 50);
                     break;
-                case ImageFillType.None:
+                case ImageFillType.StretchToFill:
                     MarginControlVM.Margins = new MarginsPercentage(0);
                     break;
-                // Cover fills the whole screen and crops the overflow with negative margins. Take
+                // CropToFill fills the whole screen and crops the overflow with negative margins. Take
                 // a 4:3 image (1.333) on a 16:9 screen (1.778). It takes the second branch: top
                 // and bottom = (1 - 1.778/1.333) * 50 = -16.7%.
-                case ImageFillType.Cover:
+                case ImageFillType.CropToFill:
                     if (aspectRatio > AspectRatio)
                         MarginControlVM.Margins = new MarginsPercentage((1 - aspectRatio / AspectRatio) * 50, 0, (1 - aspectRatio / AspectRatio) * 50, 0);
                     else
                         MarginControlVM.Margins = new MarginsPercentage(0, (1 - AspectRatio / aspectRatio) * 50, 0, (1 - AspectRatio / aspectRatio) * 50);
                     break;
-                // Fit shows the whole image with bars on the short side. Take a 2:1 image on a
+                // ScaleToFit shows the whole image with bars on the short side. Take a 2:1 image on a
                 // 16:9 screen. It takes the second branch: top and bottom = (1 - 1.778/2) * 50 =
                 // 5.6%.
-                case ImageFillType.Fit:
+                case ImageFillType.ScaleToFit:
                     if (aspectRatio < AspectRatio)
                         MarginControlVM.Margins = new MarginsPercentage((1 - aspectRatio / AspectRatio) * 50, 0, (1 - aspectRatio / AspectRatio) * 50, 0);
                     else
                         MarginControlVM.Margins = new MarginsPercentage(0, (1 - AspectRatio / aspectRatio) * 50, 0, (1 - AspectRatio / aspectRatio) * 50);
                     break;
-                case ImageFillType.CustomMargins:
+                case ImageFillType.Custom:
                     break;
                 default:
                     break;
