@@ -52,7 +52,7 @@ namespace DrareRa
         /// cannot link sessions; it is replaced once settings allow a named user.
         /// </summary>
         private static string loggingUsername = $"ANON:{(Environment.UserName + Environment.MachineName + Guid.NewGuid().ToString()).GetHashCode()}";
-        private const string SENTRY_KEY = "YOUR_SENTRY_DSN";
+        private const string SENTRY_KEY = "";
         private const string LOGDNA_KEY = "YOUR_LOGDNA_INGESTION_KEY";
 
         /// <summary>

@@ -55,6 +55,24 @@ namespace DrareRa.Tests
         }
 
         [Fact]
+        public void ReopeningAListSavedByThisVersionKeepsVideoBrightnessAndContrast()
+        {
+            // The list's Version as DrareRaApp.CurrentVersion gives it (DrareRaApp itself needs WPF).
+            var version = typeof(DrareRa.ServiceList.ServiceList).Assembly.GetName().Version;
+            var list = (DrareRa.ServiceList.ServiceList)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(DrareRa.ServiceList.ServiceList));
+            var video = (DrareRa.ServiceList.VideoServiceItem)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(DrareRa.ServiceList.VideoServiceItem));
+            video.Brightness = 0.25f;
+            video.Contrast = 0.5f;
+            list.Version = $"{version.Major}.{version.Minor}.{version.Build}";
+            list.ServiceItems = new System.Collections.ObjectModel.ObservableCollection<DrareRa.ServiceList.ServiceItem> { video };
+
+            typeof(DrareRa.ServiceList.ServiceList).GetMethod("validateVideoBrightnessContrastRanges", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(list, null);
+
+            Assert.Equal(0.25f, video.Brightness);
+            Assert.Equal(0.5f, video.Contrast);
+        }
+
+        [Fact]
         public void SearchGetsCleanedKeywordsAndDeliversItsResults_ScoringNeedsWpfApp()
         {
             var searcher = new RecordingSearcher();
