@@ -178,7 +178,7 @@ public partial class DisplaysController : ObservableObject
         }
     }
 
-    private DisplayState currentState = DisplayState.Background;
+    private DisplayState currentState = DisplayState.Content;
 
     public VideoPreviewLevels VideoPreviewLevel
     {

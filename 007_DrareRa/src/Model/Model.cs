@@ -353,7 +353,7 @@ namespace DrareRa.Model
                     if (SelectedServiceItem != null && !changingSelected)
                     {
                         // Always select the first slide/verse when a new item is selected
-                        SelectedServiceSubItem = SelectedServiceItem.SelectFirstSubItem();
+                        SelectSubItem(SelectedServiceItem.SelectFirstSubItem());
                     }
                     else if (SelectedServiceItem != null)
                     {
@@ -700,6 +700,19 @@ namespace DrareRa.Model
         }
 
         # region MyRegion
+        /// <summary>
+        /// The generated setter skips an equal sub-item, yet a newly selected item may give the
+        /// same one (Time, Video, Image, Header and Stream items give their Index, often ""), so
+        /// the preview is then rebuilt here.
+        /// </summary>
+        private void SelectSubItem(object? subItem)
+        {
+            if (Equals(SelectedServiceSubItem, subItem))
+                RebuildPreview();
+            else
+                SelectedServiceSubItem = subItem;
+        }
+
         public void RebuildPreview()
         {
             logger.Trace("Rebuilding preview");
@@ -744,7 +757,7 @@ namespace DrareRa.Model
             if (LiveServiceItem == null)
             {
                 SelectedServiceItem = ServiceList.ServiceItems.First();
-                SelectedServiceSubItem = SelectedServiceItem.SelectFirstSubItem();
+                SelectSubItem(SelectedServiceItem.SelectFirstSubItem());
             }
             else
             {
@@ -757,12 +770,12 @@ namespace DrareRa.Model
                 if (LiveServiceItem.IsLastItem(LiveServiceSubItem) && LiveServiceItem != rightSelection)
                 {
                     SelectedServiceItem = rightSelection;
-                    SelectedServiceSubItem = SelectedServiceItem.SelectFirstSubItem();
+                    SelectSubItem(SelectedServiceItem.SelectFirstSubItem());
                 }
                 else
                 {
                     SelectedServiceItem = LiveServiceItem;
-                    SelectedServiceSubItem = LiveServiceItem.SelectNextSubItem(LiveServiceSubItem, false);
+                    SelectSubItem(LiveServiceItem.SelectNextSubItem(LiveServiceSubItem, false));
                 }
             }
             changingSelected = false;
@@ -778,7 +791,7 @@ namespace DrareRa.Model
             if (LiveServiceItem == null)
             {
                 SelectedServiceItem = ServiceList.ServiceItems.First();
-                SelectedServiceSubItem = SelectedServiceItem.SelectFirstSubItem();
+                SelectSubItem(SelectedServiceItem.SelectFirstSubItem());
             }
             else
             {
@@ -790,12 +803,12 @@ namespace DrareRa.Model
                     SelectedServiceItem = leftSelection;
                     // Stepping back into the previous item lands on its last sub-item, so backward
                     // navigation reads continuously.
-                    SelectedServiceSubItem = SelectedServiceItem.SelectLastSubItem();
+                    SelectSubItem(SelectedServiceItem.SelectLastSubItem());
                 }
                 else
                 {
                     SelectedServiceItem = LiveServiceItem;
-                    SelectedServiceSubItem = LiveServiceItem.SelectPreviousSubItem(LiveServiceSubItem, false);
+                    SelectSubItem(LiveServiceItem.SelectPreviousSubItem(LiveServiceSubItem, false));
                 }
             }
             changingSelected = false;
