@@ -261,10 +261,34 @@ namespace DrareRa.Core
                 SetWindowPosFlags.SWP_NOMOVE | SetWindowPosFlags.SWP_NOSIZE | SetWindowPosFlags.SWP_NOZORDER | SetWindowPosFlags.SWP_FRAMECHANGED);
         }
 
-        /// <summary> The icon the shell shows for a file. </summary>
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
+        private struct SHFILEINFO
+        {
+            public IntPtr hIcon;
+            public int iIcon;
+            public uint dwAttributes;
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
+            public string szDisplayName;
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 80)]
+            public string szTypeName;
+        }
+
+        [DllImport("shell32.dll", CharSet = CharSet.Auto)]
+        private static extern IntPtr SHGetFileInfo(string path, uint attributes, ref SHFILEINFO info, uint size, uint flags);
+
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
+        /// <summary> The icon the shell shows for a file, folder or drive. </summary>
         public static System.Drawing.Icon GetFileIcon(string path)
         {
-            return System.Drawing.Icon.ExtractAssociatedIcon(path);
+            const uint SHGFI_ICON = 0x100;
+            var info = new SHFILEINFO();
+            SHGetFileInfo(path, 0, ref info, (uint)Marshal.SizeOf(info), SHGFI_ICON);
+            // For a path the shell does not know there is no icon, and FromHandle throws ArgumentException.
+            var icon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(info.hIcon).Clone();
+            DestroyIcon(info.hIcon);
+            return icon;
         }
     }
 }

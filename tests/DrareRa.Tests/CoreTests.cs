@@ -50,6 +50,18 @@ namespace DrareRa.Tests
         }
 
         [Fact]
+        public void FolderIconsComeFromTheShell()
+        {
+            // The shell (shell32) gives folders an icon; Mono has no shell32, so there the call
+            // only shows that it goes to the shell and not to the file-only icon reader.
+            Exception error = Record.Exception(() => DrareRa.Core.Win32.GetFileIcon(Path.GetTempPath()).Dispose());
+            if (Type.GetType("Mono.Runtime") != null)
+                Assert.IsType<DllNotFoundException>(error);
+            else
+                Assert.Null(error);
+        }
+
+        [Fact]
         public void UniqueNamesSkipTakenFiles()
         {
             string folder = Path.Combine(Path.GetTempPath(), "fsu-unique-" + Guid.NewGuid());

@@ -72,6 +72,24 @@ namespace DrareRa.Tests
             Assert.Equal(new[] { 3 }, delivered.Results.Select(r => r.Score));
         }
 
+        [Fact]
+        public void NewVideoItemIsAFileByTheNameTheEditorSets_ItsChecksNeedWpfApp()
+        {
+            // The existence check and the display read File, the name the editor sets for a
+            // chosen file (Network for an address).
+            Assert.Equal(DrareRa.Managers.MediaTypes.File, new DrareRa.ServiceList.VideoServiceItem("clip", "a.mp4").MediaType);
+        }
+
+        [Fact]
+        public void PowerPointDiagnosticsOpenAOneSlidePresentation()
+        {
+            using var pptx = System.IO.Compression.ZipFile.OpenRead(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "test.pptx"));
+            string presentation = new StreamReader(pptx.GetEntry("ppt/presentation.xml").Open()).ReadToEnd();
+
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(presentation, "<p:sldId "));
+            Assert.NotNull(pptx.GetEntry("ppt/slides/slide1.xml"));
+        }
+
         private class RecordingSearcher : GenericSearcher
         {
             public string Text, KeywordsRegex;

@@ -103,7 +103,7 @@ public partial class VideoServiceItem : ServiceItem
 
     public override void Reload()
     {
-        MediaType = MediaTypes.Video;
+        MediaType = MediaTypes.File;
         // Start is cleared before End, so neither setter clamps against an old value.
         StartTime = null;
         EndTime = null;
@@ -118,7 +118,7 @@ public partial class VideoServiceItem : ServiceItem
     protected override bool checkItemExists()
     {
         // If a custom media type, it doesn't need to exist.
-        return MediaType != MediaTypes.Video || !string.IsNullOrEmpty(Index) && File.Exists(FileSystemUtilities.PathFromDatabaseRelative(Index, DrareRaApp.Model.CurrentSettings.DatabaseLocation));
+        return MediaType != MediaTypes.File || !string.IsNullOrEmpty(Index) && File.Exists(FileSystemUtilities.PathFromDatabaseRelative(Index, DrareRaApp.Model.CurrentSettings.DatabaseLocation));
     }
 
     public override DisplaySettings.DisplaySettings BuildDisplaySettings(object subItem)
@@ -139,7 +139,7 @@ public partial class VideoServiceItem : ServiceItem
             string path = FileSystemUtilities.PathFromDatabaseRelative(Index, DrareRaApp.Model.CurrentSettings.DatabaseLocation);
             // A media stream skips the IsVideo check. Any other path that fails it gets no video
             // layer, so only the background shows.
-            if (MediaType == MediaTypes.MediaStream || VideoManager.IsVideo(path, true))
+            if (MediaType == MediaTypes.Network || VideoManager.IsVideo(path, true))
             {
                 DisplaySettings.VideoLayerSettings videoLayerSettings = new(path)
                 {

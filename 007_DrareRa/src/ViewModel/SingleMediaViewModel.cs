@@ -105,7 +105,7 @@ namespace DrareRa.ViewModel
                     return;
                 mediaType = value;
                 OnPropertyChanged("MediaType");
-                if (MediaType == MediaTypes.FileSystem)
+                if (MediaType == MediaTypes.File)
                     loadFileFromBrowser();
                 else
                     loadMediaFromURL();
@@ -300,17 +300,17 @@ namespace DrareRa.ViewModel
             BrowserOpen = string.IsNullOrEmpty(itemSrcPath); // If there's no source, the browser is open on init
             if (!string.IsNullOrEmpty(itemSrcPath)) // So the rest is only if there is an item source already
             {
-                if (WebUtilities.UriIsWebBased(itemSrcPath) || (VideoItemToDisplay != null && VideoItemToDisplay.MediaType == MediaTypes.HTTP)) // If is URL
+                if (WebUtilities.UriIsWebBased(itemSrcPath) || (VideoItemToDisplay != null && VideoItemToDisplay.MediaType == MediaTypes.Network)) // If is URL
                 {
                     // MediaType is set before URLPath. Its setter calls loadMediaFromURL, which
                     // returns at once while URLPath is still empty, so the media loads only once,
                     // from the URLPath setter.
-                    MediaType = MediaTypes.HTTP; // This sets the populating the preview, and the VideoDisplayStart/End stuff
+                    MediaType = MediaTypes.Network; // This sets the populating the preview, and the VideoDisplayStart/End stuff
                     URLPath = itemSrcPath;
                 }
                 else
                 {
-                    MediaType = MediaTypes.FileSystem;
+                    MediaType = MediaTypes.File;
                     // Navigate to the directory of the most recent video 
                     FileBrowserVM.BrowserPath = FileSystemUtilities.PathToDatabaseRelative(Path.GetDirectoryName(itemSrcPath), DrareRaApp.Model.CurrentSettings.DatabaseLocation);
                     FileBrowserVM.SelectedFile = Path.GetFileName(itemSrcPath);
@@ -361,8 +361,10 @@ namespace DrareRa.ViewModel
         {
             if (e.PropertyName == "Margins" && !updatingMargins)
             {
-                ItemStyle.Margins = MarginControlVM.Margins;
+                // The fill type is set first: it gives the item its own style, so the margins
+                // are not written into the shared default.
                 SelectedFillType = ImageFillType.Custom;
+                ItemStyle.Margins = MarginControlVM.Margins;
                 DrareRaApp.Model.RebuildPreview();
             }
         }
@@ -590,7 +592,7 @@ namespace DrareRa.ViewModel
                 {
                     ItemToDisplay.Index = combinedPath;
                     ItemToDisplay.Title = FileBrowserVM.SelectedFile;
-                    VideoItemToDisplay.MediaType = MediaTypes.FileSystem;
+                    VideoItemToDisplay.MediaType = MediaTypes.File;
                     VideoItemToDisplay.StartTime = default;
                     VideoItemToDisplay.EndTime = default;
                 }
@@ -598,7 +600,7 @@ namespace DrareRa.ViewModel
                 {
                     var item = new VideoServiceItem(FileBrowserVM.SelectedFile, combinedPath)
                     {
-                        MediaType = MediaTypes.FileSystem
+                        MediaType = MediaTypes.File
                     };
                     DrareRaApp.Model.ReplaceServiceItem(ItemToDisplay, item);
                 }
@@ -636,13 +638,13 @@ namespace DrareRa.ViewModel
                 {
                     var item = new VideoServiceItem(URLPath, URLPath)
                     {
-                        MediaType = MediaTypes.HTTP
+                        MediaType = MediaTypes.Network
                     };
                     DrareRaApp.Model.ReplaceServiceItem(ItemToDisplay, item);
                 }
                 else
                 {
-                    VideoItemToDisplay.MediaType = MediaTypes.HTTP;
+                    VideoItemToDisplay.MediaType = MediaTypes.Network;
                     ItemToDisplay.Index = URLPath;
                     ItemToDisplay.Title = URLPath;
                 }
@@ -726,9 +728,9 @@ namespace DrareRa.ViewModel
                 return;
 
             string videoPath = FileSystemUtilities.PathFromDatabaseRelative(VideoItemToDisplay.Index, DrareRaApp.Model.CurrentSettings.DatabaseLocation);
-            // The video check applies only to file system media. Web addresses go through without
-            // it.
-            if (string.IsNullOrEmpty(videoPath) || (!VideoManager.IsVideo(videoPath, true) && MediaType == MediaTypes.FileSystem))
+            // The video check applies only to the item's file system media. Web addresses go through
+            // without it.
+            if (string.IsNullOrEmpty(videoPath) || (!VideoManager.IsVideo(videoPath, true) && VideoItemToDisplay.MediaType == MediaTypes.File))
                 return;
 
             // Players are created only when the current preview level includes the preview, so
@@ -848,6 +850,9 @@ namespace DrareRa.ViewModel
 
         private void rotate()
         {
+            // As in SelectedFillType, the item gets its own style before the first write.
+            if (ItemToDisplay.Style == null)
+                ItemToDisplay.Style = ItemToDisplay.GetType() == typeof(ImageServiceItem) ? (Style)new ImageStyle() : new VideoStyle();
             // Rotation steps through 0, 90, 180 and 270, then wraps back to 0.
             ItemStyle.Rotation = ItemStyle.Rotation + 90 >= 360 ? 0 : ItemStyle.Rotation + 90;
             updateMargins();
