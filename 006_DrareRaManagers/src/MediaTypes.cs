@@ -13,15 +13,12 @@ namespace DrareRa.Managers
         /// </summary>
         File, // Typically used for direct filepath specification - in this case, the value specified should be an absolute filepath in String form
         Network, // Typically used for network stream of video and/or audio - in this case, the value specified should be an absolute URI in String form
-        // Names used by the media view models and service items.
+        // Other names the media view models and service items gave File (FileSystem, Video) and
+        // Network (HTTP, MediaStream); they now use File and Network.
         FileSystem,
         HTTP,
-        URL,
         Video,
-        VLCCompatible,
-        MediaCompatible,
-        MediaStream,
-        None
+        MediaStream
     }
 
 
