@@ -14,8 +14,7 @@ namespace CefSharp
     public static class Cef
     {
         private static readonly ICookieManager cookieManager = new CookieManager();
-        public static bool IsInitialized { get; private set; }
-        public static bool Initialize(CefSettingsBase settings) => IsInitialized = true;
+        public static bool Initialize(CefSettingsBase settings) => true;
         public static ICookieManager GetGlobalCookieManager() => cookieManager;
 
         private class CookieManager : ICookieManager
@@ -43,8 +42,6 @@ namespace CefSharp
     public class DownloadItem
     {
         public string SuggestedFileName { get; set; }
-        public string FullPath { get; set; }
-        public bool IsComplete { get; set; }
         public bool IsCancelled { get; set; }
     }
 
@@ -57,7 +54,6 @@ namespace CefSharp
     public interface IDownloadItemCallback : IDisposable
     {
         bool IsDisposed { get; }
-        void Cancel();
     }
 
     public interface IDownloadHandler
@@ -115,12 +111,7 @@ namespace CefSharp
         IBrowser GetBrowser();
     }
 
-    public class JavascriptResponse
-    {
-        public bool Success { get; set; }
-        public string Message { get; set; }
-        public object Result { get; set; }
-    }
+    public class JavascriptResponse { }
 
     public static class WebBrowserExtensions
     {
@@ -130,16 +121,7 @@ namespace CefSharp
 
     public class LoadingStateChangedEventArgs : EventArgs
     {
-        public LoadingStateChangedEventArgs(IBrowser browser, bool canGoBack, bool canGoForward, bool isLoading)
-        {
-            Browser = browser;
-            CanGoBack = canGoBack;
-            CanGoForward = canGoForward;
-            IsLoading = isLoading;
-        }
-        public IBrowser Browser { get; }
-        public bool CanGoBack { get; }
-        public bool CanGoForward { get; }
+        public LoadingStateChangedEventArgs(bool isLoading) { IsLoading = isLoading; }
         public bool IsLoading { get; }
     }
 
@@ -200,9 +182,9 @@ namespace CefSharp
         public void CloseBrowser(bool forceClose) { }
         public void Dispose() { }
 
-        public static void RaiseLoaded(object sender, IBrowser browser, EventHandler<LoadingStateChangedEventArgs> handler)
+        public static void RaiseLoaded(object sender, EventHandler<LoadingStateChangedEventArgs> handler)
         {
-            Task.Run(() => handler(sender, new LoadingStateChangedEventArgs(browser, false, false, false)));
+            Task.Run(() => handler(sender, new LoadingStateChangedEventArgs(false)));
         }
     }
 }

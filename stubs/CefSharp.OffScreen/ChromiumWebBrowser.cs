@@ -17,7 +17,7 @@ namespace CefSharp.OffScreen
             add
             {
                 loadingStateChanged += value;
-                StubBrowser.RaiseLoaded(this, browser, value);
+                StubBrowser.RaiseLoaded(this, value);
             }
             remove => loadingStateChanged -= value;
         }

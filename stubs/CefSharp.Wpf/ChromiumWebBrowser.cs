@@ -38,7 +38,7 @@ namespace CefSharp.Wpf
             add
             {
                 loadingStateChanged += value;
-                StubBrowser.RaiseLoaded(this, browser, value);
+                StubBrowser.RaiseLoaded(this, value);
             }
             remove => loadingStateChanged -= value;
         }

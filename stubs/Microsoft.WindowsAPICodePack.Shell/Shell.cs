@@ -30,14 +30,6 @@ namespace Microsoft.WindowsAPICodePack.Shell
 
         public void Dispose() { }
     }
-
-    public class ShellFile : ShellObject
-    {
-        public static ShellFile FromFilePath(string path)
-        {
-            throw new ShellException("The Windows shell is not available.", unchecked((int)0x80004005));
-        }
-    }
 }
 
 namespace Microsoft.WindowsAPICodePack.Shell.PropertySystem

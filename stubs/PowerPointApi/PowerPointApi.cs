@@ -23,7 +23,6 @@ namespace NetOffice.PowerPointApi
         public string Version => "";
         public void Quit() { }
         public void Dispose() { }
-        public void DisposeChildInstances() { }
     }
 
     public class Presentations
@@ -114,7 +113,6 @@ namespace NetOffice.PowerPointApi
         public bool FirstAnimationIsAutomatic() => false;
         public void Next() { }
         public void Previous() { }
-        public void Exit() { }
     }
 
     public class _Slide

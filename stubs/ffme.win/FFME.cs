@@ -28,10 +28,8 @@ namespace Unosquare.FFME.Common
         public MediaStateChangedEventArgs(MediaPlaybackState oldState, MediaPlaybackState newState)
         {
             MediaState = newState;
-            OldMediaState = oldState;
         }
         public MediaPlaybackState MediaState { get; }
-        public MediaPlaybackState OldMediaState { get; }
     }
 
     public class PositionChangedEventArgs : EventArgs
@@ -48,8 +46,6 @@ namespace Unosquare.FFME.Common
 
     public class MediaFailedEventArgs : EventArgs
     {
-        public MediaFailedEventArgs(Exception errorException) { ErrorException = errorException; }
-        public Exception ErrorException { get; }
     }
 }
 

@@ -16,7 +16,7 @@ using DrareRa.Core;
 
 namespace DrareRa.Libraries.PowerPoint
 {
-	public class PowerpointController : IPowerpointController
+	public class PowerpointController
    {
       private static Logger logger = LogManager.GetCurrentClassLogger();
       /*************************************** 
@@ -160,11 +160,6 @@ namespace DrareRa.Libraries.PowerPoint
 				if (fileName.StartsWith("~$"))
 					return false;
 			return true;
-		}
-
-		public void LoadPresentation(string filename)
-		{
-			LoadPresentation(filename, false);
 		}
 
 		public void LoadPresentation(string filename, bool reAttempting = false)

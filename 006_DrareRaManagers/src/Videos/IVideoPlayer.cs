@@ -18,8 +18,6 @@ namespace DrareRa.Managers.Videos
         event VideoPlayer.VideoPositionChangedEventHandler? PositionChanged;
 
         event VideoPlayer.VideoStartEndLoopChangedEventHandler? StartEndLoopChanged;
-
-        event EventHandler<VideoPlayer.VideoStateChangedEventArgs>? StateChanged;
         #endregion
 
         #region Public Properties
@@ -64,8 +62,6 @@ namespace DrareRa.Managers.Videos
         /// </summary>
         public Task Play();
         public Task Pause();
-        public Task PlayAsync();
-        public Task PauseAsync();
         public Task SmoothPlayAsync();
         public Task SmoothPauseAsync();
 

@@ -216,16 +216,6 @@ namespace DrareRa.Managers.Videos
             return RunningVideos[key].VideoMetadata;
         }
 
-        /// <summary>
-        /// Creates the player for the file and purpose if none runs yet, then returns it.
-        /// </summary>
-        public IVideoPlayer? GetVideoPlayer(VideoDisplayArgs args, DrareRa.Managers.Videos.VideoPurpose purpose)
-        {
-            var key = (args.VideoLocation, (VideoPurpose)Enum.Parse(typeof(VideoPurpose), purpose.ToString()));
-            CreateAndAddVideoPlayer(args, key.Item2);
-            return GetVideoPlayer(key);
-        }
-
         public IVideoPlayer? GetVideoPlayer((string, VideoPurpose) key)
         {
             if (!RunningVideos.TryGetValue(key, out var videoPlayer))

@@ -38,8 +38,6 @@ namespace DrareRa.Managers.Videos
         /// </summary>
         /// <returns></returns>
         public abstract Task Pause();
-        public Task PlayAsync() => Play();
-        public Task PauseAsync() => Pause();
         /// <summary>
         /// Gets a thumbnail from the video
         /// </summary>
@@ -70,7 +68,6 @@ namespace DrareRa.Managers.Videos
         protected virtual void StateChangedCallback(DependencyPropertyChangedEventArgs e)
         {
             RaisePropertyChanged("State");
-            StateChanged?.Invoke(this, new VideoStateChangedEventArgs((VideoState)e.OldValue, (VideoState)e.NewValue));
             bool previouslyAStateInWhichMediaIsLoaded = ((VideoState)e.OldValue == VideoState.Loaded ||
                 (VideoState)e.OldValue == VideoState.Stopped);
 
@@ -246,7 +243,6 @@ namespace DrareRa.Managers.Videos
         public delegate void VideoStartEndLoopChangedEventHandler(object sender, VideoStartEndLoopChangedEventArgs e);
 
         public event VideoStartEndLoopChangedEventHandler StartEndLoopChanged;
-        public event EventHandler<VideoStateChangedEventArgs>? StateChanged;
         internal TimeSpan? startTime;
         internal TimeSpan? endTime;
         VideoMetadata? videoMetadata;

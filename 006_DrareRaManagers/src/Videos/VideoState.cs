@@ -11,7 +11,6 @@ namespace DrareRa.Managers.Videos
         Stopped,
         Paused,
         // The view models' name for the state before loading.
-        NotLoaded = Opening,
-        Unloaded
+        NotLoaded = Opening
     }
 }
