@@ -12,12 +12,6 @@ namespace DrareRa.DataStructures.Settings
     [XmlInclude(typeof(StreamBackgroundSettings))]
     public abstract class BackgroundSettings
     {
-        /// <summary>
-        /// Kept from the older format, whose subclasses set it; the XmlInclude attributes above
-        /// let XmlSerializer write and read the subclass through this abstract base.
-        /// </summary>
-        public BackgroundType Type;
-
         public abstract LayerSettings GetLayerSettings(string databaseLocation);
     }
 }
