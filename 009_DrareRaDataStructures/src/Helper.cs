@@ -39,10 +39,12 @@ namespace DrareRa.DataStructures
 
         /// <summary>
         /// Removes the characters that XML 1.0 cannot hold, such as control characters, keeping
-        /// valid surrogate pairs.
+        /// valid surrogate pairs. Null (such as an empty title row) gives "".
         /// </summary>
         public static string CleanInvalidXmlChars(this string text)
         {
+            if (text == null)
+                return "";
             var builder = new StringBuilder(text.Length);
             for (int i = 0; i < text.Length; i++)
             {

@@ -50,6 +50,27 @@ namespace DrareRa.Tests
         }
 
         [Fact]
+        public void StarDotTakesNamesWithoutExtensionAndStarDotStarTakesEveryName()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "fsu-nodot-" + Guid.NewGuid());
+            Directory.CreateDirectory(folder);
+            try
+            {
+                foreach (var name in new[] { "Amazing Grace", "song.xml", "notes.txt" })
+                    File.WriteAllText(Path.Combine(folder, name), "");
+                IEnumerable<string> listed(string filter) => FileSystemUtilities.GetFilesMatchingFilter(folder, filter, enforceMinLengthForFilter: true).Select(f => f.Name).OrderBy(n => n);
+
+                Assert.Equal(new[] { "Amazing Grace" }, listed("Files Without Extension|*."));
+                // The OpenSong reader's filter.
+                Assert.Equal(new[] { "Amazing Grace", "notes.txt", "song.xml" }, listed("XML Files (*.xml)|*.xml|Files Without Extension|*.|All Files (*.*)|*.*"));
+            }
+            finally
+            {
+                FileSystemUtilities.DeleteTempFolderSafe(folder);
+            }
+        }
+
+        [Fact]
         public void UniqueNamesSkipTakenFiles()
         {
             string folder = Path.Combine(Path.GetTempPath(), "fsu-unique-" + Guid.NewGuid());

@@ -66,6 +66,63 @@ namespace DrareRa.Tests
         }
 
         [Fact]
+        public void EmptyTitleRowIsSavedWithoutLosingTheLyrics()
+        {
+            var database = new SongDatabase();
+            database.UpdateDatabaseLocation(folder);
+            var song = new Song();
+            song.Titles[0] = new Song.Title("Amazing Grace");
+            // The edit window's empty "Add title" row.
+            song.Titles.Add(new Song.Title());
+            song.Words = SongParser.Singleton.ParseSong("Verse 1\nAmazing grace");
+
+            database.Save(song, database.FullDatabasePath);
+            database.RefreshDatabase();
+
+            Song found = database[song.Filename];
+            Assert.Equal(new[] { "Amazing Grace", "" }, found.Titles.Select(title => title.Content));
+            Assert.Equal("Amazing grace", SongParser.Singleton.GetOrderedVerses(found).Single().Lines.Trim());
+        }
+
+        // The importers' adding and messages, as Song/BibleImporterWindowViewModel do them on
+        // DrareRaApp.Model's databases (a WPF Application, which Mono cannot load).
+        [Fact]
+        public void ImportedSongsOfOneTitleAreAddedUnderTheirFileNamesAndReported_ImporterNeedsWpfApp()
+        {
+            var database = new SongDatabase();
+            database.UpdateDatabaseLocation(folder);
+            var messages = new List<string>();
+            for (int i = 0; i < 2; i++)
+            {
+                var song = new Song();
+                song.Titles[0] = new Song.Title("Amazing Grace");
+
+                database.Save(song, database.FullDatabasePath);
+                Assert.True(database.AddItem(song.Filename, song));
+                messages.Add(string.Format(DrareRa.Languages.ImportWizard.Import_AddedSong, "songs.usr", database[song.Filename].Titles[0].Content));
+            }
+            database.RefreshDatabase();
+
+            Assert.Equal(new[] { "Amazing Grace (2).xml", "Amazing Grace.xml" }, database.Items.Keys.OrderBy(k => k));
+            Assert.Equal(new[] { "songs.usr: Added Amazing Grace", "songs.usr: Added Amazing Grace" }, messages);
+        }
+
+        [Fact]
+        public void ImportedBibleIsReportedByFileShortNameAndName_ImporterNeedsWpfApp()
+        {
+            var database = new BibleDatabase();
+            database.UpdateDatabaseLocation(folder);
+            string file = Path.Combine(folder, "test.xml");
+            File.WriteAllText(file, "<XMLBIBLE><INFORMATION><title>Test Bible</title></INFORMATION>" +
+                "<BIBLEBOOK bnumber=\"43\" bname=\"John\"><CHAPTER cnumber=\"3\"><VERS vnumber=\"16\">sixteen</VERS></CHAPTER></BIBLEBOOK></XMLBIBLE>");
+
+            Assert.True(database.ImportBible(file));
+            Bible bible = database.Items.Last().Value;
+
+            Assert.Equal("test.xml: Added [TB] Test Bible", string.Format(DrareRa.Languages.ImportWizard.Import_AddedBible, Path.GetFileName(file), bible.ShortName, bible.Name));
+        }
+
+        [Fact]
         public void ReferenceIsResolvedToTheVersesOfALoadedBible()
         {
             File.WriteAllText(Path.Combine(folder, "test.xml"),

@@ -220,8 +220,9 @@ namespace DrareRa.ViewModel
 					{
 						DispatcherHelper.UIDispatcher.Invoke(() =>
 						{
+							var bible = DrareRaApp.Model.BibleDatabase.Items.Last().Value;
 							Results.Add(
-								string.Format(ImportWizard.Import_AddedBible, DrareRaApp.Model.BibleDatabase.Items.Last().Value.Name)
+								string.Format(ImportWizard.Import_AddedBible, Path.GetFileName(file), bible.ShortName, bible.Name)
 								);
 						});
 					}

@@ -295,15 +295,16 @@ namespace DrareRa.ViewModel
                                 if (song != null)
                                 {
                                     logger.Info("Read song " + song.Name + ", now adding to databse");
-                                    Model.SongDatabase.AddItem(song.Name, song);
+                                    // Saving names the file, and the database keys songs by file name.
                                     Model.SongDatabase.Save(song, Model.SongDatabase.FullDatabasePath);
+                                    Model.SongDatabase.AddItem(song.Filename, song);
 
                                     // An empty song name is reported as a failure for that file.
                                     // Otherwise the reported title is looked up again from the
                                     // database after it has been added.
                                     DispatcherHelper.UIDispatcher.Invoke(() => Results.Add(song.Name == ""
                                         ? string.Format(Languages.MessageBoxes.MsgBx_SongImportFail, filename)
-                                        : string.Format(Languages.ImportWizard.Import_AddedSong, Model.SongDatabase[song.Name].Titles[0].Content)));
+                                        : string.Format(Languages.ImportWizard.Import_AddedSong, Path.GetFileName(filename), Model.SongDatabase[song.Filename].Titles[0].Content)));
                                 }
                             }
                             catch (FileFormatException e)

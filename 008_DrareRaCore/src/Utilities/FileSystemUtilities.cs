@@ -324,12 +324,15 @@ namespace DrareRa.Core.Utilities
             var patternParts = parts.Length > 1 ? parts.Where((p, i) => i % 2 == 1) : parts;
             return patternParts.SelectMany(p => p.Split(';'))
                 .Select(p => p.Trim())
-                .Where(p => p.Length > 0 && p != "*.*" && p != "*")
+                .Where(p => p.Length > 0)
                 .ToList();
         }
 
         private static bool wildcardMatch(string name, string pattern)
         {
+            // As on Windows: "*.*" takes every name, "*." the names without an extension.
+            if (pattern == "*.*" || pattern == "*.")
+                return pattern == "*.*" || Path.GetExtension(name) == "";
             string regex = "^" + System.Text.RegularExpressions.Regex.Escape(pattern).Replace("\\*", ".*").Replace("\\?", ".") + "$";
             return System.Text.RegularExpressions.Regex.IsMatch(name, regex, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         }
