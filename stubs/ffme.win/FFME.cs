@@ -25,10 +25,7 @@ namespace Unosquare.FFME.Common
 
     public class MediaStateChangedEventArgs : EventArgs
     {
-        public MediaStateChangedEventArgs(MediaPlaybackState oldState, MediaPlaybackState newState)
-        {
-            MediaState = newState;
-        }
+        public MediaStateChangedEventArgs(MediaPlaybackState newState) { MediaState = newState; }
         public MediaPlaybackState MediaState { get; }
     }
 
@@ -93,9 +90,8 @@ namespace Unosquare.FFME
 
         private void setState(MediaPlaybackState state)
         {
-            var old = MediaState;
             MediaState = state;
-            MediaStateChanged?.Invoke(this, new MediaStateChangedEventArgs(old, state));
+            MediaStateChanged?.Invoke(this, new MediaStateChangedEventArgs(state));
         }
     }
 }

@@ -136,8 +136,7 @@ namespace DrareRa.ViewModel
             // the default for every item.
             set
             {
-                if (ItemToDisplay.Style == null)
-                    ItemToDisplay.Style = ItemToDisplay.GetType() == typeof(ImageServiceItem) ? (Style)new ImageStyle() : new VideoStyle();
+                giveItemOwnStyle();
 
                 if (((MediaStyle)ItemToDisplay.Style).FillType == value)
                     return;
@@ -848,11 +847,19 @@ namespace DrareRa.ViewModel
             loadVideo();
         }
 
-        private void rotate()
+        /// <summary>
+        /// Before the first write the item gets its own style, so the change does not reach the
+        /// shared default style in settings that ItemStyle otherwise returns.
+        /// </summary>
+        private void giveItemOwnStyle()
         {
-            // As in SelectedFillType, the item gets its own style before the first write.
             if (ItemToDisplay.Style == null)
                 ItemToDisplay.Style = ItemToDisplay.GetType() == typeof(ImageServiceItem) ? (Style)new ImageStyle() : new VideoStyle();
+        }
+
+        private void rotate()
+        {
+            giveItemOwnStyle();
             // Rotation steps through 0, 90, 180 and 270, then wraps back to 0.
             ItemStyle.Rotation = ItemStyle.Rotation + 90 >= 360 ? 0 : ItemStyle.Rotation + 90;
             updateMargins();

@@ -331,8 +331,10 @@ namespace DrareRa.Core.Utilities
         private static bool wildcardMatch(string name, string pattern)
         {
             // As on Windows: "*.*" takes every name, "*." the names without an extension.
-            if (pattern == "*.*" || pattern == "*.")
-                return pattern == "*.*" || Path.GetExtension(name) == "";
+            if (pattern == "*.*")
+                return true;
+            if (pattern == "*.")
+                return Path.GetExtension(name) == "";
             string regex = "^" + System.Text.RegularExpressions.Regex.Escape(pattern).Replace("\\*", ".*").Replace("\\?", ".") + "$";
             return System.Text.RegularExpressions.Regex.IsMatch(name, regex, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         }
