@@ -32,7 +32,7 @@ namespace DrareRa.ViewModel
 		private bool importerThreadAlive;
 
 		/// <summary>
-		/// Set by CancelCommand before it waits for the importer thread to finish.
+		/// Set by Stop and Cancel; the importer thread ends after the file in hand.
 		/// </summary>
 		public bool Cancelled;
 
@@ -125,11 +125,6 @@ namespace DrareRa.ViewModel
 				cancelCommand ??= new RelayCommand(() =>
 						{
 							Cancelled = true;
-
-							// Join blocks the caller until the importer thread has gone through
-							// the rest of its file list.
-							if (importerThread != null && importerThread.IsAlive) { importerThread.Join(); }
-
 							OnRequestClose();
 						},
 					() => ImporterThreadAlive);
@@ -142,10 +137,7 @@ namespace DrareRa.ViewModel
 		{
 			get
 			{
-				stopCommand ??= new RelayCommand(() =>
-						{
-							if (importerThread != null && importerThread.IsAlive) { importerThread.Join(); }
-						},
+				stopCommand ??= new RelayCommand(() => Cancelled = true,
 					() => ImporterThreadAlive);
 
 				return stopCommand;
@@ -172,6 +164,7 @@ namespace DrareRa.ViewModel
 							// Switches to the results page before the thread starts so its result
 							// lines land on a visible page.
 							Page = BibleImporterPage.Import;
+							Cancelled = false;
 							importerThread = new Thread(bibleImporterThreadFunction);
 
 							importerThread.Start(new bibleImportThreadArgs()
@@ -207,9 +200,9 @@ namespace DrareRa.ViewModel
 
 			foreach (string file in ((bibleImportThreadArgs)args).Files)
 			{
-				// Ends the loop early once ImporterThreadAlive is false; the remaining files get
-				// no result line.
-				if (!ImporterThreadAlive)
+				// Ends the loop early once Stop or Cancel is pressed; the remaining files get no
+				// result line.
+				if (Cancelled)
 				{
 					break;
 				}

@@ -26,6 +26,8 @@ namespace DrareRa.ViewModel
         private SongImporterPage page;
         private Thread importerThread;
         private bool importerThreadAlive;
+        // Set by Stop and Cancel; the importer thread ends after the song in hand.
+        private bool cancelled;
         private ISongImportFormat selectedImporter;
         private RelayCommand cancelCommand;
         private RelayCommand nextCommand;
@@ -141,11 +143,7 @@ namespace DrareRa.ViewModel
                 ?? (cancelCommand = new RelayCommand(
                     () =>
                     {
-                        // Join blocks the UI thread until the importer finishes its work. The
-                        // thread stops early only once ImporterThreadAlive has been set to false.
-                        if (importerThread != null && importerThread.IsAlive)
-                            importerThread.Join();
-
+                        cancelled = true;
                         OnRequestClose();
                     },
                     () => ImporterThreadAlive));
@@ -200,11 +198,7 @@ namespace DrareRa.ViewModel
         {
             get => stopCommand
                 ?? (stopCommand = new RelayCommand(
-                    () =>
-                    {
-                        if (importerThread != null && importerThread.IsAlive)
-                            importerThread.Join();
-                    },
+                    () => cancelled = true,
                     () => ImporterThreadAlive));
         }
 
@@ -229,6 +223,7 @@ namespace DrareRa.ViewModel
                         // A new thread is made for each run. The file list is copied to an array
                         // so that later changes to the browser selection cannot alter a run
                         // already in progress.
+                        cancelled = false;
                         importerThread = new Thread(songImporterThreadFunction);
                         var importerArgs = new songImportThreadArgs
                         {
@@ -272,7 +267,7 @@ namespace DrareRa.ViewModel
 
             foreach (string filename in ((songImportThreadArgs)args).Files)
             {
-                if (!ImporterThreadAlive)
+                if (cancelled)
                     break;
 
                 // One importer instance is reused and re-initialised for every file, so it must
@@ -315,7 +310,7 @@ namespace DrareRa.ViewModel
 
                             // Checked after each song so that a stop request takes effect in the
                             // middle of a file with many songs.
-                            if (!ImporterThreadAlive)
+                            if (cancelled)
                                 break;
                         }
                     }
