@@ -283,8 +283,9 @@ namespace DrareRa.ScreenController
                 bannerAlertInCriticalZone = false;
                 if (queuedAlert != null)
                 {
-                    DisplayAlert(queuedAlert);
+                    AlertSettings nextAlert = queuedAlert;
                     queuedAlert = null;
+                    DisplayAlert(nextAlert);
                 }
             };
 
@@ -457,8 +458,9 @@ namespace DrareRa.ScreenController
                 // HideAllAlertBars the queue slot is empty anyway.
                 if (tickerAlertBarOpen && queuedAlert != null)
                 {
-                    DisplayAlert(queuedAlert);
+                    AlertSettings nextAlert = queuedAlert;
                     queuedAlert = null;
+                    DisplayAlert(nextAlert);
                 }
             };
 
@@ -466,6 +468,8 @@ namespace DrareRa.ScreenController
             {
                 if (!tickerAlertBarOpen)
                 {
+                    can_TickerAlert.Children.Remove(alertText);
+                    tickerAlertsOnScreen--;
                     return;
                 }
                 // Fixes the bar height before the last text is removed, so the bar keeps its size
@@ -652,8 +656,9 @@ namespace DrareRa.ScreenController
 
                 if (queuedAlert != null)
                 {
-                    DisplayAlert(queuedAlert);
+                    AlertSettings nextAlert = queuedAlert;
                     queuedAlert = null;
+                    DisplayAlert(nextAlert);
                 }
             };
             hideFlagAlertBarAnimation.Completed += onhideFlagAlertBarAnimation_Completed;
@@ -814,8 +819,9 @@ namespace DrareRa.ScreenController
 
                 if (queuedAlert != null)
                 {
-                    DisplayAlert(queuedAlert);
+                    AlertSettings nextAlert = queuedAlert;
                     queuedAlert = null;
+                    DisplayAlert(nextAlert);
                 }
             };
             hideToasterAlertBarAnimation.Completed += onhideToasterAlertBarAnimation_Completed;
