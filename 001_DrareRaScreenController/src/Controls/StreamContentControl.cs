@@ -60,6 +60,12 @@ public class StreamContentControl : ContentControl
     {
         var container = d as StreamContentControl;
 
+        var oldKey = e.OldValue as string;
+        if (!string.IsNullOrEmpty(oldKey))
+        {
+            StreamManager.DropReference(oldKey, container);
+        }
+
         if (!string.IsNullOrEmpty(container.VideoKey))
         {
             // The control passes itself as the owner, so StreamManager can track who holds the
@@ -84,8 +90,7 @@ public class StreamContentControl : ContentControl
 
     private void StreamContentControl_Unloaded(object sender, RoutedEventArgs e)
     {
-        // Uses the current VideoKey, so a key changed while loaded is released under its new value
-        // only.
+        // Uses the current VideoKey; an earlier key was already released when the key changed.
         StreamManager.DropReference(VideoKey, this);
     }
 
