@@ -637,7 +637,7 @@ namespace DrareRa.ScreenController
                 newForegroundLayers.ContentOpacity = 0;
                 if (transitionSettings.InBehind)
                 {
-                    layersGrid.Children.Insert(layersGrid.Children.IndexOf(currentBackgroundLayers), newForegroundLayers);
+                    layersGrid.Children.Insert(layersGrid.Children.IndexOf(currentForegroundLayers), newForegroundLayers);
                 }
                 else
                 {
