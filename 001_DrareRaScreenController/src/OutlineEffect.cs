@@ -91,6 +91,7 @@ namespace DrareRa.ScreenController
             // Constant callbacks fire only when a value changes, so these calls push the defaults
             // into the shader at creation.
             UpdateShaderValue(InputProperty);
+            UpdateShaderValue(TextureSizeProperty);
             UpdateShaderValue(ThicknessProperty);
             UpdateShaderValue(ColourProperty);
         }
