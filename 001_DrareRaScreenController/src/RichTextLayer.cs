@@ -218,12 +218,9 @@ namespace DrareRa.ScreenController
 
 		public override Layer Clone()
 		{
-			// The clone builds its own controls in the constructor, but its textList is then
-			// replaced by this layer's list, so both layers update the same controls.
-			return new RichTextLayer((RichTextLayerSettings)Settings.Clone())
-			{
-				textList = this.textList,
-			};
+			// The clone builds its own controls in the constructor, so each layer updates
+			// only its own controls.
+			return new RichTextLayer((RichTextLayerSettings)Settings.Clone());
 		}
 
 		protected override void Layer_SizeChanged(object sender, SizeChangedEventArgs e)
