@@ -255,6 +255,11 @@ public class StageDisplay : Display, IStageDisplay
         // Alerts go to the stage alert control only while this flag is set, so disabling the stage
         // also reroutes stage alerts to the base display.
         IsStageDisplay = msg.Configuration.Enabled;
+
+        SetStageLayout();
+        UpdateClock();
+        UpdateTitle();
+        UpdateNextTitle();
     }
 
     public override void DisplayAlert(DisplayAlertMessage msg)
