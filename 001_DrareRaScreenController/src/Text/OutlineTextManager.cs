@@ -24,6 +24,7 @@ namespace DrareRa.ScreenController.Text
 		/// Insertion order acts as recency. Index 0 is the most recently used generator.
 		/// </summary>
 		private static OrderedDictionary textGenerators = new();
+		private static readonly object cacheLock = new();
 
 		public static void GenerateText(TextLayerSettings settings, double maxWidth, double maxHeight, CachePersistance cachePersistance)
 		{
@@ -42,13 +43,17 @@ namespace DrareRa.ScreenController.Text
 			{
 				// A control shows only one generator's output, so it is detached from all of them
 				// before being attached to the new one.
-				foreach (DictionaryEntry d in textGenerators)
+				List<OutlineTextGenerator> generators;
+				lock (cacheLock) { generators = textGenerators.Values.Cast<OutlineTextGenerator>().ToList(); }
+				foreach (OutlineTextGenerator g in generators)
 				{
-					((OutlineTextGenerator)d.Value).RemoveControl(control);
+					g.RemoveControl(control);
 				}
 			}
 
 			#region Locked code
+			lock (cacheLock)
+			{
 			//Check if the request has already been cached
 			if (textGenerators.Contains(hashKey))
 			{
@@ -77,11 +82,14 @@ namespace DrareRa.ScreenController.Text
 			textGenerators.Insert(0, hashKey, new OutlineTextGenerator(settings, maxWidth, maxHeight, cachePersistance));
 
 			((OutlineTextGenerator)textGenerators[hashKey]).GenerateTextAsync(control);
+			}
 			#endregion
 		}
 
 		public static void ClearUnused()
 		{
+			lock (cacheLock)
+			{
 			for (int i = 0; i < textGenerators.Count; i++)
 			{
 				//Check if we should clean up
@@ -99,6 +107,7 @@ namespace DrareRa.ScreenController.Text
 				// use.
 				textGenerators.RemoveAt(CACHE_SIZE);
 			}
+			}
 		}
 
 		public static double GetTextOversize(TextLayerSettings settings, double maxWidth, double maxHeight)
@@ -108,10 +117,15 @@ namespace DrareRa.ScreenController.Text
 
 			// A missing entry is generated synchronously only up to creation. The ratio reflects
 			// whatever measurement has completed, or 1 before any.
+			OutlineTextGenerator otg;
+			lock (cacheLock)
+			{
 			if (!textGenerators.Contains(hashKey))
 				GenerateText(settings, maxWidth, maxHeight, CachePersistance.SingleUse);
 
-			return ((OutlineTextGenerator)textGenerators[hashKey]).AutoSizeRatio();
+			otg = (OutlineTextGenerator)textGenerators[hashKey];
+			}
+			return otg.AutoSizeRatio();
 		}
 	}
 }
