@@ -61,7 +61,7 @@ namespace DrareRa.ScreenController
             formattedText.TextAlignment = (System.Windows.TextAlignment)System.Enum.Parse(typeof(System.Windows.TextAlignment), FontAlignment);
 
             // Additional FormattedText based effects can be added here.
-            formattedText.SetFontWeight(FontWeights.Bold, 0, 2); // Sets bold to the first 2 characters.
+            formattedText.SetFontWeight(FontWeights.Bold, 0, Math.Min(2, TextContents.Length)); // Sets bold to the first 2 characters.
 
             // Centred text is anchored at half the element width; ActualWidth is 0 when this runs
             // in the constructor.
@@ -79,10 +79,12 @@ namespace DrareRa.ScreenController
             // so that the outline and text will draw over this.
             if (HasShadow)
             {
+                drawingContext.PushTransform(new TranslateTransform(ShadowSize, ShadowSize));
                 drawingContext.DrawGeometry(
                 new SolidColorBrush(ShadowColor),
                 null,
                 textGeometry);
+                drawingContext.Pop();
             }
 
             // The outline is drawn as the stroke of the same geometry that is filled with the text
