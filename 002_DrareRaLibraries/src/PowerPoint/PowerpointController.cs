@@ -209,6 +209,7 @@ namespace DrareRa.Libraries.PowerPoint
 				if (presInfo.SlideShowHandles.Handle == IntPtr.Zero)
 				{
 					logFailureToGetPowerPointHandle(presInfo);
+					presInfo.Presentation.Close();
 					return;
 				}
 
