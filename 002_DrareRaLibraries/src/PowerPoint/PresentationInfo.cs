@@ -120,7 +120,7 @@ namespace DrareRa.Libraries.PowerPoint {
         /// </summary>
         public bool GoToSlide(int number, bool instant = false) {
             if (PowerpointController.DoesPowerPointExist()) {
-                if (Window.Presentation.Slides.Count >= number && number > 0 && Window.View.Slide.SlideNumber != number) {
+                if (Window.Presentation.Slides.Count >= number && number > 0 && Window.View.Slide.SlideIndex != number) {
                     // Changes to the transition are written into the presentation, and they are
                     // put back only if GotoSlide does not throw.
                     if (instant == true) {
