@@ -70,9 +70,9 @@ public class ReadCCLIFile : ISongImportFormat
             throw new InvalidOperationException("A file has not been initialised");
         }
 
-        // Any extension other than exactly ".usr" is read as a text export, so the comparison is
-        // case-sensitive and ".USR" goes down the text path.
-        if (Path.GetExtension(filename) != ".usr")
+        // Any extension other than ".usr", in any letter case, is read as a text export, so
+        // ".USR" goes down the USR path.
+        if (!string.Equals(Path.GetExtension(filename), ".usr", StringComparison.OrdinalIgnoreCase))
         {
             return readTxtSong(lines);
         }
