@@ -138,7 +138,7 @@ public class ReadEasyWorship : ISongImportFormat
 
             var header = lines[0];
             //If verse has descriptor in the verse
-            if (Regex.Match(header, "(verse|pre-chorus|chorus|bridge|end|ending|tag|intro|introduction|bridge)( [0-9])*", RegexOptions.IgnoreCase).Success)
+            if (Regex.Match(header, "(verse|pre-chorus|chorus|bridge|end|ending|tag|intro|introduction|bridge)( [0-9])*", RegexOptions.IgnoreCase).Success && (SongParser.Singleton.ParseVerseHeader(header.Trim()).IsValid || Regex.IsMatch(header.Trim(), "^(intro|introduction)( [0-9])*$", RegexOptions.IgnoreCase)))
             {
                 //Then pass the rest of the lines
                 List<string> lines2 = new(lines);
