@@ -145,10 +145,15 @@ public class ReadEasyWorship6 : ISongImportFormat
                     song.Titles.Add(new Song.Title(dataReader.GetString(0)));
                     song.Authors.Add(new Song.Author(dataReader.GetString(1)));
                     song.Copyright = dataReader.GetString(2);
-                    song.Publisher = dataReader.GetString(3);
-                    // GetString throws on a NULL column, which leaves the song partly filled
-                    // through the catch below.
-                    song.CcliNo = dataReader.GetString(4);
+                    if (!dataReader.IsDBNull(3))
+                    {
+                        song.Publisher = dataReader.GetString(3);
+                    }
+                    // A NULL administrator or reference number leaves the cleared value in place.
+                    if (!dataReader.IsDBNull(4))
+                    {
+                        song.CcliNo = dataReader.GetString(4);
+                    }
                     song.Comments.Add("Imported from EasyWorship 6");
                     //The lyrics straight from the rtf are: 
                     string rtfSongText = dataReader.GetString(5);
@@ -172,7 +177,7 @@ public class ReadEasyWorship6 : ISongImportFormat
 
                         var header = lines[0];
                         //If verse has descriptor in the verse
-                        if (Regex.Match(header, "(verse|pre-chorus|chorus|bridge|end|ending|tag|intro|introduction|bridge)( [0-9])*", RegexOptions.IgnoreCase).Success)
+                        if (Regex.Match(header, "(verse|pre-chorus|chorus|bridge|end|ending|tag|intro|introduction|bridge)( [0-9])*", RegexOptions.IgnoreCase).Success && (SongParser.Singleton.ParseVerseHeader(header.Trim()).IsValid || Regex.IsMatch(header.Trim(), "^(intro|introduction)( [0-9])*$", RegexOptions.IgnoreCase)))
                         {
                             //Then pass the rest of the lines
                             List<string> lines2 = new(lines);
