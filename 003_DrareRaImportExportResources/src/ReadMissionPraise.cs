@@ -188,7 +188,7 @@ namespace DrareRa.ImportExportResources
                 string[] lines = verseText.Split(new string[] { "\n", "\\par" }, StringSplitOptions.RemoveEmptyEntries);
                 // Text before the first tab is the printed verse number. For example, "2\tLine"
                 // gives verse 2 with the line "Line".
-                if (lines[0].IndexOf('\t') != 0)
+                if (lines[0].IndexOf('\t') > 0)
                 {
                     verse.Type = SongVerseTypes.Verse;
                     verse.Number = int.Parse(lines[0].Remove(lines[0].IndexOf('\t')));
