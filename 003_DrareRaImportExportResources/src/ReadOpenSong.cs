@@ -130,10 +130,14 @@ namespace DrareRa.ImportExportResources
             // is read.
             xmlReader.XmlResolver = null;
 
-            while (xmlReader.Read())
+            bool readNext = true;
+            while (!readNext || xmlReader.Read())
             {
+                readNext = true;
                 if (xmlReader.NodeType == XmlNodeType.Element)
                 {
+                    int lineNumber = xmlReader.LineNumber;
+                    int linePosition = xmlReader.LinePosition;
                     // Element names are matched case-insensitively, so <Title> and <title> both
                     // hit the same case.
                     switch (xmlReader.Name.ToLower())
@@ -306,12 +310,26 @@ namespace DrareRa.ImportExportResources
                                         currentLine = mergeChords(chordLine, currentLine);
                                     }
 
-                                    currentLines.Add(currentLine);
+                                    // Lines of the last verse are gathered in currentLines; lines
+                                    // of earlier verses are added to their own text.
+                                    if (numberCount > 0 && numberCount < currentVerses.Count)
+                                    {
+                                        Verse target = currentVerses[numberCount - 1];
+                                        target.Lines = string.IsNullOrEmpty(target.Lines) ? currentLine : target.Lines + "<br/>" + currentLine;
+                                    }
+                                    else
+                                    {
+                                        currentLines.Add(currentLine);
+                                    }
                                 }
                             }
 
                             // Save last verse
-                            currentVerses.Last().Lines = string.Join("<br/>", currentLines);
+                            if (currentVerses.Count > 0)
+                            {
+                                currentVerses.Last().Lines = string.Join("<br/>", currentLines);
+                            }
+
                             verses.AddRange(currentVerses);
                             s.Words = verses;
                             break;
@@ -340,6 +358,10 @@ namespace DrareRa.ImportExportResources
                             s.DefaultVerseOrder = new NamedVerseOrder(verseDescriptors, true);
                             break;
                     }
+
+                    // Reading element content leaves the reader on the following node, which
+                    // must then be handled without another Read().
+                    readNext = xmlReader.LineNumber == lineNumber && xmlReader.LinePosition == linePosition;
                 }
             }
 
