@@ -249,7 +249,7 @@ namespace DrareRa.ImportExportResources
 
                         SongParser.Singleton.ParseSong(newagName);
                         words.Add(new Verse(SongParser.Singleton.ParseVerseHeader(newagName)));
-                        string[] l = Read_String(fileBytes, readPosition, length).Split(new char[] { '\n', '\r' });
+                        string[] l = Read_String(fileBytes, readPosition, length).Replace("\r", "").Split(new char[] { '\n' });
                         words.Last().Lines = string.Join("<br/>", l);
                         break;
                 }
