@@ -114,7 +114,7 @@ namespace DrareRa.ImportExportResources
                 {
                     // Each line is a one-byte length, the text, then one trailing byte. A block
                     // with lines "ab" and "cde" takes 4 + 4 + 5 + 4 = 17 bytes.
-                    int len = Encoding.UTF8.GetString(fileBytes, readPosition++, 1)[0];
+                    int len = fileBytes[readPosition++];
                     string contents = Encoding.UTF8.GetString(fileBytes, readPosition, len);
                     readPosition += len;
                     readPosition++;
@@ -138,14 +138,14 @@ namespace DrareRa.ImportExportResources
             }
             song.Words = words;
 
-            int authors = Encoding.UTF8.GetString(fileBytes, readPosition++, 1)[0];
+            int authors = fileBytes[readPosition++];
             if (authors > 0)
             {
                 song.Authors.Add(new Song.Author(Encoding.UTF8.GetString(fileBytes, readPosition, authors), SongAuthorType.Music));
                 readPosition += authors;
             }
 
-            int copyright = Encoding.UTF8.GetString(fileBytes, readPosition++, 1)[0];
+            int copyright = fileBytes[readPosition++];
             if (copyright > 0)
             {
                 song.Copyright = Encoding.UTF8.GetString(fileBytes, readPosition, copyright);
