@@ -39,6 +39,7 @@ namespace DrareRa.RemoteDisplayController
         protected override void OnPaint(PaintEventArgs e)
         {
             Brush fontBrush = Brushes.Black;
+            e.Graphics.TranslateTransform(-this.Bounds.X, -this.Bounds.Y);
 
             e.Graphics.FillRectangle(SystemBrushes.Control, this.Bounds);
 
