@@ -86,7 +86,14 @@ namespace DrareRa.RemoteDisplayController
                         {
                             // Every incoming message is framed by an 8-byte Int64 length in this
                             // machine's byte order, followed by that many payload bytes.
-                            ns.Read(sizeBuffer, 0, 8);
+                            int sizeRead = 0;
+                            while (sizeRead < 8)
+                            {
+                                int n = ns.Read(sizeBuffer, sizeRead, 8 - sizeRead);
+                                if (n <= 0)
+                                    throw new IOException();
+                                sizeRead += n;
+                            }
                             bytesToRead = BitConverter.ToInt64(sizeBuffer, 0);
                             // A length below zero or above int.MaxValue ends the connection loop,
                             // because the payload could not fit in one array.
@@ -115,11 +122,27 @@ namespace DrareRa.RemoteDisplayController
                         }
                         // The payload is first read as a plain Message only to get its type. Only
                         // DisplayInformation is acted on, and other types are dropped.
-                        MessageType messageType = Message.Deserialise(typeof(Message), b).MessageType;
+                        MessageType messageType;
+                        try
+                        {
+                            messageType = Message.Deserialise(typeof(Message), b).MessageType;
+                        }
+                        catch
+                        {
+                            continue;
+                        }
                         switch (messageType)
                         {
                             case MessageType.DisplayInformation:
-                                DisplayInfoMessage info = DisplayInfoMessage.Deserialise(b);
+                                DisplayInfoMessage info;
+                                try
+                                {
+                                    info = DisplayInfoMessage.Deserialise(b);
+                                }
+                                catch
+                                {
+                                    break;
+                                }
                                 if (info.IpAddress != DisplayInfo.IpAddress || info.Port != DisplayInfo.Port)
                                     client.Close();
                                 if (info.HostName != DisplayInfo.HostName || info.UserName != DisplayInfo.UserName || info.DisplayHeight != DisplayInfo.DisplayHeight || info.DisplayWidth != DisplayInfo.DisplayWidth)
@@ -141,7 +164,10 @@ namespace DrareRa.RemoteDisplayController
                             // Outgoing frames mirror incoming ones. The prefix counts UTF-16
                             // bytes, not characters, so a 10-character message is sent with the
                             // prefix 20.
-                            byte[] buffer = Encoding.Unicode.GetBytes(messageQueue.Dequeue().Serialize());
+                            Message next;
+                            lock (messageQueue)
+                                next = messageQueue.Dequeue();
+                            byte[] buffer = Encoding.Unicode.GetBytes(next.Serialize());
                             ns.Write(BitConverter.GetBytes(buffer.LongLength), 0, 8);
                             ns.Write(buffer, 0, buffer.Length);
                             ns.Flush();
@@ -180,6 +206,8 @@ namespace DrareRa.RemoteDisplayController
                         }
                     }
                 }
+                else
+                    break;
             }
             client.Close();
             Connected = false;
@@ -190,7 +218,8 @@ namespace DrareRa.RemoteDisplayController
 
         private void SendMessage(Message message)
         {
-            messageQueue.Enqueue(message);
+            lock (messageQueue)
+                messageQueue.Enqueue(message);
         }
 
         /// <summary>
