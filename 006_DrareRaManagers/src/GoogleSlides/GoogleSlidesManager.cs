@@ -81,7 +81,7 @@ namespace DrareRa.Managers.GoogleSlides
         public async Task<string> RetrievePresentationSourceCodeAsync(string presentationId)
         {
             string url = getGoogleSlidesPresentationUrl(presentationId);
-            CefSharp.OffScreen.ChromiumWebBrowser browser = new CefSharp.OffScreen.ChromiumWebBrowser(url);
+            using CefSharp.OffScreen.ChromiumWebBrowser browser = new CefSharp.OffScreen.ChromiumWebBrowser(url);
             await browser.WaitForBrowserToLoadAsync();
             return await browser.GetSourceAsync();
         }
@@ -104,6 +104,8 @@ namespace DrareRa.Managers.GoogleSlides
             if (slidesCollection == null) return;
 
             GoogleSlidesPresentation presentation = new GoogleSlidesPresentation(presentationId, screenWidth, screenHeight) { Mode = mode };
+            try
+            {
             await presentation.InitialiseAsync();
 
             string source = await presentation.GetSourceAsync();
@@ -198,7 +200,11 @@ namespace DrareRa.Managers.GoogleSlides
                 }
             }
 
+            }
+            finally
+            {
             presentation.Dispose();
+            }
         }
 
         /// <summary>
