@@ -39,12 +39,12 @@ namespace DrareRa.Managers.GoogleSlides
         }
 
         /// <summary>
-        /// Equality uses presentation, slide id and step index; a null on either side is never
-        /// equal, even null against null.
+        /// Equality uses presentation, slide id and step index; two nulls are equal, and a null
+        /// is never equal to a non-null subslide.
         /// </summary>
         public static bool operator ==(SubSlide slide1, SubSlide slide2)
         {
-            if (slide1 is null || slide2 is null) return false;
+            if (slide1 is null || slide2 is null) return slide1 is null && slide2 is null;
             return slide1.PresentationId == slide2.PresentationId
                 && slide1.SlideId == slide2.SlideId
                 && slide1.SubSlideIndex == slide2.SubSlideIndex;
@@ -72,17 +72,14 @@ namespace DrareRa.Managers.GoogleSlides
         }
 
         /// <summary>
-        /// Also hashes SlideIndex and PreviewImage, which equality ignores, so equal slides can
-        /// hash differently.
+        /// Hashes the same fields that equality uses, so equal slides hash the same.
         /// </summary>
         public override int GetHashCode()
         {
             var hashCode = -1944621925;
             hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(PresentationId);
-            hashCode = hashCode * -1521134295 + SlideIndex.GetHashCode();
             hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(SlideId);
             hashCode = hashCode * -1521134295 + SubSlideIndex.GetHashCode();
-            hashCode = hashCode * -1521134295 + EqualityComparer<BitmapSource>.Default.GetHashCode(PreviewImage);
             return hashCode;
         }
     }
