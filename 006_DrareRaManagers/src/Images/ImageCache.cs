@@ -154,6 +154,8 @@ namespace DrareRa.Managers.Images
                 return "";
 
             BitmapSource bi = GetBitmapImage(path);
+            if (bi == null)
+                return "";
             byte[] image;
 
             JpegBitmapEncoder Image_Encoder = new JpegBitmapEncoder();
@@ -292,13 +294,14 @@ namespace DrareRa.Managers.Images
             // deleted in the finally block, including on the early return.
             string tempFile = Path.GetTempFileName();
             string createdTempFile = tempFile;
+            HttpWebResponse response = null;
 
             try
             {
                 var request = (HttpWebRequest)WebRequest.Create(url);
                 request.Timeout = 30000;
 
-                var response = (HttpWebResponse)request.GetResponse();
+                response = (HttpWebResponse)request.GetResponse();
                 if (response.StatusCode == HttpStatusCode.OK || response.StatusCode == HttpStatusCode.Moved || response.StatusCode == HttpStatusCode.Found)
                 {
                     if (response.ContentType.StartsWith("image", StringComparison.OrdinalIgnoreCase))
@@ -337,6 +340,8 @@ namespace DrareRa.Managers.Images
             }
             finally
             {
+                if (response != null)
+                    response.Close();
                 File.Delete(tempFile);
                 if (createdTempFile != tempFile)
                     File.Delete(createdTempFile);
