@@ -65,7 +65,9 @@ namespace DrareRa.Managers.Images
 			if (source == null)
 				return null;
 			// The target is 32 bits per pixel, premultiplied alpha. CopyPixels writes the source
-			// bytes as they are, so the source pixel layout has to match.
+			// bytes as they are, so a source with another layout is converted first.
+			if (source.Format != System.Windows.Media.PixelFormats.Pbgra32)
+				source = new FormatConvertedBitmap(source, System.Windows.Media.PixelFormats.Pbgra32, null, 0);
 			Bitmap bmp = new Bitmap(
 				source.PixelWidth,
 				source.PixelHeight,
