@@ -20,7 +20,7 @@ namespace DrareRa.Managers.Videos
         MediaOptions? mediaOptions;
         private float brightnessDefault;
         private float brightnessMax = 0.5f;
-        private float contrast;
+        private float contrast = 1.0f;
         private float contrastMax = 2.0f;
         private float contrastDefault = 1.0f;
         private float brightness;
@@ -46,6 +46,20 @@ namespace DrareRa.Managers.Videos
         public override float Saturation { get => MathsUtilities.InverseLerp(saturationDefault, saturationMax, saturation); set { saturation = MathsUtilities.Lerp(saturationDefault, saturationMax, value); applyColourAdjustments(); this.RaisePropertyChanged(nameof(Saturation)); } }
 
         private float saturation = 1f;
+        private bool loadedReported;
+
+        private void reportLoaded()
+        {
+            loadedReported = true;
+            State = VideoState.Loaded;
+            VideoMetadata = new VideoMetadata
+            {
+                Width = videoControl!.NaturalVideoWidth,
+                Height = videoControl.NaturalVideoHeight,
+                AudioCodec = videoControl.AudioCodec,
+                VideoCodec = videoControl.VideoCodec,
+            };
+        }
 
         /// <summary>
         /// Hooks are attached before Open so no opening or state event is missed.
@@ -121,16 +135,7 @@ namespace DrareRa.Managers.Videos
                 // Manual is the state reached after opening when autoplay is off, so it is treated
                 // as loaded and the metadata is read here.
                 case MediaPlaybackState.Manual:
-                    State = VideoState.Loaded;
-                    VideoMetadata = new VideoMetadata
-                    {
-
-                        Width = videoControl!.NaturalVideoWidth,
-                        Height = videoControl.NaturalVideoHeight,
-                        AudioCodec = videoControl.AudioCodec,
-                        VideoCodec = videoControl.VideoCodec,
-
-                    };
+                    reportLoaded();
                     // Reapplied here because the slider values may have been set before the
                     // options existed.
                     applyColourAdjustments();
@@ -139,6 +144,10 @@ namespace DrareRa.Managers.Videos
                     State = VideoState.Paused;
                     break;
                 case MediaPlaybackState.Play:
+                    if (!loadedReported)
+                    {
+                        reportLoaded();
+                    }
                     State = VideoState.Playing;
                     applyColourAdjustments();
                     break;
@@ -189,14 +198,14 @@ namespace DrareRa.Managers.Videos
             {
                 // Signed three-decimal values, e.g. contrast 1.5 becomes "+1.500", as the FFmpeg
                 // eq filter expects.
-                mediaOptions.VideoFilter = $"eq=contrast={contrast:+0.000;-0.000}:brightness={brightness:+0.000;-0.000}:saturation={saturation:+0.000;-0.000}";
+                mediaOptions.VideoFilter = FormattableString.Invariant($"eq=contrast={contrast:+0.000;-0.000}:brightness={brightness:+0.000;-0.000}:saturation={saturation:+0.000;-0.000}");
             }
         }
 
         public override async Task<BitmapSource?> GetThumbnailAsync(TimeSpan position)
         {
             // Seeks first so that the capture is taken at the requested position.
-            videoControl.Position = position;
+            await videoControl.Seek(position);
             var bitmap = await videoControl.CaptureBitmapAsync();
             if (bitmap is null)
             {
@@ -211,7 +220,7 @@ namespace DrareRa.Managers.Videos
             {
                 return new Size();
             }
-            return new Size(videoControl.Width, videoControl.Height);
+            return new Size(videoControl.NaturalVideoWidth, videoControl.NaturalVideoHeight);
         }
 
         public string GetVideoCodec()
