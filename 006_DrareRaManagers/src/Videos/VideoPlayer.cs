@@ -95,7 +95,10 @@ namespace DrareRa.Managers.Videos
                 // The field is set first so the comparison below uses the new ceiling.
                 maxVolume = value;
                 if (Volume > MaxVolume)
+                {
+                    this.BeginAnimation(VolumeProperty, null);
                     Volume = MaxVolume; //Set the dependency property
+                }
             }
         }
         public double Volume
