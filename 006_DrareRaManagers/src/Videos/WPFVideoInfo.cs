@@ -64,10 +64,11 @@ namespace DrareRa.Managers.Videos
                 }
                 // Set before Dispatcher.Run, because Run blocks until shutdown and the constructor
                 // is waiting on this signal.
+                if (mediaDetector != null)
+                    mediaDetectorThreadDispatcher = Dispatcher.CurrentDispatcher;
                 mediaDetectorThreadSignal.Set();
                 if (mediaDetector != null)
                 {
-                    mediaDetectorThreadDispatcher = Dispatcher.CurrentDispatcher;
                     Dispatcher.Run();
                 }
             })
@@ -157,7 +158,8 @@ namespace DrareRa.Managers.Videos
                 enc.Frames.Add(BitmapFrame.Create(image));
                 enc.Save(outstream);
 
-                thumbnail = new Bitmap(outstream);
+                using (Bitmap streamBitmap = new Bitmap(outstream))
+                    thumbnail = new Bitmap(streamBitmap);
             }
             // This stream can be closed once the thumbnail is copied from it
             return thumbnail;
