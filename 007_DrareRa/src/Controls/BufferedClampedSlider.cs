@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -128,9 +129,9 @@ public class BufferedClampedSlider : UserControl
     /// </summary>
     protected virtual void OnIncreaseValue()
     {
-        // Adds Change to Value as it is, with no check against Minimum, Maximum or the clamps.
+        // Adds Change to Value, limited by Maximum and the right clamp.
         // With Value 0.5 and Change 0.5 the result is 1.0.
-        Value += Change;
+        Value = Math.Min(Value + Change, Math.Min(RightClamp, Maximum));
     }
 
     /// <summary>
@@ -139,7 +140,7 @@ public class BufferedClampedSlider : UserControl
     protected virtual void OnDecreaseValue()
     {
         // Subtracts one Change step. From the defaults, 0.5 becomes 0.0.
-        Value += -Change;
+        Value = Math.Max(Value - Change, Math.Max(LeftClamp, Minimum));
     }
 
     #endregion
