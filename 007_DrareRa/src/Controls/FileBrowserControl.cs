@@ -324,7 +324,10 @@ namespace DrareRa.Controls
             {
                 try
                 {
-                    insertItem(e.FullPath);
+                    if ((ItemsSource as System.Collections.ObjectModel.ObservableCollection<FileBrowserItemVM>)?.Any(i => i.Name == e.Name) != true)
+                    {
+                        insertItem(e.FullPath);
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -485,6 +488,10 @@ namespace DrareRa.Controls
                 }
             }
             catch (OperationCanceledException) { }
+            catch (Exception ex)
+            {
+                logger.Warn(ex, "Could not load folder in browser " + currentPath);
+            }
             
             // Reached after a normal finish and after cancellation alike, because
             // OperationCanceledException is swallowed above. Without this Set every later load
@@ -499,38 +506,44 @@ namespace DrareRa.Controls
         private FileBrowserItemVM insertFile(FileInfo file)
         {
             var item = new FileBrowserItemVM(file);
-            var items = ItemsSource as System.Collections.ObjectModel.ObservableCollection<FileBrowserItemVM>;
-            for (int i = 0; i < items.Count; i++)
+            return Dispatcher.Invoke(() =>
             {
-                // Files come after all folders and are kept in name order. The new file goes
-                // before the first file whose name sorts after it, or at the end if there is none.
-                // string.Compare here is culture-sensitive.
-                if (items[i].IsFile && string.Compare(items[i].Name, file.Name) > 0)
+                var items = ItemsSource as System.Collections.ObjectModel.ObservableCollection<FileBrowserItemVM>;
+                for (int i = 0; i < items.Count; i++)
                 {
-                    Dispatcher.Invoke(() => { items.Insert(i, item); });
-                    return item;
+                    // Files come after all folders and are kept in name order. The new file goes
+                    // before the first file whose name sorts after it, or at the end if there is none.
+                    // string.Compare here is culture-sensitive.
+                    if (items[i].IsFile && string.Compare(items[i].Name, file.Name) > 0)
+                    {
+                        items.Insert(i, item);
+                        return item;
+                    }
                 }
-            }
-            Dispatcher.Invoke(() => { items.Add(item); });
-            return item;
+                items.Add(item);
+                return item;
+            });
         }
 
         private FileBrowserItemVM insertFolder(DirectoryInfo dir)
         {
             var item = new FileBrowserItemVM(dir);
-            var items = ItemsSource as System.Collections.ObjectModel.ObservableCollection<FileBrowserItemVM>;
-            for (int i = 0; i < items.Count; i++)
+            return Dispatcher.Invoke(() =>
             {
-                // Folders go before the first file, or before the first folder that sorts after
-                // them, which keeps all folders ahead of all files.
-                if (items[i].IsFile || string.Compare(items[i].Name, dir.Name) > 0)
+                var items = ItemsSource as System.Collections.ObjectModel.ObservableCollection<FileBrowserItemVM>;
+                for (int i = 0; i < items.Count; i++)
                 {
-                    Dispatcher.Invoke(() => { items.Insert(i, item); });
-                    return item;
+                    // Folders go before the first file, or before the first folder that sorts after
+                    // them, which keeps all folders ahead of all files.
+                    if (items[i].IsFile || string.Compare(items[i].Name, dir.Name) > 0)
+                    {
+                        items.Insert(i, item);
+                        return item;
+                    }
                 }
-            }
-            Dispatcher.Invoke(() => { items.Add(item); });
-            return item;
+                items.Add(item);
+                return item;
+            });
         }
 
         private void removeFileOrFolder(string name)
@@ -715,10 +728,15 @@ namespace DrareRa.Controls
                                       }
                                       catch (UnauthorizedAccessException)
                                       {
-                                          // Only access failures are reported to the user. The
+                                          // Access failures are reported to the user. The
                                           // loop then goes on with the next entry.
                                           logger.Info("Do not have authorized access to delete '" + file + "'");
                                           DrareRaApp.Model.Notifier.PendingNotifications.Add(new Notification("Unuthorized access to '" + file + "'. It could not be deleted."));
+                                      }
+                                      catch (IOException ex)
+                                      {
+                                          logger.Info(ex, "Could not delete '" + file + "'");
+                                          DrareRaApp.Model.Notifier.PendingNotifications.Add(new Notification("'" + file + "' could not be deleted."));
                                       }
                                   }
                               }, () => SelectedValues.Count > 0 && !string.IsNullOrEmpty(CurrentPath));
