@@ -173,8 +173,8 @@ namespace DrareRa.Controls
                     case GradientType.Radial:
                         ((RadialGradientBrush)Background).Center = StartPosition;
                         ((RadialGradientBrush)Background).GradientOrigin = StartPosition;
-                        ((RadialGradientBrush)Background).RadiusX = StartPosition.X - EndPosition.X;
-                        ((RadialGradientBrush)Background).RadiusY = StartPosition.Y - EndPosition.Y;
+                        ((RadialGradientBrush)Background).RadiusX = Math.Abs(StartPosition.X - EndPosition.X);
+                        ((RadialGradientBrush)Background).RadiusY = Math.Abs(StartPosition.Y - EndPosition.Y);
                         break;
                 }
                 drawLines();
@@ -282,8 +282,8 @@ namespace DrareRa.Controls
                     // Setting the origin equal to the centre makes the radial gradient symmetric
                     // around the start handle.
                     rgb.GradientOrigin = StartPosition;
-                    rgb.RadiusX = StartPosition.X - EndPosition.X;
-                    rgb.RadiusY = StartPosition.Y - EndPosition.Y;
+                    rgb.RadiusX = Math.Abs(StartPosition.X - EndPosition.X);
+                    rgb.RadiusY = Math.Abs(StartPosition.Y - EndPosition.Y);
                     Background = rgb;
                     diagLine.Visibility = Visibility.Visible;
                     circle1.Visibility = Visibility.Visible;
