@@ -158,7 +158,7 @@ public class LiveListView : ListView
     /// <summary>
     /// Raised when the set of live items changes.
     /// </summary>
-    public static readonly RoutedEvent LiveChangedEvent = EventManager.RegisterRoutedEvent("LiveChanged", RoutingStrategy.Bubble, typeof(LiveChangedEventArgs), typeof(LiveListView));
+    public static readonly RoutedEvent LiveChangedEvent = EventManager.RegisterRoutedEvent("LiveChanged", RoutingStrategy.Bubble, typeof(LiveChangedEventHandler), typeof(LiveListView));
     public static readonly RoutedEvent SetLiveEvent = EventManager.RegisterRoutedEvent("SetLive", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(LiveListView));
     public static readonly RoutedEvent UnsetLiveEvent = EventManager.RegisterRoutedEvent("UnsetLive", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(LiveListView));
 
@@ -447,6 +447,7 @@ public class LiveListView : ListView
                 }
                 break;
             default:
+                base.OnKeyDown(e);
                 break;
         }
     }
@@ -881,8 +882,8 @@ public class LiveListView : ListView
     // Update the public live properties with their correct new values.
     internal void UpdatePublicLiveProperties()
     {
-        // Reference comparison. InternalLiveItems always builds a new list, so the LiveItems
-        // assignment below happens on every call.
+        // Reference comparison. LiveItems is assigned below only when it is null, and is
+        // otherwise reconciled in place.
         if (LiveItem != InternalLiveItem)
         {
             try
@@ -898,7 +899,10 @@ public class LiveListView : ListView
             }
         }
 
-        if (LiveItems != InternalLiveItems)
+        if (LiveIndex != InternalLiveIndex)
+            SetValue(LiveIndexProperty, InternalLiveIndex);
+
+        if (LiveItems == null)
         {
             try
             {
