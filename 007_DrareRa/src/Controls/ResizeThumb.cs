@@ -128,7 +128,7 @@ namespace DrareRa.Controls {
                 double newCombinedWidth = contentWidth;
                 // The axis that moved less follows the other. For example, a 200x100 item dragged
                 // to a width of 300 gets a height of 300/200*100 = 150.
-                if (Math.Abs(e.HorizontalChange)<Math.Abs(e.VerticalChange))//Find smallest movement then
+                if (Math.Abs(e.HorizontalChange)>Math.Abs(e.VerticalChange))//Find smallest movement then
                     newCombinedHeight = contentWidth / itemWidth * itemHeight;
                 else
                     newCombinedWidth = contentHeight/itemHeight* itemWidth;
