@@ -58,7 +58,7 @@ namespace DrareRa.Controls
 			"SectionsList",
 			typeof(ObservableCollection<CheckedListItem>),
 			typeof(SearchTextBox<TSearcher>),
-			new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.None));
+			new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.None, onSectionsListChanged));
 
 		public static DependencyProperty ResultsStyleProperty = DependencyProperty.Register(
 			"ResultsStyle",
@@ -156,6 +156,15 @@ namespace DrareRa.Controls
 				{
 					m_listSection.ItemsSource = SectionsList;
 				}
+			}
+		}
+
+		private static void onSectionsListChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+		{
+			SearchTextBox<TSearcher> searchTextBox = (SearchTextBox<TSearcher>)d;
+			if (searchTextBox.m_listSection is not null)
+			{
+				searchTextBox.m_listSection.ItemsSource = (ObservableCollection<CheckedListItem>)e.NewValue;
 			}
 		}
 
