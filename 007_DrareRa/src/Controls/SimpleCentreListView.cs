@@ -136,7 +136,7 @@ public class SimpleCentreListView : ListView {
 
             // Up from the first row wraps to the last; Down from the last wraps to the first.
             case Key.Up: {
-                if (SelectedIndex == 0)
+                if (SelectedIndex <= 0)
                     SelectedIndex = Items.Count - 1;
                 else
                     SelectedIndex--;
