@@ -76,7 +76,7 @@ public class SongSearchBox() : SearchTextBox<SongSearch>() {
         // All fields are copied first, so Web, which has no checkbox, keeps its value.
         var newSettings = new SongSearchSettings();
 
-        var currentSettings = SearchSettings as SongSearchSettings;
+        var currentSettings = SearchSettings as SongSearchSettings ?? newSettings;
 
         newSettings.Titles = currentSettings.Titles;
         newSettings.Authors = currentSettings.Authors;
