@@ -29,8 +29,8 @@ namespace DrareRa.Controls
         public static readonly RoutedEvent SelectedTimeChangedEvent;
 
         /// <summary>
-        /// Per-component limits taken from MinTime and MaxTime; the defaults 0-23, 0-59 and 0-59
-        /// apply until either bound is set.
+        /// Hour limits taken from MinTime and MaxTime; minutes and seconds keep 0-59 and the exact
+        /// bounds are enforced by SelectedTime coercion. The defaults 0-23 apply until either bound is set.
         /// </summary>
         private int HourMinValue;
         private int HourMaxValue = 23;
@@ -158,8 +158,8 @@ namespace DrareRa.Controls
                     TimePicker timePicker = (TimePicker)sender;
 
                     timePicker.HourMinValue = timePicker.MinTime.Hours;
-                    timePicker.MinuteMinValue = timePicker.MinTime.Minutes;
-                    timePicker.SecondMinValue = timePicker.MinTime.Seconds;
+                    timePicker.MinuteMinValue = 0;
+                    timePicker.SecondMinValue = 0;
 
                     timePicker.CoerceValue(SelectedTimeProperty);
                 }));
@@ -171,8 +171,8 @@ namespace DrareRa.Controls
                     TimePicker timePicker = (TimePicker)sender;
 
                     timePicker.HourMaxValue = timePicker.MaxTime.Hours;
-                    timePicker.MinuteMaxValue = timePicker.MaxTime.Minutes;
-                    timePicker.SecondMaxValue = timePicker.MaxTime.Seconds;
+                    timePicker.MinuteMaxValue = 59;
+                    timePicker.SecondMaxValue = 59;
 
                     timePicker.CoerceValue(SelectedTimeProperty);
                 }));
