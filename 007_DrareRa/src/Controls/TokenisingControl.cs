@@ -88,6 +88,9 @@ namespace DrareRa.Controls
 
 			if(token == null ) { return; } //keep processing text inputs
 
+			// a token is only inserted when a run in the paragraph ends with the typed text
+			if(!CaretPosition.Paragraph.Inlines.Any(inline => inline is Run && ((Run)inline).Text.EndsWith(inputText))) { return; }
+
 			replaceTextWithToken(inputText, token);
 
 			// if there is a 'list' to update, update it here
@@ -126,12 +129,11 @@ namespace DrareRa.Controls
 				}
 				else
 				{
-					// Ordinal IndexOf finds the first occurrence, which may come before the
-					// trailing one that matched EndsWith when the text repeats inside the run.
-					int endIndex = textRun.Text.IndexOf(inputText, StringComparison.Ordinal) + inputText.Length;
-					Run remainingTextRun = new Run(textRun.Text.Substring(endIndex));
+					// The text before the trailing match is kept ahead of the token.
+					int startIndex = textRun.Text.Length - inputText.Length;
+					Run remainingTextRun = new Run(textRun.Text.Substring(0, startIndex));
 
-					paragraph.Inlines.InsertAfter(textRun, remainingTextRun);
+					paragraph.Inlines.InsertBefore(tokenContainer, remainingTextRun);
 					paragraph.Inlines.Remove(textRun);
 				}
 			}
