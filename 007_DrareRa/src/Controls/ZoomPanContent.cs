@@ -193,10 +193,15 @@ namespace DrareRa.Controls
         }
 
         /// <summary>
-        /// Throws if Content is not a FrameworkElement, because the cast result is dereferenced.
+        /// Does nothing while Content is null; throws if Content is any other non-FrameworkElement,
+        /// because the cast result is dereferenced.
         /// </summary>
         private void updatePan()
         {
+            if (Content == null)
+            {
+                return;
+            }
             Size childSize = (Content as FrameworkElement).DesiredSize;
             // Puts content point (childCentre + Pan) at the viewport centre. Example: child 200,
             // viewport 100, Zoom 1, PanX 0 gives X = -100 + 50 = -50.
@@ -268,6 +273,10 @@ namespace DrareRa.Controls
         {
             maxViewportSize = constraint;
 
+            // The child is measured without limits so its natural size is known before it is
+            // scaled.
+            Size finalSize = base.MeasureOverride(new Size(double.PositiveInfinity, double.PositiveInfinity));
+
             Size childSize = (Content as FrameworkElement).DesiredSize;
             // An empty or unmeasured child would divide by zero, so MinZoom falls back to 1.
             if (childSize.Width > 0 && childSize.Height > 0)
@@ -282,10 +291,6 @@ namespace DrareRa.Controls
             {
                 MinZoom = 1;
             }
-
-            // The child is measured without limits so its natural size is known before it is
-            // scaled.
-            Size finalSize = base.MeasureOverride(new Size(double.PositiveInfinity, double.PositiveInfinity));
 
             Size resultSize = new Size(finalSize.Width, finalSize.Height);
             double horizontalScaleFactor = finalSize.Width * Zoom / maxViewportSize.Width;
