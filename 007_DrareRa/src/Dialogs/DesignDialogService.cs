@@ -20,7 +20,7 @@ namespace DrareRa.Dialogs
         public static readonly DependencyProperty IsRegisteredViewProperty =
             DependencyProperty.RegisterAttached(
                 "IsRegisteredView", typeof (bool),
-                typeof (DialogService), new UIPropertyMetadata(isRegisteredViewPropertyChanged));
+                typeof (DesignDialogService), new UIPropertyMetadata(isRegisteredViewPropertyChanged));
 
         private readonly HashSet<FrameworkElement> views;
         private readonly IWindowViewModelMappings windowViewModelMappings;
