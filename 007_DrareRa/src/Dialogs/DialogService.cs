@@ -73,9 +73,9 @@ namespace DrareRa.Dialogs
             // The owner may be passed directly as a Window. Otherwise it is looked up from its
             // view model.
             var targetWindow = (ownerViewModel as Window) ?? findOwnerWindow(ownerViewModel);
-            // Invoke runs synchronously on the owner's UI thread, so the new window belongs to
-            // that dispatcher even when called from a worker thread.
-            targetWindow.Dispatcher.Invoke(() => InstantiateAndActivateWindow(viewModel, typeof (T)));
+            // Invoke runs synchronously on the owner's UI thread (or the application's when there is
+            // no owner), so the new window belongs to that dispatcher even when called from a worker thread.
+            getDispatcher(targetWindow).Invoke(() => InstantiateAndActivateWindow(viewModel, typeof (T)));
         }
 
         /// <summary>
@@ -181,7 +181,7 @@ namespace DrareRa.Dialogs
             bool? result = false;
             var targetWindow = (ownerViewModel as Window) ?? findOwnerWindow(ownerViewModel);
 
-            targetWindow.Dispatcher.Invoke((Action) (() =>
+            getDispatcher(targetWindow).Invoke((Action) (() =>
             {
                 var window = (Window) Activator.CreateInstance(dialogType);
                 // The owner is set before ShowDialog so the dialog stays above its owner window.
@@ -216,7 +216,7 @@ namespace DrareRa.Dialogs
             DependencyObject DO = frameWorkElement;
             while (!(DO is Window))
             {
-                if (VisualTreeHelper.GetParent(DO) == DO)
+                if (VisualTreeHelper.GetParent(DO) == null)
                     return null;
                 DO = VisualTreeHelper.GetParent(DO);
             }
@@ -256,6 +256,13 @@ namespace DrareRa.Dialogs
         private static Window getOwner(FrameworkElement view)
         {
             return (view as Window) ?? Window.GetWindow(view);
+        }
+
+        private static Dispatcher getDispatcher(Window window)
+        {
+            if (window != null)
+                return window.Dispatcher;
+            return Application.Current != null ? Application.Current.Dispatcher : Dispatcher.CurrentDispatcher;
         }
     }
 }
