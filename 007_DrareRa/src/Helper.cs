@@ -166,7 +166,7 @@ namespace DrareRa
                     }
 
                     // Format into the string and return
-                    return String.Format(format, parentDir.FullName.Substring(0, parentDirLength),
+                    return String.Format(format, (parentDir != null) ? parentDir.FullName.Substring(0, parentDirLength) : "",
                         dirName, fileName.Substring(0, fileLength));
                 }
                 else
