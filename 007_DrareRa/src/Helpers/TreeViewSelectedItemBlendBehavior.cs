@@ -28,8 +28,8 @@ namespace DrareRa.Helpers
             { BindsTwoWayByDefault = true });
 
         /// <summary>
-        /// Static, so every instance shares one tree view: with two behaviors attached, a selection
-        /// set through either one is searched for in the tree attached last.
+        /// Static, so every instance shares one tree view: with two behaviors attached, it holds the
+        /// tree attached last. The change callback searches the sender's own tree instead.
         /// </summary>
         private static TreeView _treeView;
 
@@ -41,8 +41,7 @@ namespace DrareRa.Helpers
 
             // Hookup the handler to the tree view selectedItemChange
             AssociatedObject.SelectedItemChanged += OnTreeViewSelectedItemChanged;
-            // Stored for the static change callback, which has no instance to reach
-            // AssociatedObject through.
+            // Records the most recently attached tree view.
             _treeView = AssociatedObject;
         }
 
@@ -70,7 +69,7 @@ namespace DrareRa.Helpers
         static void OnSelectedItemChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
             object newItem = e.NewValue;
-            var treeViewItem = GetTreeViewItem(_treeView, newItem);
+            var treeViewItem = GetTreeViewItem((sender as TreeViewSelectedItemBlendBehavior)?.AssociatedObject, newItem);
             if (treeViewItem is not null)
             {
                 treeViewItem.SetValue(TreeViewItem.IsSelectedProperty, true);
