@@ -464,15 +464,16 @@ namespace DrareRa
         }
         private void tlStrpImage_LoopSpeed_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (!Char.IsDigit(e.KeyChar) && e.KeyChar != Convert.ToChar(Keys.Back) && e.KeyChar != Convert.ToChar(Keys.Decimal))
+            if (!Char.IsDigit(e.KeyChar) && e.KeyChar != Convert.ToChar(Keys.Back) && e.KeyChar != '.')
                 e.Handled = true;
         }
 
         void tlStrpImage_LoopSpeed_TextChanged(object sender, EventArgs e)
         {
-            // An empty or zero interval becomes "1". Setting Text re-enters this handler once with
-            // the new value, and SelectAll lets the next keystroke replace it.
-            if (tlStrpImage_LoopSpeed.Text == "" || float.Parse(tlStrpImage_LoopSpeed.Text) == 0)
+            // An empty, unreadable (such as a lone ".") or zero interval becomes "1". Setting Text
+            // re-enters this handler once with the new value, and SelectAll lets the next
+            // keystroke replace it.
+            if (!float.TryParse(tlStrpImage_LoopSpeed.Text, out float loopSeconds) || loopSeconds == 0)
             {
                 tlStrpImage_LoopSpeed.Text = "1";
                 tlStrpImage_LoopSpeed.SelectAll();
@@ -482,7 +483,7 @@ namespace DrareRa
                 autoLoopTimer.Interval = (int)(1000 * float.Parse(tlStrpImage_LoopSpeed.Text));
 
             if (imageServiceItem != null)
-                imageServiceItem.ImageOptions.LoopTime = int.Parse(tlStrpImage_LoopSpeed.Text);
+                imageServiceItem.ImageOptions.LoopTime = (int)float.Parse(tlStrpImage_LoopSpeed.Text);
         }
 
         public void IsSelectedTabChanged(bool isSelectedTab)
