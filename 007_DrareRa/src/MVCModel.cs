@@ -195,12 +195,12 @@ namespace DrareRa
             this.SetPresentationDisplaySizeEvent += this.projectionWindow.SetPresentationDisplaySize;
             this.DisplayAlertEvent += this.projectionWindow.DisplayAlert;
             this.HideAllAlertBarsEvent += this.projectionWindow.HideAllAlertBars;
-            // Order matters here. The stage area is computed before setDisplayWindow sets
+            // Order matters here. The stage area is computed after setDisplayWindow sets
             // NumDisplays, and setDisplayWindow must run after projectionWindow exists and its
             // handlers are bound, because it resizes the window and raises the logo and margin
             // events.
-            this.setStageDisplayWindow();
             this.setDisplayWindow();
+            this.setStageDisplayWindow();
             this.setServiceList();
         }
 
@@ -331,12 +331,12 @@ namespace DrareRa
 
                             if (File.Exists(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\settings-backup.xml"))
                             {
-                                File.Copy(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\settings-backup.xml", Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\settings.xml");
+                                File.Move(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\settings-backup.xml", Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\settings.xml");
                                 Logger.WriteLog(Logger.LogLevel.Critical, "Settings file corrupted loading backup settings" + "\n" + ex.Message);
                                 System.Windows.Forms.MessageBox.Show("Your settings appear to be corrupted continuing with last known working settings", "Corrupt Settings", MessageBoxButtons.OK);
                                 // Loading is retried from the restored backup. If the backup is
-                                // corrupt too, the next pass deletes both settings.xml and the
-                                // backup's copy, so the loop ends.
+                                // corrupt too, the next pass deletes settings.xml and finds no
+                                // backup left, so the loop ends.
                                 repeat = true;
                             }
                             else
@@ -767,8 +767,17 @@ namespace DrareRa
             {
                 if (this.RemoteDisplays[i].DisplayInfo.IpAddress == IPAddress)
                 {
-                    this.RemoteDisplays[i].Disconnect();
+                    var remote = this.RemoteDisplays[i];
+                    remote.Disconnect();
                     this.RemoteDisplays.RemoveAt(i);
+                    this.SetLogoEvent -= remote.SetLogo;
+                    this.SetDisplayStateEvent -= remote.SetDisplayState;
+                    this.ApplySettingsEvent -= remote.ApplySettings;
+                    this.SetPresentationDisplaySizeEvent -= remote.SetPresentationDisplaySize;
+                    this.DisplayAlertEvent -= remote.DisplayAlert;
+                    this.HideAllAlertBarsEvent -= remote.HideAllAlertBars;
+                    remote.Disconnected -= remoteDisplayDisconnected;
+                    remote.DisplayInfoUpdated -= this.controller_DisplayInfoUpdated;
                     if (this.DisplayDisconnected != null)
                     {
                         // The sender is the IP address, not this model.
@@ -790,9 +799,7 @@ namespace DrareRa
             else
             {
                 Rectangle secondaryScreen = new Rectangle();
-                // NumDisplays is still zero here when Initialize runs, because
-                // setStageDisplayWindow is called before setDisplayWindow sets it. On that first
-                // call the stage area is always the 640x320 fallback or the custom display.
+                // NumDisplays is set by setDisplayWindow, which Initialize calls before this.
                 if (this.NumDisplays > 0)
                 {
                     foreach (Screen screen in Screen.AllScreens)
