@@ -55,6 +55,7 @@ public partial class MVCViewBasic : Form
                 case ServiceItemTypes.Note:
                     var newNoteStyle = new NoteStyle();
                     newNoteStyle.Font = this.textForegroundEditor_text.GetTextSettings();                    
+                    newNoteStyle = this.advancedNoteOptions1.GetSettings(newNoteStyle);
                     this.currentItem.Style = newNoteStyle;
                     break;
 
