@@ -155,7 +155,7 @@ namespace DrareRa
                             do
                             {
                                 serviceListBox.SelectNext();
-                            } while (!currentItem.ItemExists && serviceListBox.SelectedIndex < Model.serviceList.Count);
+                            } while (!currentItem.ItemExists && serviceListBox.SelectedIndex < Model.serviceList.Count - 1);
                         }
                         break;
 
@@ -167,7 +167,7 @@ namespace DrareRa
                             do
                             {
                                 serviceListBox.SelectNext();
-                            } while (!currentItem.ItemExists && serviceListBox.SelectedIndex < Model.serviceList.Count);
+                            } while (!currentItem.ItemExists && serviceListBox.SelectedIndex < Model.serviceList.Count - 1);
                         }
                         break;
 
@@ -177,7 +177,7 @@ namespace DrareRa
                         do
                         {
                             serviceListBox.SelectNext();
-                        } while (!currentItem.ItemExists && serviceListBox.SelectedIndex < Model.serviceList.Count);
+                        } while (!currentItem.ItemExists && serviceListBox.SelectedIndex < Model.serviceList.Count - 1);
                         break;
 
                     case ServiceItemTypes.Images:
@@ -188,7 +188,7 @@ namespace DrareRa
                             do
                             {
                                 serviceListBox.SelectNext();
-                            } while (!currentItem.ItemExists && serviceListBox.SelectedIndex < Model.serviceList.Count);
+                            } while (!currentItem.ItemExists && serviceListBox.SelectedIndex < Model.serviceList.Count - 1);
                         }
                         break;
 
@@ -198,7 +198,7 @@ namespace DrareRa
                         do
                         {
                             serviceListBox.SelectNext();
-                        } while (!currentItem.ItemExists && serviceListBox.SelectedIndex < Model.serviceList.Count);
+                        } while (!currentItem.ItemExists && serviceListBox.SelectedIndex < Model.serviceList.Count - 1);
                         break;
 
                     case ServiceItemTypes.Time:
@@ -207,7 +207,7 @@ namespace DrareRa
                         do
                         {
                             serviceListBox.SelectNext();
-                        } while (!currentItem.ItemExists && serviceListBox.SelectedIndex < Model.serviceList.Count);
+                        } while (!currentItem.ItemExists && serviceListBox.SelectedIndex < Model.serviceList.Count - 1);
                         break;
 
                     case ServiceItemTypes.VideoStream:
@@ -216,7 +216,7 @@ namespace DrareRa
                         do
                         {
                             serviceListBox.SelectNext();
-                        } while (!currentItem.ItemExists && serviceListBox.SelectedIndex < Model.serviceList.Count);
+                        } while (!currentItem.ItemExists && serviceListBox.SelectedIndex < Model.serviceList.Count - 1);
                         break;
 
                     case ServiceItemTypes.Slides:
@@ -227,7 +227,7 @@ namespace DrareRa
                             do
                             {
                                 serviceListBox.SelectNext();
-                            } while (!currentItem.ItemExists && serviceListBox.SelectedIndex < Model.serviceList.Count);
+                            } while (!currentItem.ItemExists && serviceListBox.SelectedIndex < Model.serviceList.Count - 1);
                         }
                         break;
 
@@ -237,7 +237,7 @@ namespace DrareRa
                         do
                         {
                             serviceListBox.SelectNext();
-                        } while (!currentItem.ItemExists && serviceListBox.SelectedIndex < Model.serviceList.Count);
+                        } while (!currentItem.ItemExists && serviceListBox.SelectedIndex < Model.serviceList.Count - 1);
                         break;
                 }
             }
