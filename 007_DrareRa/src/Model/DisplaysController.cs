@@ -517,7 +517,7 @@ public partial class DisplaysController : ObservableObject
     {
         // The projection window's bounds are shrunk by 9 pixels on each side, so a window that
         // only touches its edge still counts as not overlapping.
-        if (!window.IntersectsWith(new Rect(ProjectionWindow.Left + 9, ProjectionWindow.Top + 9, ProjectionWindow.ActualWidth - 18, ProjectionWindow.ActualHeight - 18)))
+        if (!window.IntersectsWith(new Rect(ProjectionWindow.Left + 9, ProjectionWindow.Top + 9, Math.Max(0, ProjectionWindow.ActualWidth - 18), Math.Max(0, ProjectionWindow.ActualHeight - 18))))
         {
             ProjectionWindowDisplayed = true;
         }
