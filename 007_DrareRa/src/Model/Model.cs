@@ -635,6 +635,8 @@ namespace DrareRa.Model
                             Text = "Yes",
                             Action = async () =>
                             {
+                                try
+                                {
                                 // Create a new scope with a new update manager to ensure we don't lose connectivity to the release server
                                 using (var nestedUpdateManager = new UpdateManager(storageLocation))
                                 {
@@ -643,6 +645,12 @@ namespace DrareRa.Model
                                 }
                                 Notification newNotification = new Notification($"DrareRa has been updated to version {result?.FutureReleaseEntry?.Version}. The new version will launch the next time you start DrareRa");
                                 Notifier.PendingNotifications.Add(newNotification);
+                                }
+                                catch (Exception ex)
+                                {
+                                    logger.Error("Error installing update", "Exception", ex);
+                                    Notifier.PendingNotifications.Add(new Notification("Error installing update"));
+                                }
                             }
                         });
                         updateNotification.Buttons.Add(new NotificationButtonDescriptor
