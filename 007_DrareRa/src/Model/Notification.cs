@@ -67,7 +67,7 @@ namespace DrareRa.Model
         /// </summary>
         public RelayCommand CallbackAsCommand
         {
-            get { return new(Action); }
+            get { return new(Action ?? (() => { })); }
         }
 
     }
