@@ -83,7 +83,7 @@ namespace DrareRa.Model
                 {
                     // Each pass tries the current main file. If it fails and a backup exists, the
                     // backup becomes the main file and the loop runs again. When no backup is
-                    // left, the loop ends without assigning Preferences.
+                    // left, defaults are created and saved and the loop ends.
                     try
                     {
                         // InvalidOperationException is what XmlSerializer raises for malformed
@@ -125,6 +125,8 @@ namespace DrareRa.Model
                         else
                         {
                             logger.Info("No backup file");
+                            this.Preferences = new Preferences(this.pathProvider);
+                            this.Save();
                             // Ends the retry loop. The broken main file has already been deleted.
                             preferencesBackupExists = false;
                         }
