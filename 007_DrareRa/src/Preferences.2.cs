@@ -293,6 +293,7 @@ namespace DrareRa
 			backgroundEditor_bible.DatabaseFolder = this.Settings.DatabaseLocation;
 			backgroundEditor_note.DatabaseFolder = this.Settings.DatabaseLocation;
 			backgroundEditor_image.DatabaseFolder = this.Settings.DatabaseLocation;
+			backgroundEditor_video.DatabaseFolder = this.Settings.DatabaseLocation;
 			backgroundEditor_time.DatabaseFolder = this.Settings.DatabaseLocation;
 			backgroundEditor_streams.DatabaseFolder = this.Settings.DatabaseLocation;
 
