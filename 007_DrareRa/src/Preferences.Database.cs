@@ -13,19 +13,19 @@ namespace DrareRa
 	{
 		#region Events
 		/// <summary>
-		/// Shows the standard location. The background editors are given Settings.DatabaseLocation,
-		/// which this handler does not change.
+		/// Shows the standard location. The background editors are given the same location,
+		/// while Settings.DatabaseLocation is not changed by this handler.
 		/// </summary>
 		private void btn_dbLocationDefault_Click(object sender, EventArgs e)
 		{
 			this.txtBx_dbLocation.Text = ApplicationSettings.StandardDBLocation();
 
-			this.backgroundEditor_song.DatabaseFolder = this.Settings.DatabaseLocation;
-			this.backgroundEditor_bible.DatabaseFolder = this.Settings.DatabaseLocation;
-			this.backgroundEditor_note.DatabaseFolder = this.Settings.DatabaseLocation;
-			this.backgroundEditor_image.DatabaseFolder = this.Settings.DatabaseLocation;
-			this.backgroundEditor_time.DatabaseFolder = this.Settings.DatabaseLocation;
-			backgroundEditor_streams.DatabaseFolder = this.Settings.DatabaseLocation;
+			this.backgroundEditor_song.DatabaseFolder = this.txtBx_dbLocation.Text;
+			this.backgroundEditor_bible.DatabaseFolder = this.txtBx_dbLocation.Text;
+			this.backgroundEditor_note.DatabaseFolder = this.txtBx_dbLocation.Text;
+			this.backgroundEditor_image.DatabaseFolder = this.txtBx_dbLocation.Text;
+			this.backgroundEditor_time.DatabaseFolder = this.txtBx_dbLocation.Text;
+			backgroundEditor_streams.DatabaseFolder = this.txtBx_dbLocation.Text;
 		}
 
 		/// <summary>
@@ -42,16 +42,16 @@ namespace DrareRa
 
 			if (dlgExplorer.ShowDialog(this) == DialogResult.OK)
 			{
-				// Only the text box takes the chosen path. The editors still read
-				// Settings.DatabaseLocation, which is not updated here.
+				// The text box and the editors take the chosen path.
+				// Settings.DatabaseLocation is not updated here.
 				this.txtBx_dbLocation.Text = dlgExplorer.DirectoryPath;
 
-				this.backgroundEditor_song.DatabaseFolder = this.Settings.DatabaseLocation;
-				this.backgroundEditor_bible.DatabaseFolder = this.Settings.DatabaseLocation;
-				this.backgroundEditor_note.DatabaseFolder = this.Settings.DatabaseLocation;
-				this.backgroundEditor_image.DatabaseFolder = this.Settings.DatabaseLocation;
-				this.backgroundEditor_time.DatabaseFolder = this.Settings.DatabaseLocation;
-				backgroundEditor_streams.DatabaseFolder = this.Settings.DatabaseLocation;
+				this.backgroundEditor_song.DatabaseFolder = this.txtBx_dbLocation.Text;
+				this.backgroundEditor_bible.DatabaseFolder = this.txtBx_dbLocation.Text;
+				this.backgroundEditor_note.DatabaseFolder = this.txtBx_dbLocation.Text;
+				this.backgroundEditor_image.DatabaseFolder = this.txtBx_dbLocation.Text;
+				this.backgroundEditor_time.DatabaseFolder = this.txtBx_dbLocation.Text;
+				backgroundEditor_streams.DatabaseFolder = this.txtBx_dbLocation.Text;
 			}
 		}
 		#endregion
