@@ -557,7 +557,7 @@ namespace DrareRa
             // A cancelled run's result is never read. runSearch is called before reSearch is
             // cleared; the worker is no longer busy at this point, so the new search starts
             // straight away instead of setting reSearch again.
-            if (e.Cancelled)
+            if (e.Cancelled || reSearch)
             {
                 if (reSearch)
                 {
@@ -864,11 +864,11 @@ namespace DrareRa
             {
                 int currentScore = 0;
                 string curverse = verse.ToString(true);
-                string[] keywordList = keywords.Split(new char[] { ' ' });
+                string[] keywordList = keywords.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (var keyword in keywordList)
                 {
                     // Each keyword counts all of its occurrences in the verse text.
-                    currentScore += Regex.Matches(curverse, keyword, RegexOptions.IgnoreCase|RegexOptions.IgnorePatternWhitespace).Count;
+                    currentScore += Regex.Matches(curverse, Regex.Escape(keyword), RegexOptions.IgnoreCase|RegexOptions.IgnorePatternWhitespace).Count;
                 }
                 if (currentScore > bestMatch)
                 {
