@@ -129,10 +129,10 @@ namespace DrareRa.ServiceItemDisplay
 
         private void SlidesDisplay_Load(object sender, EventArgs e)
         {
-            // Wrapping the events copies their handlers as they are at Load, so later subscribers
-            // are not forwarded to slidesList1 and should attach before the control loads.
-            slidesList1.itemChosenChanged += new EventHandler(ItemChosenChanged);
-            slidesList1.previewApplyTriggered += new Action(PreviewApplyTriggered);
+            // The events of slidesList1 are forwarded to the current subscribers of this control,
+            // so handlers may attach before or after the control loads.
+            slidesList1.itemChosenChanged += (s, args) => { EventHandler handler = ItemChosenChanged; if (handler != null) handler(s, args); };
+            slidesList1.previewApplyTriggered += () => { Action handler = PreviewApplyTriggered; if (handler != null) handler(); };
         }
     }
 }
