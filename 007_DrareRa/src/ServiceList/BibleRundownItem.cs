@@ -111,9 +111,9 @@ namespace DrareRa.ServiceList
 
         public override void RefreshCuelist()
         {
-            // Builds the cues from the default style's bible rather than the item's own style,
+            // Builds the cues from the bible of the item's aggregated style,
             // then replaces the whole cuelist with the passage's verses.
-            BiblePassage passage = new(database.Bibles[preferences.Bibles.DefaultStyle.BibleToUse], BibleReference.Parse(Data.Index));
+            BiblePassage passage = new(database.Bibles[AggregatedStyle.BibleToUse], BibleReference.Parse(Data.Index));
 
             Cuelist = Cuelist.Clear().AddRange(passage.Verses);
         }
