@@ -160,7 +160,7 @@ namespace DrareRa.ServiceList
         {
             DisplaySettings d = new DisplaySettings() { Title = Title };
 
-            IEnumerable<BibleVerseDTO> selectedVerses = (subItem as IEnumerable)?.OfType<BibleVerseDTO>().OrderBy(x => x.Verse);
+            IEnumerable<BibleVerseDTO> selectedVerses = (subItem as IEnumerable)?.OfType<BibleVerseDTO>().OrderBy(x => x.Chapter).ThenBy(x => x.Verse);
 
             BibleStyle s = (BibleStyle)Style ?? DrareRaApp.Model.CurrentSettings.Bibles.DefaultStyle;
 
@@ -356,7 +356,7 @@ namespace DrareRa.ServiceList
                 else
                 {
                     //do nothing
-                    return currentSubItems;
+                    return currentSubItems.ToList();
                 }
             }
             // The block starts just after the last shown verse and stops at the end of the
@@ -394,7 +394,7 @@ namespace DrareRa.ServiceList
                 else
                 {
                     //do nothing
-                    return currentSubItems;
+                    return currentSubItems.ToList();
                 }
             }
             // Walks backwards and inserts at the front so the returned block stays in reading
@@ -431,7 +431,7 @@ namespace DrareRa.ServiceList
                 rem = NumberToSelect;
             }
 
-            for (int i = Verses.Count - rem; i < Verses.Count; i++)
+            for (int i = Math.Max(0, Verses.Count - rem); i < Verses.Count; i++)
             {
                 selectedSubItems.Add(Verses[i]);
             }
