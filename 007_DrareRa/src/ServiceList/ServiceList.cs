@@ -250,7 +250,7 @@ namespace DrareRa.ServiceList
                 // older FW2 format and converted instead of deserialized.
                 if (fileIsFW3ServiceList(filename))
                 {
-                    FileStream file = new FileStream(filename, FileMode.Open);
+                    FileStream file = new FileStream(filename, FileMode.Open, FileAccess.Read);
                     XmlSerializer serializer = new XmlSerializer(typeof(ServiceList));
                     ServiceList newServiceList = (ServiceList)serializer.Deserialize(file);
                     // The XmlIgnore'd Filename is not in the file, so it has to be set after
@@ -716,7 +716,7 @@ namespace DrareRa.ServiceList
         {
             // Resolver is null so external entities are not fetched. The last Version element
             // found anywhere in the document wins.
-            XmlTextReader reader = new XmlTextReader(new FileStream(path, FileMode.Open));
+            XmlTextReader reader = new XmlTextReader(new FileStream(path, FileMode.Open, FileAccess.Read));
             reader.XmlResolver = null;
             string lastVersion = "";
             try
@@ -749,7 +749,16 @@ namespace DrareRa.ServiceList
             {
                 //Remove ExportedDirectory
                 if (Directory.Exists(ExportedDirectory))
-                    Directory.Delete(ExportedDirectory, true);
+                {
+                    try
+                    {
+                        Directory.Delete(ExportedDirectory, true);
+                    }
+                    catch (IOException)
+                    {
+                        // Files still in use stay in the temporary folder.
+                    }
+                }
             }
         }
     }
