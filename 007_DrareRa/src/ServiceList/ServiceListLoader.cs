@@ -48,7 +48,7 @@ namespace DrareRa.ServiceList {
                     //Rebase paths
                     foreach (RundownItemDTO item in rundown.Items) {
                         // Compares against the runtime item type while looping over DTOs.
-                        if (item.GetType() == typeof(GoogleSlidesRundownItem)) {
+                        if (item.GetType() == typeof(GoogleSlidesRundownItemDTO)) {
                             item.Index = FileSystemUtilities.RelativePathToAbsolutePath(item.Index, fileInfo.DirectoryName);
                         }
                         // Saved background paths may be relative to the list file; they are made
