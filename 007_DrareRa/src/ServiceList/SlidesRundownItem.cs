@@ -37,11 +37,11 @@ namespace DrareRa.ServiceList
 
             ItemExists = database.SlideSets.ItemExists(Data.Index);
 
-            var slideSet = database.SlideSets[Data.Index];
+            var slideSet = ItemExists ? database.SlideSets[Data.Index] : null;
 
             // Each slide becomes one cue; the list is an immutable copy, so later edits to the
             // slide set are only seen after another refresh.
-            Cuelist = ImmutableList.ToImmutableList<ICue>(slideSet.Slides);
+            Cuelist = slideSet == null ? ImmutableList<ICue>.Empty : ImmutableList.ToImmutableList<ICue>(slideSet.Slides);
 
             if (database.SlideSets is not null)
             {
