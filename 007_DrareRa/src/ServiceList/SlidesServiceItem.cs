@@ -111,6 +111,10 @@ namespace DrareRa.ServiceList
             }
 
             int index = SlideSet.Slides.IndexOf(slide);
+            if (index < 0)
+            {
+                return SelectLastSubItem();
+            }
             if (index > 0 || wrapSelection)
             {
                 // Adding Count before the modulo keeps the result non-negative: with 4 slides,
