@@ -55,9 +55,9 @@ namespace DrareRa.ServiceList
         {
             if (MediaType == MediaTypes.VLCCompatible)
             {
-                // Only file-based media is checked on disk; the path is resolved against the song
-                // database root, which differs from the preferences location used in AbsolutePath.
-                ItemExists = !string.IsNullOrEmpty(Data.Index) && File.Exists(FileSystemUtilities.PathFromDatabaseRelative(Data.Index, database.Songs.DatabaseRootPath));
+                // Only file-based media is checked on disk; the path is resolved against the
+                // preferences location, as in AbsolutePath.
+                ItemExists = !string.IsNullOrEmpty(Data.Index) && File.Exists(FileSystemUtilities.PathFromDatabaseRelative(Data.Index, preferences.DatabaseLocation));
             }
             else
             {
