@@ -258,7 +258,11 @@ namespace DrareRa
 
 		private void tlStrp_removeFromService_Click(object sender, System.EventArgs e)
 		{
-            RemoveSelectedItem();
+            // Delete and cut come through here too, so they follow the remove button's state.
+            if (tlStrp_removeFromService.Enabled)
+            {
+                RemoveSelectedItem();
+            }
 		}
 
         public void RemoveSelectedItem()
