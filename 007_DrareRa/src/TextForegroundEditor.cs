@@ -451,13 +451,14 @@ namespace DrareRa
             this.btn_bold.Enabled = false;
             this.btn_italics.Checked = settings.FontStyle == System.Windows.FontStyles.Italic.ToString();
             this.btn_italics.Enabled = false;
-            this.btn_shadowSettings.Enabled = false;
             this.cmboBx_fontStyle.SelectedItem = settings.FontFamily;
             this.cmboBx_fontStyle.Enabled = false;
             this.ckBx_shadow.Checked = settings.Shadow.Enabled;
             this.ckBx_shadow.Enabled = false;
+            this.btn_shadowSettings.Enabled = false;
             this.ckBx_outline.Checked = settings.Outline.Enabled;
             this.ckBx_outline.Enabled = false;
+            this.btn_outlineSettings.Enabled = false;
             this.swatch_fontColour.SelectedColor = settings.FontColour.ToDrawingColor();
             this.swatch_fontColour.Enabled = false;
             this.label1.Enabled = false;
@@ -490,6 +491,7 @@ namespace DrareRa
                 this.ckBx_shadow.Enabled = true;
                 this.ckBx_outline.Checked = this.tempWhileSong.Outline.Enabled;
                 this.ckBx_outline.Enabled = true;
+                this.btn_outlineSettings.Enabled = this.ckBx_outline.Checked;
                 this.swatch_fontColour.SelectedColor = this.tempWhileSong.FontColour.ToDrawingColor();
                 this.swatch_fontColour.Enabled = true;
                 this.label1.Enabled = true;
