@@ -108,11 +108,11 @@ public class AlertWindowViewModel : BaseViewModel
 
     /// <summary>
     /// Only a change at the head of the queue alters the displayed tweet, so changes further down
-    /// raise nothing. A reset reports index -1 for both indexes and is ignored here.
+    /// raise nothing. A reset reports index -1 for both indexes, so it is checked by its action.
     /// </summary>
     private void UnmoderatedTweets_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
     {
-        if (e.NewStartingIndex == 0 || e.OldStartingIndex == 0)
+        if (e.Action == NotifyCollectionChangedAction.Reset || e.NewStartingIndex == 0 || e.OldStartingIndex == 0)
         {
             OnPropertyChanged(nameof(NextUnmoderatedTweet));
             OnPropertyChanged(nameof(NextUnmoderatedTweetImage));
@@ -188,20 +188,30 @@ public class AlertWindowViewModel : BaseViewModel
     /// </summary>
     public ICommand ApproveTweetCommand => new RelayCommand<String>(commandDelay =>
     {
+        var tweet = NextUnmoderatedTweet;
         _ = System.Threading.Tasks.Task.Delay(TimeSpan.Parse(commandDelay)).ContinueWith((delayedTask) =>
         {
-            // The tweet is read from the head of the queue when the delay ends, not when the
-            // button is pressed, and the call is moved back to the UI thread because the
+            // The tweet is read from the head of the queue when the button is pressed, and is
+            // approved only if still queued; the call is moved back to the UI thread because the
             // collection is bound to the view.
-            Core.DispatcherHelper.UIDispatcher.Invoke(() => Alerter.TweetModerator.ApproveTweet(NextUnmoderatedTweet));
+            Core.DispatcherHelper.UIDispatcher.Invoke(() =>
+            {
+                if (Alerter.TweetModerator.UnmoderatedTweets.Contains(tweet))
+                    Alerter.TweetModerator.ApproveTweet(tweet);
+            });
         });
     });
 
     public ICommand RejectTweetCommand => new RelayCommand<String>(commandDelay =>
     {
+        var tweet = NextUnmoderatedTweet;
         _ = System.Threading.Tasks.Task.Delay(TimeSpan.Parse(commandDelay)).ContinueWith((delayedTask) =>
         {
-            Core.DispatcherHelper.UIDispatcher.Invoke(() => Alerter.TweetModerator.RejectTweet(NextUnmoderatedTweet));
+            Core.DispatcherHelper.UIDispatcher.Invoke(() =>
+            {
+                if (Alerter.TweetModerator.UnmoderatedTweets.Contains(tweet))
+                    Alerter.TweetModerator.RejectTweet(tweet);
+            });
         });
     });
 
