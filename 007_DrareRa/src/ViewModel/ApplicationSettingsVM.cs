@@ -76,8 +76,8 @@ public class ApplicationSettingsVM : BaseViewModel
             return result;
         }
         // Storing a rectangle turns the monitor into a custom display. Fractional coordinates are
-        // written as they stand and will fail the integer parse on the next read.
-        set => DisplayMonitor = "[" + value.Left + ";" + value.Top + ";" + value.Width + ";" + value.Height + "]";
+        // rounded to whole numbers so they pass the integer parse on the next read.
+        set => DisplayMonitor = "[" + (int)Math.Round(value.Left) + ";" + (int)Math.Round(value.Top) + ";" + (int)Math.Round(value.Width) + ";" + (int)Math.Round(value.Height) + "]";
     }
 
     /// <summary>
