@@ -95,8 +95,9 @@ namespace DrareRa.ViewModel {
         public override string ToString() {
             // The verse number goes in front of the first non-whitespace character, so any leading
             // whitespace is kept. For example, " In the" with verse 3 becomes " 3 In the". If the
-            // text is empty or all whitespace, IndexOf probably returns -1 and Insert would throw.
-            return Text.Insert(Text.IndexOf(c => !char.IsWhiteSpace(c)), Verse.ToString() + " ");
+            // text is empty or all whitespace, the verse number goes at the end.
+            int index = Text.IndexOf(c => !char.IsWhiteSpace(c));
+            return Text.Insert(index < 0 ? Text.Length : index, Verse.ToString() + " ");
         }
 
         public string ToString(bool showNum) {
