@@ -148,7 +148,9 @@ namespace DrareRa.ViewModel
                 {
                     if (State != CCLReportControlState.Cancel || State != CCLReportControlState.Close)
                         State = CCLReportControlState.Cancel;
-                    checkSongThread!.Join();
+                    // Pump pending dispatcher work while waiting, since the worker invokes onto this thread.
+                    while (!checkSongThread!.Join(50))
+                        DispatcherHelper.UIDispatcher.Invoke(DispatcherPriority.Background, new Action(() => { }));
                 }
 
                 OnRequestClose();
@@ -519,10 +521,10 @@ namespace DrareRa.ViewModel
                                           + song.SongCCLUniqueID
                                           + "\").getElementsByClassName(\"button small\")[0].click();";
 
-                        // The script is not awaited, so True means the script was sent, not that
+                        // The script is waited for, so True means the script ran, not that
                         // the portal accepted it.
-                        Browser.EvaluateScriptAsync(script);
-                        song.Reported = TriState.True;
+                        var response = Browser.EvaluateScriptAsync(script).Result;
+                        song.Reported = response.Success ? TriState.True : TriState.False;
                         return;
                     }
                     else
