@@ -158,12 +158,12 @@ public class DatabaseManagerWindowViewModel : BaseViewModel
     private void deleteSong(IEnumerable<object>? selectedSongs)
     {
         var result = MessageBoxResult.Close;
-        // Each pass calls Count() and ElementAt(i) on the same sequence, and songs are deleted
-        // inside the loop. If the sequence is the view's live selection, it can shrink under the
-        // index.
-        for(var i = 0; i < selectedSongs.Count(); i++)
+        // The selection is copied first, so deleting songs (which raises SongList) cannot
+        // change the sequence being walked.
+        var list = selectedSongs.ToList();
+        for(var i = 0; i < list.Count; i++)
         {
-            var song = selectedSongs.ElementAt(i) as Song;
+            var song = list[i] as Song;
             var msg = string.Format(MessageBoxes.MsgBx_DeleteSongDatabase, song.Name);
             var caption = MessageBoxes.MsgBx_DeleteSongDatabaseTitle;
             // YesAll and NoAll stick for the rest of the selection; only a Yes or No answer leads
@@ -462,6 +462,8 @@ public class DatabaseManagerWindowViewModel : BaseViewModel
                             == MessageBoxResult.Yes)
                     {
                         DrareRaApp.Model.BibleDatabase.DeleteItem(this.SelectedBible.Filename);
+                        BibleList.Clear();
+                        UpdateBibleList();
                         this.OnPropertyChanged("BibleList");
                     }
                 }, () => this.SelectedBible != null && (!this.SelectedBible.IsAvailableToPurchase || this.SelectedBible.IsPurchased)));
