@@ -864,11 +864,12 @@ namespace DrareRa.ViewModel
                     OnPropertyChanged(nameof(Style));
                     break;
 
-                // The Clear/Edit button text depends on EdittingStyle, but nothing else notifies
-                // it when editing starts or stops.
+                // The Clear/Edit button text and the style name depend on EdittingStyle, but
+                // nothing else notifies them when editing starts or stops.
                 case nameof(EdittingStyle):
                     OnPropertyChanged(nameof(Style));
                     OnPropertyChanged(nameof(ClearEditButtonText));
+                    OnPropertyChanged(nameof(StyleName));
                     break;
             }
         }
