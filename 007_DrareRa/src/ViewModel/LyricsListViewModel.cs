@@ -153,6 +153,8 @@ namespace DrareRa.ViewModel
                 if (updatingAdvancedQuickEditLyrics) return;
 
                 updatingAdvancedQuickEditLyrics = true;
+                try
+                {
 
                 SetProperty(ref advancedQuickEditLyrics, value);
 
@@ -168,9 +170,12 @@ namespace DrareRa.ViewModel
 
                 SongItemToDisplay.ReloadLyrics();
 
-                // Not in a finally block, so if parsing throws the flag stays set and later edits
-                // are ignored.
-                updatingAdvancedQuickEditLyrics = false;
+                }
+                finally
+                {
+                    // Cleared in a finally block, so later edits still run if parsing throws.
+                    updatingAdvancedQuickEditLyrics = false;
+                }
             }
         }
 
