@@ -251,6 +251,8 @@ namespace DrareRa.ViewModel
 
                     videoRundownItem.Data.Index = URLPath;
                     videoRundownItem.Data.Title = URLPath;
+                    videoRundownItem.Data.StartTime = null;
+                    videoRundownItem.Data.EndTime = null;
                 }
             }
         }
