@@ -47,10 +47,9 @@ namespace DrareRa.ViewModel {
                     try
                     {
                         string[] dims = DisplayMonitor.Trim('[', ']').Split(';');
-                        // int.Parse accepts only whole numbers. A string written by the setter
-                        // from fractional coordinates will therefore fail to parse and fall into
-                        // the catch.
-                        chosenRect = new System.Windows.Rect(int.Parse(dims[0]), int.Parse(dims[1]), int.Parse(dims[2]), int.Parse(dims[3]));
+                        // double.Parse reads both whole and fractional numbers, matching what the
+                        // setter writes.
+                        chosenRect = new System.Windows.Rect(double.Parse(dims[0]), double.Parse(dims[1]), double.Parse(dims[2]), double.Parse(dims[3]));
                     }
                     catch (Exception e)
                     {
@@ -115,7 +114,7 @@ namespace DrareRa.ViewModel {
                 if (StageDisplayMonitor.StartsWith("[")) {
                     try {
                         string[] dims = StageDisplayMonitor.Trim('[', ']').Split(';');
-                        chosenRect = new System.Windows.Rect(int.Parse(dims[0]), int.Parse(dims[1]), int.Parse(dims[2]), int.Parse(dims[3]));
+                        chosenRect = new System.Windows.Rect(double.Parse(dims[0]), double.Parse(dims[1]), double.Parse(dims[2]), double.Parse(dims[3]));
                     } catch (Exception e) {
                         logger.Warn("Could not read custom stage display settings", nameof(StageDisplayMonitor), StageDisplayMonitor, e);
                         return new();
