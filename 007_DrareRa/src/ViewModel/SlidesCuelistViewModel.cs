@@ -231,7 +231,7 @@ public partial class SlidesCuelistViewModel : GenericCuelistViewModel<SlidesRund
 
     public bool CanRemoveItem() => SelectedItem is not null && Slides.Count > 1;
 
-    [RelayCommand]
+    [RelayCommand(CanExecute = nameof(CanRemoveItem))]
     private void RemoveItem()
     {
         if (SelectedItem is null)
