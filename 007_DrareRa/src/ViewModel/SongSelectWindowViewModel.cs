@@ -138,11 +138,22 @@ namespace DrareRa.ViewModel
                 logger.Warn("Could not import SongSelect song {songName}", e.Name, exc);
                 DownloadFailed = true;
             }
+            catch (IOException exc)
+            {
+                logger.Warn("Could not read SongSelect song {songName}", e.Name, exc);
+            }
             finally
             {
                 // The downloaded file is removed whether the import succeeds or fails, so the
                 // folder does not collect old downloads.
-                File.Delete(e.FullPath);
+                try
+                {
+                    File.Delete(e.FullPath);
+                }
+                catch (IOException exc)
+                {
+                    logger.Warn("Could not delete SongSelect file {songName}", e.Name, exc);
+                }
             }
         }
 
@@ -161,6 +172,7 @@ namespace DrareRa.ViewModel
                     DownloadSuccessful = false;
                     DownloadFailed = false;
                     DownloadStarted = false;
+                    DownloadCommand.NotifyCanExecuteChanged();
                     break;
             }
         }
