@@ -29,9 +29,10 @@ namespace DrareRa.ViewModel
         private BackgroundSettings defaultBackground;
         public BackgroundSettings DefaultBackground
         {
-            // Unlike the style, the background falls back to the stored object itself rather than
-            // a copy, so changes made inside it are not isolated.
-            get => defaultBackground ?? songSettings.DefaultBackground;
+            // Like the style, the background falls back to a copy of the stored object, so changes
+            // made inside it are isolated.
+            get => defaultBackground
+                ?? (defaultBackground = CopyOf(songSettings.DefaultBackground));
             set
             {
                 if (defaultBackground == value)
@@ -40,6 +41,17 @@ namespace DrareRa.ViewModel
                 defaultBackground = value;
                 OnPropertyChanged(nameof(DefaultBackground));
             }
+        }
+
+        private static T CopyOf<T>(T source) where T : class
+        {
+            if (source == null)
+                return null;
+            var serializer = new XmlSerializer(typeof(T));
+            using var stream = new System.IO.MemoryStream();
+            serializer.Serialize(stream, source);
+            stream.Position = 0;
+            return (T)serializer.Deserialize(stream);
         }
 
         private bool saveSongOnQuickEdit;
