@@ -517,10 +517,12 @@ namespace DrareRa.ViewModel
             // TempoData is replaced with a new object rather than updated in place.
             song.TempoData = new Song.Tempo(Tempo);
 
+            var oldThemes = song.Themes;
             song.Themes = new List<Song.Theme>();
             foreach (var theme in Themes)
             {
-                song.Themes.Add(new Song.Theme(theme));
+                var themeLang = oldThemes.Where(t => t.Content == theme).Select(t => t.Lang).FirstOrDefault();
+                song.Themes.Add(themeLang != null ? new Song.Theme(theme, themeLang) : new Song.Theme(theme));
             }            
             song.Songbooks = new List<Song.Songbook>();
             foreach (var songbook in Songbooks)
