@@ -98,12 +98,11 @@ namespace DrareRa.ViewModel
         protected override void viewModel_PropertyChanged(object? sender, PropertyChangedEventArgs e)
         {
             base.viewModel_PropertyChanged(sender, e);
-            // A new item is loaded straight from Data.Index as a raw path, without the
-            // database-relative resolution and video check that loadVideo applies.
+            // A new item is loaded through loadVideo, which applies the database-relative
+            // resolution and video check.
             if (e.PropertyName == nameof(ItemToDisplay))
             {
-                loadPreviewVideo(ItemToDisplay.Data.Index!);
-                loadThumbnailVideo(ItemToDisplay.Data.Index!);
+                loadVideo();
             }
         }
         protected override void ItemToDisplay_PropertyChanged(object? sender, PropertyChangedEventArgs e)
