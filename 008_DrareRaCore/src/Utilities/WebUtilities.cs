@@ -55,9 +55,8 @@ namespace DrareRa.Core.Utilities
             // Registry commands look like "\"C:\\path\\browser.exe\" -- \"%1\""; the first quoted
             // segment is element 1.
             var s = p.Split('\"');
-            // Split always returns at least one element, so an unquoted path reaches s[1] and
-            // throws; the caller's catch then yields "".
-            var n = s.Length > 0 ? s[1] : p;
+            // An unquoted path gives a single element, so the command is returned as it is.
+            var n = s.Length > 1 ? s[1] : p;
             return n;
         }
 
