@@ -337,9 +337,9 @@ namespace DrareRa.DataStructures
 
         /// <summary>
         /// Returns the index of the book in Books. It matches the stored name, the short name or
-        /// the number as text, all compared exactly. As a fallback it returns the position in the
-        /// standard name list, which only lines up with Books when the file holds every book in
-        /// standard order. Returns -1 when nothing matches.
+        /// the number as text, all compared exactly. As a fallback it looks the name up in the
+        /// standard name list and returns the index of the book in Books with that number.
+        /// Returns -1 when nothing matches.
         /// </summary>
         public int MatchBook(string name)
         {
@@ -359,7 +359,11 @@ namespace DrareRa.DataStructures
                 // the entries exactly, including case. Most aliases are lower case.
                 if (names[i].Contains(name))
                 {
-                    return i;
+                    int found = Books.FindIndex(b => b.Num == i + 1);
+                    if (found != -1)
+                    {
+                        return found;
+                    }
                 }
             }
 
@@ -701,7 +705,8 @@ namespace DrareRa.DataStructures
             private Bible.Book getPassage(string verse)
             {
                 // assume that we're working in the original bible
-                string[] breakDown = verse.Split(new char[] { ':', '-' }, StringSplitOptions.RemoveEmptyEntries);
+                string[] sections = verse.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                string[] breakDown = sections[0].Split(new char[] { ':', '-' }, StringSplitOptions.RemoveEmptyEntries);
                 int bookNum = Bible.MatchBook(breakDown[0]);
                 if (bookNum == -1)
                 {
@@ -709,20 +714,31 @@ namespace DrareRa.DataStructures
                 }
                 Book addBible = new Book(Bible.Books[bookNum].Num, Bible.Books[bookNum].Name, Bible.Books[bookNum].Index);
 
-                // all verses will be added exactly as before - the before and after are Inclusive
-                for (int i = Int32.Parse(breakDown[1]) - 1; i <= Int32.Parse(breakDown[3]) - 1; i++)
+                for (int s = 0; s < sections.Length; s++)
                 {
-                    Chapter ch = new Chapter(i + 1);
-                    // if i is the first chapter, use verse value as beggining
-                    // otherwise use the entire chapter
-                    // same for the last chapter adding the number on the end in place of the full verses
-                    for (int j = (i == Int32.Parse(breakDown[1]) - 1 ? Int32.Parse(breakDown[2]) - 1 : 0);
-                        j < (i == Int32.Parse(breakDown[3]) - 1 ? Int32.Parse(breakDown[4]) : Bible.Books[bookNum].Chapters[i].Verses.Count);
-                        j++)
+                    if (s > 0)
                     {
-                        ch.Verses.Add(Bible.Books[bookNum].Chapters[i].Verses[j]);
+                        breakDown = (breakDown[0] + ":" + sections[s]).Split(new char[] { ':', '-' }, StringSplitOptions.RemoveEmptyEntries);
                     }
-                    addBible.Chapters.Add(ch);
+                    // all verses will be added exactly as before - the before and after are Inclusive
+                    for (int i = Int32.Parse(breakDown[1]) - 1; i <= Int32.Parse(breakDown[3]) - 1; i++)
+                    {
+                        int last = addBible.Chapters.Count - 1;
+                        Chapter ch = (last >= 0 && addBible.Chapters[last].Num == i + 1) ? addBible.Chapters[last] : new Chapter(i + 1);
+                        // if i is the first chapter, use verse value as beggining
+                        // otherwise use the entire chapter
+                        // same for the last chapter adding the number on the end in place of the full verses
+                        for (int j = (i == Int32.Parse(breakDown[1]) - 1 ? Int32.Parse(breakDown[2]) - 1 : 0);
+                            j < (i == Int32.Parse(breakDown[3]) - 1 ? Int32.Parse(breakDown[4]) : Bible.Books[bookNum].Chapters[i].Verses.Count);
+                            j++)
+                        {
+                            ch.Verses.Add(Bible.Books[bookNum].Chapters[i].Verses[j]);
+                        }
+                        if (!addBible.Chapters.Contains(ch))
+                        {
+                            addBible.Chapters.Add(ch);
+                        }
+                    }
                 }
                 return addBible;
             }
