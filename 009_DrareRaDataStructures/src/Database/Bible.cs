@@ -1151,11 +1151,11 @@ namespace DrareRa.DataStructures.Database
                             // For every chapter but the last, the range runs up to the chapter's
                             // verse count. Together with the start at 0 for later chapters, this
                             // assumes verse numbers follow the chapter's count. A verse number
-                            // with no entry throws from the dictionary, and that exception is not
-                            // caught here.
+                            // with no entry is skipped.
                             for (int verseNum = (chapter == Int32.Parse(verseBits[0])) ? Int32.Parse(verseBits[1]) : 0; verseNum <= ((chapter == Int32.Parse(verseBits[2])) ? Int32.Parse(verseBits[3]) : this.Bible.Books[bookNumber].Chapters[chapter].Verses.Count); verseNum++)
                             {
-                                chapterPassage.Verses.Add(verseNum, this.Bible.Books[bookNumber].Chapters[chapter].Verses[verseNum]);
+                                if (this.Bible.Books[bookNumber].Chapters[chapter].Verses.ContainsKey(verseNum))
+                                    chapterPassage.Verses.Add(verseNum, this.Bible.Books[bookNumber].Chapters[chapter].Verses[verseNum]);
                             }
                         }
                     }
