@@ -57,7 +57,7 @@ public struct BibleReference
     /// </summary>
     public override string ToString()
     {
-        var bookname = Book?.ToString() ?? CustomBook;
+        var bookname = Book?.Humanize() ?? CustomBook;
         var chapterverse = "";
         if (Chapter != null)
             if (Verse != null)
@@ -80,7 +80,7 @@ public struct BibleReference
         // A lone number after "-" is read as an end verse, e.g. "John 3:16-18"; "n:m" gives end
         // chapter and end verse.
         var regex = new Regex(
-            @"(?<book>\d? ?[A-z]+) ?((?<startChapter>\d+)(?::(?<startVerse>\d+))?)?(?:-(((?<endChapter>\d+):(?<endVerse>\d+)?)|(?<endVerseOnly>\d+)))?");
+            @"(?<book>\d? ?[A-z]+(?: [A-z]+)*) ?((?<startChapter>\d+)(?::(?<startVerse>\d+))?)?(?:-(((?<endChapter>\d+):(?<endVerse>\d+)?)|(?<endVerseOnly>\d+)))?");
         var match = regex.Match(reference);
         if (match.Success)
         {
