@@ -159,6 +159,7 @@ namespace DrareRa.DataStructures.Database
 					slideSet.CreatedTime = fi.CreationTime;
 					slideSet.ModifiedTime = fi.LastWriteTime;
 					slideSet.FolderPath = path;
+					slideSet.Modified = false;
 					// Only reached if deserialization left Slides null; the new collection then
 					// needs the handler attached here.
 					if (slideSet.Slides == null)
