@@ -409,7 +409,7 @@ namespace DrareRa.DataStructures.Database
                                                     lineString += string.Join("", from node in linesElement.Nodes()
                                                                                   where node.NodeType == System.Xml.XmlNodeType.Text || (node as XElement)?.Name.LocalName.ToLower() == "br"
                                                                                   select node.NodeType == System.Xml.XmlNodeType.Text
-                                                                                  ? node.ToString() : "<br/>");
+                                                                                  ? ((XText)node).Value : "<br/>");
                                                 }
 
                                                 // Carriage returns are dropped first so the indent
