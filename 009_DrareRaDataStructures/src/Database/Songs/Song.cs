@@ -130,7 +130,7 @@ namespace DrareRa.DataStructures.Database.Songs
 
         /// <summary>
         /// Numbers each verse within its own type in list order, so Verse, Chorus, Verse gives
-        /// Verse 1, Chorus 1, Verse 2. Each part gets its own number. The default order is then
+        /// Verse 1, Chorus 1, Verse 2. Later parts share their verse's number. The default order is then
         /// rebuilt from the first parts.
         /// </summary>
         public void RenumberVerses()
@@ -149,7 +149,7 @@ namespace DrareRa.DataStructures.Database.Songs
             foreach (var verse in words)
             {
                 // Throws KeyNotFoundException for a verse type that has no entry in nums.
-                verse.Number = ++nums[verse.Type];
+                verse.Number = (verse.PartNum > 1 && nums[verse.Type] > 0) ? nums[verse.Type] : ++nums[verse.Type];
 
                 names.Add(verse.Name);
             }
