@@ -260,7 +260,7 @@ namespace DrareRa.DataStructures.Database.Songs
                     lyrics += Environment.NewLine + Environment.NewLine;
                 }
                 //if part and not dupe, write lyrics
-                else if(!isDuplicateType)
+                else if(!isDuplicateType || (verse.Number == null && !isDupblicateVerse))
                 {
                     lyrics += verse.ToString();
                     lyrics += Environment.NewLine + Environment.NewLine;
