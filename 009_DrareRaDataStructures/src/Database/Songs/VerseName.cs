@@ -127,9 +127,9 @@ namespace DrareRa.DataStructures.Database.Songs
                     this.Number = null;
                 }
 
-                // When there is no part the result is an empty string, not null, so it differs in
-                // equality from descriptors built with part null.
-                this.Part = match.Groups["part"].Value.ToLower();
+                // When there is no part the result is null, so it matches in equality
+                // descriptors built with part null.
+                this.Part = match.Groups["part"].Length == 0 ? null : match.Groups["part"].Value.ToLower();
                 isValid = true;
             }
             else
