@@ -14,9 +14,16 @@ namespace DrareRa.DataStructures.DisplaySettings
         public List<BibleVerseDTO> Verses = new List<BibleVerseDTO>();
 
         /// <summary>
-        /// Not a DataMember, so it is lost in DataContract serialization and falls back to true.
+        /// Not a DataMember, so it is not kept in DataContract serialization; it falls back to
+        /// true when read.
         /// </summary>
         public bool ShowVerseNumbers = true;
+
+        [OnDeserializing]
+        private void OnDeserializingSetDefaults(StreamingContext context)
+        {
+            ShowVerseNumbers = true;
+        }
 
         public BibleTextLayerSettings(IEnumerable<BibleVerseDTO> verses, FontSettings textFont, bool showVerseNumbers = true)
         {
