@@ -113,12 +113,12 @@ namespace DrareRa.DataStructures.DisplaySettings
         public abstract override bool Equals(object obj);
 
         /// <summary>
-        /// Hashes fields that baseEquals ignores, such as Name and border. Two objects equal under
-        /// Equals can then hash differently, which matters for use in dictionaries.
+        /// Hashes only fields that baseEquals compares, so two objects equal under Equals hash
+        /// alike, which matters for use in dictionaries.
         /// </summary>
         public override int GetHashCode()
         {
-            var result = (Name != null ? Name.GetHashCode() : 1);
+            var result = 1;
             // Offsets keep the -1 default from hashing like other small values.
             result = (result * 397) ^ (Width + 2);
             result = (result * 397) ^ (Height + 2);
@@ -129,9 +129,6 @@ namespace DrareRa.DataStructures.DisplaySettings
             result = (result * 397) ^ (Depth + 1);
             result = (result * 397) ^ ((int)Type + 1);
             result = (result * 397) ^ ((int)Level + 1);
-            result = (result * 397) ^ BorderColor.GetHashCode();
-            result = (result * 397) ^ (BorderWidth.GetHashCode());
-            result = (result * 397) ^ (ShowWithOtherLayer ? 23 : 1);
             return result;
         }
     }
