@@ -50,5 +50,17 @@ namespace DrareRa.DataStructures.DisplaySettings
                    res.Slide == Slide &&
                    res.Step == Step;
         }
+
+        public override int GetHashCode()
+        {
+            unchecked
+            {
+                int hash = Type.GetHashCode();
+                hash = hash * 31 + (Filename == null ? 0 : Filename.GetHashCode());
+                hash = hash * 31 + Slide;
+                hash = hash * 31 + Step;
+                return hash;
+            }
+        }
     }
 }
