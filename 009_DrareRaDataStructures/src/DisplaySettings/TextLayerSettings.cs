@@ -54,9 +54,9 @@ namespace DrareRa.DataStructures.DisplaySettings
         {
             if (!baseEquals(obj)) { return false; }
             var res = (TextLayerSettings)obj;
-            // AutoSize and Wrap are not compared even though they are hashed. That is allowed,
-            // since equal objects still hash the same only if these flags match.
-            if (res.TextContents != TextContents || !res.TextFont.Equals(TextFont)) { return false; }
+            // AutoSize and Wrap are compared as well, since they are hashed and
+            // equal objects must hash the same.
+            if (res.TextContents != TextContents || !res.TextFont.Equals(TextFont) || res.AutoSize != AutoSize || res.Wrap != Wrap) { return false; }
             return true;
         }
 
