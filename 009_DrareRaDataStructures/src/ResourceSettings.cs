@@ -355,13 +355,14 @@ namespace DrareRa.DataStructures
 
             public void Update(string filename)
             {
-                if (FileManager.Delete(new FileInfo(filePath))) {
-                    // Keeps the current base name but takes the extension of the new file.
-                    string renamedFile = filePath.Remove(filePath.Length - this.extension.Length) + new FileInfo(filename).Extension;
-                    if (FileManager.CopyTo(new FileInfo(filename), renamedFile, false)) {
-                        Images.ImageCache.DeleteImage(filePath);
-                        filePath = renamedFile;
+                // Keeps the current base name but takes the extension of the new file.
+                string renamedFile = filePath.Remove(filePath.Length - this.extension.Length) + new FileInfo(filename).Extension;
+                if (FileManager.CopyTo(new FileInfo(filename), renamedFile, true)) {
+                    if (!string.Equals(renamedFile, filePath, StringComparison.OrdinalIgnoreCase)) {
+                        FileManager.Delete(new FileInfo(filePath));
                     }
+                    Images.ImageCache.DeleteImage(filePath);
+                    filePath = renamedFile;
                 }
             }
 
