@@ -148,6 +148,8 @@ namespace DrareRa.DataStructures
         {
             try
             {
+                if ((object)item == null)
+                    return (object)item2 == null;
                 return item.Equals(item2);
             }
             catch (NullReferenceException) { }
@@ -164,7 +166,7 @@ namespace DrareRa.DataStructures
             try
             {
                 if ((object)item == null || (object)item2 == null)
-                    return true;
+                    return (object)item != (object)item2;
                 return !item.Equals(item2);
             }
             catch (NullReferenceException) { }
@@ -180,12 +182,12 @@ namespace DrareRa.DataStructures
             if (obj == null)
                 return false;
             if (obj.GetType() == this.GetType())
-                Equals((ServiceItem)obj);
+                return Equals((ServiceItem)obj);
             return base.Equals(obj);
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return ((int)Type * 397) ^ (index != null ? index.GetHashCode() : 0);
         }
 
         #endregion
