@@ -419,7 +419,7 @@ namespace DrareRa.DataStructures
                         string biblename = settings.DefaultBibleStyle.BibleToUse;
                         if (item.Style != null)
                             biblename = ((BibleStyle)item.Style).BibleToUse;
-                        if (!zip.ContainsEntry(biblename) && File.Exists(settings.DatabaseLocation + "\\Bibles\\" + biblename))
+                        if (!zip.ContainsEntry("\\Data\\Bibles\\" + biblename) && File.Exists(settings.DatabaseLocation + "\\Bibles\\" + biblename))
                             zip.AddItem(settings.DatabaseLocation + "\\Bibles\\" + biblename, "\\Data\\Bibles");
                         if (item.Style == null)
                             item.Style = settings.DefaultBibleStyle;
@@ -481,8 +481,13 @@ namespace DrareRa.DataStructures
         /// </summary>
         ~ServiceList()
         {
-            if (exported && Directory.Exists(exportedDir))
-                Directory.Delete(exportedDir, true);
+            try
+            {
+                if (exported && Directory.Exists(exportedDir))
+                    Directory.Delete(exportedDir, true);
+            }
+            catch (IOException) { }
+            catch (UnauthorizedAccessException) { }
         }
 
         #endregion
