@@ -264,7 +264,9 @@ public class ApplicationSettings
         if (string.IsNullOrEmpty(StageDisplayMonitor))
             if (SystemInformation.MonitorCount > 2)
             {
-                StageDisplayMonitor = WinFormsScreen.AllScreens[1].DeviceName;
+                StageDisplayMonitor = WinFormsScreen.AllScreens[0].Primary
+                    ? WinFormsScreen.AllScreens[2].DeviceName
+                    : WinFormsScreen.AllScreens[1].DeviceName;
                 if (StageDisplayMonitor.Contains('\0'))
                     StageDisplayMonitor = StageDisplayMonitor.Substring(0, StageDisplayMonitor.IndexOf('\0')).Trim();
             }
