@@ -806,6 +806,7 @@ namespace DrareRa.DataStructures.Settings
         public MediaStyle(MediaStyle style) : base(style)
         {
             FillType = style.FillType;
+            Rotation = style.Rotation;
         }
 
 
