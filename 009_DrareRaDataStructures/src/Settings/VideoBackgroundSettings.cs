@@ -40,7 +40,7 @@ public class VideoBackgroundSettings : BackgroundSettings
     {
         unchecked
         {
-            var hashCode = base.GetHashCode();
+            var hashCode = 0;
             // A null path hashes as 1 instead of throwing.
             hashCode = (hashCode * 397) ^ (VideoPath != null ? VideoPath.GetHashCode() : 1);
             hashCode = (hashCode * 397) ^ (Mute ? 50 : 1);
