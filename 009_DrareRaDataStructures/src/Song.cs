@@ -794,21 +794,21 @@ namespace DrareRa.DataStructures
                                    reader.Read();
                                    if (reader.NodeType == XmlNodeType.Element && reader.Name == "comment")
                                    {
-                                       comments.Add(reader.ReadElementContentAsString());
+                                       comments.Add(ReadElementText(reader));
                                    }
                                }
                                break;
                             case "copyright":
-                                this.copyright =  reader.ReadElementContentAsString();
+                                this.copyright =  ReadElementText(reader);
                                 break;
                             case "ccliNo":
-                                this.ccliNo = reader.ReadElementContentAsString();
+                                this.ccliNo = ReadElementText(reader);
                                 break;
                             case "key":
-                                this.key =  reader.ReadElementContentAsString();
+                                this.key =  ReadElementText(reader);
                                 break;
                             case "transposition":
-                                this.transposition = reader.ReadElementContentAsString();
+                                this.transposition = ReadElementText(reader);
                                 break;
                             case "tempo":
                                 tempoData = new Tempo("");
@@ -821,41 +821,37 @@ namespace DrareRa.DataStructures
                                             break;
                                     }
                                 }
-                                // Takes the next text node as the tempo, so <tempo> is expected to
-                                // contain text.
-                                while (reader.NodeType != System.Xml.XmlNodeType.Text)
-                                {
-                                    reader.Read();
-                                }
-                                tempoData.Content = reader.Value;
+                                // Takes the element's text as the tempo.
+                                reader.MoveToElement();
+                                tempoData.Content = ReadElementText(reader);
                                 break;
                             case "variant":
-                                this.variant = reader.ReadElementContentAsString();
+                                this.variant = ReadElementText(reader);
                                 break;
                             case "publisher":
-                                this.publisher = reader.ReadElementContentAsString();
+                                this.publisher = ReadElementText(reader);
                                 break;
                             // Both releaseDate and released are accepted on reading. Save writes
                             // only releaseDate.
                             case "releaseDate":
-                                this.released = reader.ReadElementContentAsString();
+                                this.released = ReadElementText(reader);
                                 break;
                             case "released":
-                                this.released = reader.ReadElementContentAsString();
+                                this.released = ReadElementText(reader);
                                 break;
                             case "verseOrder":
-                                ReadVerseOrder(reader.ReadElementContentAsString());
+                                ReadVerseOrder(ReadElementText(reader));
                                 break;
                             // Both customVersion and version are accepted on reading. Save writes
                             // only version.
                             case "customVersion":
-                                this.version = reader.ReadElementContentAsString();
+                                this.version = ReadElementText(reader);
                                 break;
                             case "version":
-                                this.version = reader.ReadElementContentAsString();
+                                this.version = ReadElementText(reader);
                                 break;
                             case "keywords":
-                                this.keywords = reader.ReadElementContentAsString();
+                                this.keywords = ReadElementText(reader);
                                 break;
                             case "songbooks":
                                 if (reader.IsEmptyElement)
@@ -911,6 +907,7 @@ namespace DrareRa.DataStructures
                                                     break;
                                             }
                                         }
+                                        reader.MoveToElement();
                                         while (reader.NodeType != System.Xml.XmlNodeType.Text && reader.NodeType != System.Xml.XmlNodeType.EndElement && reader.Name == "theme")
                                         {
                                             reader.Read();
@@ -1078,6 +1075,19 @@ namespace DrareRa.DataStructures
                 reader.Close();
             }
             return recognized;
+        }
+
+        /// <summary>
+        /// Reads the text of the element the reader is on and leaves the reader on its end tag,
+        /// or on the element itself when it is empty, so the next Read reaches the next sibling.
+        /// </summary>
+        private static string ReadElementText(XmlReader reader)
+        {
+            using (XmlReader subtree = reader.ReadSubtree())
+            {
+                subtree.Read();
+                return subtree.ReadElementContentAsString();
+            }
         }
 
         /// <summary>
