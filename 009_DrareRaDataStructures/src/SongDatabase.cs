@@ -79,8 +79,13 @@ namespace DrareRa.DataStructures
                             songList[file.Name].LastChecked = timestamp;
                         }
                         else {
-                            songList[file.Name].Read(directory, file.Name);
-                            songList[file.Name].LastChecked = timestamp;
+                            songList.Remove(file.Name);
+                            if (!AddSong(file.Name)) {
+                                MessageBox.Show(string.Format(MessageBoxes.MsgBx_ErrorReading, file.Name));
+                            }
+                            else {
+                                songList[file.Name].LastChecked = timestamp;
+                            }
                         }
                     }
                     else {
