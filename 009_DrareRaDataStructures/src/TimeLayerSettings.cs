@@ -89,7 +89,11 @@ namespace DrareRa.DataStructures
             }
             else
             {
-                return false;
+                if (!settings.TextFont.Equals(TextFont) || settings.StartTime != StartTime
+                    || settings.EndTime != EndTime || settings.Format != Format)
+                {
+                    return false;
+                }
             }
 
             return true;
