@@ -580,7 +580,7 @@ namespace DrareRa.FormControls
 
                                 // A number that only made sense as an end verse may be too large
                                 // to be a chapter. In that case the long form is not entered.
-                                if (endChapter > selectedBook.Chapters.Count)
+                                if (endChapter < 1 || endChapter > selectedBook.Chapters.Count)
                                     break;
 
                                 // The long form starts its end verse at 1, shown selected, so the
