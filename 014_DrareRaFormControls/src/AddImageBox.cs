@@ -201,6 +201,10 @@ namespace DrareRa.FormControls
                         // Inserting at the lookup index keeps imageSets sorted. SetChildIndex
                         // gives the panel the same order, since Add alone would append at the end.
                         imageSets.Insert(itemResult.index, itemResult.bItem);
+                        if (SelectedIndex >= itemResult.index)
+                        {
+                            SelectedIndex++;
+                        }
                         this.flowLayoutPanel1.Controls.Add(itemResult.bItem);
                         this.flowLayoutPanel1.Controls.SetChildIndex(itemResult.bItem, itemResult.index);
                     }
@@ -251,6 +255,10 @@ namespace DrareRa.FormControls
                 {
                     SelectedIndex = -1;
                 }
+                else if (itemResult.index < SelectedIndex)
+                {
+                    SelectedIndex--;
+                }
             }
         }
 
@@ -263,6 +271,14 @@ namespace DrareRa.FormControls
             if (itemOldResult.bItem != null)
             {
                 itemOldResult.bItem.Set.Rename(newName, true);
+                ImageSetBrowserItem selectedItem = SelectedIndex != -1 ? imageSets[SelectedIndex] : null;
+                imageSets.RemoveAt(itemOldResult.index);
+                itemNewResult = GetItemFromControlList(newName);
+                imageSets.Insert(itemNewResult.index, itemOldResult.bItem);
+                if (selectedItem != null)
+                {
+                    SelectedIndex = imageSets.IndexOf(selectedItem);
+                }
 
                 this.flowLayoutPanel1.Controls.SetChildIndex(itemOldResult.bItem, itemNewResult.index);
                 itemOldResult.bItem.Refresh();
