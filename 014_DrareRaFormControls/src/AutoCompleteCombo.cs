@@ -46,7 +46,9 @@ namespace DrareRa.FormControls
         /// <param name="e"></param>
         protected override void OnLeave(EventArgs e)
         {
-            FindStringExact( this.Text); // See if we find what the user typed.
+            int index = FindStringExact( this.Text); // See if we find what the user typed.
+            if (index >= 0)
+                SelectedIndex = index;
             base.OnLeave(e);
         }
 
@@ -97,14 +99,14 @@ namespace DrareRa.FormControls
             {
                 object matchedValue = Items[i];
                 // Selecting the item replaces Text with the item's full text, so the typed string
-                // is saved first and put back below.
+                // is saved first to place the caret below.
                 SelectedIndex = i;  // Show the drop down with the best match selected
                 DroppedDown = true; // Inserted text will be highlighted
-                Text = s;           // Insert the typed string
-                // The caret goes right after the typed characters and one following character is
+                Text = GetItemText(matchedValue); // Show the item's full text
+                // The caret goes right after the typed characters and the completed rest is
                 // highlighted, so the next keystroke overwrites it.
                 SelectionStart = s.Length; // and move the caret to the end, and highlight what we didn't type
-                SelectionLength = 1;
+                SelectionLength = Text.Length - s.Length;
             }
         }
     }
