@@ -109,6 +109,11 @@ namespace DrareRa.FormControls
                     passage = selectedBook.Index.ToLower() + "-" + Math.Min(startChapter, endChapter) + ":" + "1" + "-" +
                         Math.Max(startChapter, endChapter) + ":" + selectedBook.Chapters[Math.Max(startChapter, endChapter) - 1].Verses.Count;
                     break;
+                case phases.endChapterLong:
+                    passage = endChapter < startChapter
+                        ? selectedBook.Index.ToLower() + "-" + endChapter + ":" + "1" + "-" + startChapter + ":" + startVerse
+                        : selectedBook.Index.ToLower() + "-" + startChapter + ":" + startVerse + "-" + endChapter + ":" + selectedBook.Chapters[endChapter - 1].Verses.Count;
+                    break;
             }
             if (throwEvent && PassageChosen != null && passage != "")
                 PassageChosen(this, new PassageChosenEventArgs(passage));
@@ -160,7 +165,7 @@ namespace DrareRa.FormControls
                     // Letters keep completing the name. A space is also taken as part of the name
                     // when it follows a digit, or when only 'i' characters come before it, so
                     // names that begin with a number or a run of i's can be typed through.
-                    if (Char.IsLetter(e.KeyChar) || this.selectedBook == null || ((Char.IsDigit(Text[this.SelectionStart - 1]) || Text.ToLower().Substring(0, this.SelectionStart).All(c => c == 'i')) && e.KeyChar == ' '))
+                    if (Char.IsLetter(e.KeyChar) || this.selectedBook == null || (((this.SelectionStart > 0 && Char.IsDigit(Text[this.SelectionStart - 1])) || Text.ToLower().Substring(0, this.SelectionStart).All(c => c == 'i')) && e.KeyChar == ' '))
                     {
                         // Keep the current book while it still matches. Otherwise a later
                         // keystroke could jump to an earlier book that shares the prefix.
@@ -341,7 +346,7 @@ namespace DrareRa.FormControls
                                 // name. That means the previous character is not a space or a
                                 // digit, and the text so far is not only i's; in those cases
                                 // KeyPress takes the space.
-                                if (selectedBook != null && Text[this.SelectionStart - 1] != ' ' && !Char.IsDigit(Text[this.SelectionStart - 1]) && !Text.ToLower().Substring(0, this.SelectionStart).All(c => c == 'i'))
+                                if (selectedBook != null && this.SelectionStart > 0 && Text[this.SelectionStart - 1] != ' ' && !Char.IsDigit(Text[this.SelectionStart - 1]) && !Text.ToLower().Substring(0, this.SelectionStart).All(c => c == 'i'))
                                 {
                                     phase = phases.startChapter;
                                     this.Text = selectedBook.Name + BOOK_CHAPTER_SEPARATOR + startChapter;
@@ -682,6 +687,11 @@ namespace DrareRa.FormControls
                 case phases.endChapterShort:
                     passage = selectedBook.Index.ToLower() + "-" + Math.Min(startChapter, endChapter) + ":" + "1" + "-" +
                         Math.Max(startChapter, endChapter) + ":" + selectedBook.Chapters[Math.Max(startChapter, endChapter) - 1].Verses.Count;
+                    break;
+                case phases.endChapterLong:
+                    passage = endChapter < startChapter
+                        ? selectedBook.Index.ToLower() + "-" + endChapter + ":" + "1" + "-" + startChapter + ":" + startVerse
+                        : selectedBook.Index.ToLower() + "-" + startChapter + ":" + startVerse + "-" + endChapter + ":" + selectedBook.Chapters[endChapter - 1].Verses.Count;
                     break;
             }
             if (PassageChosen != null && passage != "")
