@@ -59,7 +59,7 @@ namespace DrareRa.FormControls
             DatabaseFolder = ".\\";
 
             // Async loading stuff
-            thumbnailsToLoad = new Queue();
+            thumbnailsToLoad = Queue.Synchronized(new Queue());
             loadThumbnailsWorker = new BackgroundWorker();
             loadThumbnailsWorker.WorkerSupportsCancellation = true;
             loadThumbnailsWorker.WorkerReportsProgress = false;
@@ -75,7 +75,7 @@ namespace DrareRa.FormControls
                     encoder.Frames.Add( BitmapFrame.Create(new StockIcon(StockIconIdentifier.Folder).BitmapSource));
                     encoder.Save(stream);
 
-                    folderImg = Image.FromStream(stream);
+                    using (var img = Image.FromStream(stream)) folderImg = new Bitmap(img);
                 }
             }
             else
@@ -91,7 +91,7 @@ namespace DrareRa.FormControls
                     encoder.Frames.Add( BitmapFrame.Create(new StockIcon(StockIconIdentifier.DriveFixed).BitmapSource));
                     encoder.Save(stream);
 
-                    driveImg = Image.FromStream(stream);
+                    using (var img = Image.FromStream(stream)) driveImg = new Bitmap(img);
                 }
             }
             else
@@ -107,7 +107,7 @@ namespace DrareRa.FormControls
                     encoder.Frames.Add(BitmapFrame.Create(new StockIcon(StockIconIdentifier.DriveRemovable).BitmapSource));
                     encoder.Save(stream);
 
-                    removableDriveImg = Image.FromStream(stream);
+                    using (var img = Image.FromStream(stream)) removableDriveImg = new Bitmap(img);
                 }
             }
             else
@@ -123,7 +123,7 @@ namespace DrareRa.FormControls
                     encoder.Frames.Add(BitmapFrame.Create(new StockIcon(StockIconIdentifier.DriveCD).BitmapSource));
                     encoder.Save(stream);
 
-                    CDDriveImg = Image.FromStream(stream);
+                    using (var img = Image.FromStream(stream)) CDDriveImg = new Bitmap(img);
                 }
             }
             else
@@ -139,7 +139,7 @@ namespace DrareRa.FormControls
                     encoder.Frames.Add(BitmapFrame.Create(new StockIcon(StockIconIdentifier.DriveDvd).BitmapSource));
                     encoder.Save(stream);
 
-                    DVDDriveImg = Image.FromStream(stream);
+                    using (var img = Image.FromStream(stream)) DVDDriveImg = new Bitmap(img);
                 }
             }
             else
@@ -155,7 +155,7 @@ namespace DrareRa.FormControls
                     encoder.Frames.Add(BitmapFrame.Create(new StockIcon(StockIconIdentifier.DriveNetwork).BitmapSource));
                     encoder.Save(stream);
 
-                    networkDriveImg = Image.FromStream(stream);
+                    using (var img = Image.FromStream(stream)) networkDriveImg = new Bitmap(img);
                 }
             }
             else
@@ -171,7 +171,7 @@ namespace DrareRa.FormControls
                     encoder.Frames.Add(BitmapFrame.Create(new StockIcon(StockIconIdentifier.DriveUnknown).BitmapSource));
                     encoder.Save(stream);
 
-                    unknownDriveImg = Image.FromStream(stream);
+                    using (var img = Image.FromStream(stream)) unknownDriveImg = new Bitmap(img);
                 }
             }
             else
@@ -187,7 +187,7 @@ namespace DrareRa.FormControls
                     encoder.Frames.Add(BitmapFrame.Create(new StockIcon(StockIconIdentifier.DriveRam).BitmapSource));
                     encoder.Save(stream);
 
-                    ramDriveImg = Image.FromStream(stream);
+                    using (var img = Image.FromStream(stream)) ramDriveImg = new Bitmap(img);
                 }
             }
             else
@@ -485,7 +485,15 @@ namespace DrareRa.FormControls
             {
                 // The queue is shared with the UI thread, which enqueues and clears it while this
                 // loop runs.
-                var thumbInfo = (LoadThumbnailInfo)thumbnailsToLoad.Dequeue();
+                LoadThumbnailInfo thumbInfo;
+                lock (thumbnailsToLoad.SyncRoot)
+                {
+                    if (thumbnailsToLoad.Count == 0)
+                    {
+                        break;
+                    }
+                    thumbInfo = (LoadThumbnailInfo)thumbnailsToLoad.Dequeue();
+                }
 
                 var thumbnail = getThumbnail(thumbInfo.Filepath);
 
@@ -832,7 +840,11 @@ namespace DrareRa.FormControls
                 }
                 else
                 {
-                    var uri = new Uri(imageFilename);
+                    Uri uri;
+                    if (!Uri.TryCreate(imageFilename, UriKind.Absolute, out uri))
+                    {
+                        return;
+                    }
                     // The download is saved in the temp folder under the last path segment of the
                     // URL, then renamed to the extension that matches the response's Content-Type.
                     var tempFileName = System.IO.Path.GetTempPath() + System.IO.Path.GetFileName(uri.LocalPath);
@@ -863,6 +875,11 @@ namespace DrareRa.FormControls
 
         private void pasteImage(string filename)
         {
+            if (CurrentDirectory == null)
+            {
+                return;
+            }
+
             System.IO.FileInfo fInfo = new System.IO.FileInfo(filename);
 
             // Pasted files keep their own name inside the current directory.
@@ -888,7 +905,7 @@ namespace DrareRa.FormControls
         {
             if (Directory.Exists(FileDisplay.SelectedItems[0].Name))
             {
-                if (MessageBox.Show(string.Format(MessageBoxes.MsgBx_DeleteDirectory, Path.GetDirectoryName(FileDisplay.SelectedItems[0].Name)), MessageBoxes.MsgBx_DeleteDirectoryTitle, MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
+                if (MessageBox.Show(string.Format(MessageBoxes.MsgBx_DeleteDirectory, FileDisplay.SelectedItems[0].Name), MessageBoxes.MsgBx_DeleteDirectoryTitle, MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
                 {
                     Directory.Delete(FileDisplay.SelectedItems[0].Name, true);
                     // The item is removed only after the delete succeeded, so a failed delete
