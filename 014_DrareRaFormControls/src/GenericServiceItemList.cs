@@ -167,9 +167,8 @@ namespace DrareRa.FormControls
 
                 case Keys.Up:
                     // Shift+Up grows the selection by one item above the first selected, wrapping
-                    // to the last item from index 0. With nothing selected, SelectedIndices[0]
-                    // throws.
-                    if (e.Shift && this.SelectionMode == SelectionMode.MultiExtended)
+                    // to the last item from index 0. It needs at least one selected item.
+                    if (e.Shift && this.SelectionMode == SelectionMode.MultiExtended && this.SelectedIndices.Count > 0)
                     {
                         this.SuspendLayout();
                         this.SelectedIndices.Add((SelectedIndices[0] - 1 + this.Items.Count) % this.Items.Count);
@@ -194,7 +193,7 @@ namespace DrareRa.FormControls
                     break;
                 case Keys.Down:
 
-                    if (e.Shift && this.SelectionMode == SelectionMode.MultiExtended)
+                    if (e.Shift && this.SelectionMode == SelectionMode.MultiExtended && this.SelectedIndices.Count > 0)
                     {
                         this.SuspendLayout();
                         // Shift+Down adds the item after the last selected, wrapping to index 0
