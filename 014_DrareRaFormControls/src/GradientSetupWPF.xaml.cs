@@ -225,9 +225,9 @@ namespace DrareRa.FormControls
                         var radial = (RadialGradientBrush)Background;
                         radial.Center = StartPosition;
                         radial.GradientOrigin = StartPosition;
-                        // The radius is the signed offset from the start to the end in each axis.
-                        radial.RadiusX = StartPosition.X - EndPosition.X;
-                        radial.RadiusY = StartPosition.Y - EndPosition.Y;
+                        // The radius is the distance from the start to the end in each axis.
+                        radial.RadiusX = Math.Abs(StartPosition.X - EndPosition.X);
+                        radial.RadiusY = Math.Abs(StartPosition.Y - EndPosition.Y);
                         break;
                 }
 
@@ -294,8 +294,8 @@ namespace DrareRa.FormControls
                     var brush = new RadialGradientBrush(stops);
                     brush.Center = StartPosition;
                     brush.GradientOrigin = StartPosition;
-                    brush.RadiusX = StartPosition.X - EndPosition.X;
-                    brush.RadiusY = StartPosition.Y - EndPosition.Y;
+                    brush.RadiusX = Math.Abs(StartPosition.X - EndPosition.X);
+                    brush.RadiusY = Math.Abs(StartPosition.Y - EndPosition.Y);
 
                     this.Background = brush;
                     break;
