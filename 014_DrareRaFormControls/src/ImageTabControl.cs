@@ -109,6 +109,15 @@ namespace DrareRa.FormControls
 
             VisualStyleRenderer renderer;
 
+            if (!Application.RenderWithVisualStyles ||
+                !VisualStyleRenderer.IsElementDefined(VisualStyleElement.Tab.TabItem.Normal) ||
+                !VisualStyleRenderer.IsElementDefined(VisualStyleElement.Tab.TabItem.Pressed))
+            {
+                g.FillRectangle(SystemBrushes.Control, rect);
+                ControlPaint.DrawBorder3D(g, rect, Border3DStyle.Raised);
+                return;
+            }
+
             if (selected)
             {
                 renderer = new VisualStyleRenderer(VisualStyleElement.Tab.TabItem.Pressed);
