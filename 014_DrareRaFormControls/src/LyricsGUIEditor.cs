@@ -485,9 +485,9 @@ namespace DrareRa.FormControls {
             //Get the index of the item the mouse is below.
             int targetIndex = GetTargetIndex(p);
 
-            //If dropped belove the last index, move the target index one lower (so it is always gets the correct size (and never one too few))
+            //If dropped below the last item, target the end of the list (MoveItem accounts for the removed old position)
             if (targetIndex < 0) {
-                targetIndex = lyricsPanel.Controls.Count - 1;
+                targetIndex = lyricsPanel.Controls.Count;
             }
 
             //Move the dragged node when the mouse is dropped
@@ -561,6 +561,8 @@ namespace DrareRa.FormControls {
             LyricsEditorVerse oldDragedItem = (LyricsEditorVerse)oldItem.GetData(typeof (NewLyricsEditorVerse));
             if (oldDragedItem == null)
                 oldDragedItem = (LyricsEditorVerse)oldItem.GetData(typeof(ExistingLyricsEditorVerse));
+            if (oldDragedItem == null)
+                return newIndex;
             int oldIndex = lyricsPanel.Controls.IndexOf(oldDragedItem);
             //Need to do this because, if the new position is lower, when we remove the old one,
             //The new index becomes 1 lower
