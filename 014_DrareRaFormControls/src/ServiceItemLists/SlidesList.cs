@@ -19,6 +19,7 @@ namespace DrareRa.FormControls.ServiceItemLists
 
         private double scale;
         private int selectedStep, liveStep;
+        private int pendingLiveSlideNumber = -1;
 
         private IContainer components;
 
@@ -232,6 +233,7 @@ namespace DrareRa.FormControls.ServiceItemLists
         public override void SetSelectedItemAsLive(bool selectNext = true)
         {
             liveStep = SelectedStep;
+            pendingLiveSlideNumber = -1;
             base.SetSelectedItemAsLive(selectNext);
         }
 
@@ -249,6 +251,20 @@ namespace DrareRa.FormControls.ServiceItemLists
             Items.Clear();
             currentServiceItemIndex = filename;
             Items.AddRange(PowerpointController.GetSlideData(filename, false).ToArray());
+
+            if (pendingLiveSlideNumber != -1 && liveServiceItemIndex == filename)
+            {
+                for (int i = 0; i < Items.Count; i++)
+                {
+                    if (((PowerpointController.SlideData)Items[i]).Number == pendingLiveSlideNumber)
+                    {
+                        liveIndexes.Clear();
+                        liveIndexes.Add(i);
+                        break;
+                    }
+                }
+                pendingLiveSlideNumber = -1;
+            }
 
             ResumeLayout();
         }
@@ -333,7 +349,7 @@ namespace DrareRa.FormControls.ServiceItemLists
                 else
                 {
                     liveIndexes.Clear();
-                    liveIndexes.Add(e.SlideNumber);
+                    pendingLiveSlideNumber = e.SlideNumber;
                     liveStep = e.SlideStep;
                 }
             }
