@@ -73,8 +73,12 @@ namespace DrareRa.FormControls
             // updating each other in a loop. Empty text counts as 0.
             if (txtBx_angle.Text != rotatry_angle.Angle.ToString())
             {
+                int angle;
                 if (txtBx_angle.Text != "")
-                    rotatry_angle.Angle = int.Parse(txtBx_angle.Text);
+                {
+                    if (int.TryParse(txtBx_angle.Text, out angle))
+                        rotatry_angle.Angle = angle;
+                }
                 else
                     rotatry_angle.Angle = 0;
             }
