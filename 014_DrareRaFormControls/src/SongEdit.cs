@@ -585,6 +585,11 @@ namespace DrareRa.FormControls
                 this.txtBx_author1.Text = song.Authors[0].Content;
                 this.cmbo_author1.SelectedItem = StringEnum.GetStringValue(song.Authors[0].Type);
             }
+            else
+            {
+                this.txtBx_author1.Text = string.Empty;
+                this.cmbo_author1.SelectedIndex = 0;
+            }
 
             for (int i = 1; i < song.Authors.Count; i++)
             {
@@ -614,6 +619,11 @@ namespace DrareRa.FormControls
             {
                 this.txtBx_songbook1.Text = song.Songbooks[0].Name;
                 this.numUD_songbook1.Value = song.Songbooks[0].Entry;
+            }
+            else
+            {
+                this.txtBx_songbook1.Text = string.Empty;
+                this.numUD_songbook1.Value = this.numUD_songbook1.Minimum;
             }
 
             for (int i = 1; i < song.Songbooks.Count; i++)
@@ -704,6 +714,10 @@ namespace DrareRa.FormControls
                 int lineNo = 1;
                 string[] visGroups = versesStr[i].Split(
                     new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                if (visGroups.Length == 0)
+                {
+                    continue;
+                }
 
                 Song.Verse verse;
                 // A block without a bracketed header becomes a new verse numbered from newVerse.
@@ -761,6 +775,7 @@ namespace DrareRa.FormControls
                 changes = true;
             }
 
+            int mappedTitles = 0;
             for (int i = 0; i < this.Titles.Count; i++)
             {
                 // The number after the last "title" in the box name is the song.Titles index the
@@ -768,13 +783,25 @@ namespace DrareRa.FormControls
                 // "3".
                 int index = int.Parse(this.Titles[i].Name.Substring(this.Titles[i].Name.LastIndexOf("title") + 5).ToString());
 
-                // Only rows that map to an existing entry are compared. Rows numbered at or beyond
-                // the song's count were added since the last load and are not counted here.
-                if (this.song.Titles.Count > index &&
-                    ((ServiceItemTitle)this.song.Titles[index]).Content != this.Titles[i].Text)
+                // Rows that map to an existing entry are compared. Rows numbered at or beyond
+                // the song's count were added since the last load and count as a change.
+                if (this.song.Titles.Count > index)
+                {
+                    mappedTitles++;
+                    if (((ServiceItemTitle)this.song.Titles[index]).Content != this.Titles[i].Text)
+                    {
+                        changes = true;
+                    }
+                }
+                else
                 {
                     changes = true;
                 }
+            }
+
+            if (mappedTitles < this.song.Titles.Count - 1)
+            {
+                changes = true;
             }
 
             if (this.song.Authors.Count > 0)
@@ -795,12 +822,14 @@ namespace DrareRa.FormControls
                 changes = true;
             }
 
+            int mappedAuthors = 0;
             for (int i = 0; i < this.Authors.Count; i++)
             {
                 int index = int.Parse(this.Authors[i].Name.Substring(this.Authors[i].Name.LastIndexOf("author") + 6).ToString());
 
                 if (this.song.Authors.Count > index)
                 {
+                    mappedAuthors++;
                     if (this.song.Authors[index].Content != this.Authors[i].Text)
                     {
                         changes = true;
@@ -812,6 +841,15 @@ namespace DrareRa.FormControls
                         changes = true;
                     }
                 }
+                else if (this.Authors[i].Text != string.Empty)
+                {
+                    changes = true;
+                }
+            }
+
+            if (mappedAuthors < this.song.Authors.Count - 1)
+            {
+                changes = true;
             }
 
             // Lyrics count as changed only while the text tab is showing. Edits in the basic
@@ -889,12 +927,14 @@ namespace DrareRa.FormControls
                 changes = true;
             }
 
+            int mappedSongbooks = 0;
             for (int i = 0; i < this.Songbooks.Count; i++)
             {
                 int index = int.Parse(this.Songbooks[i].Name.Substring(this.Songbooks[i].Name.LastIndexOf("songbook") + 8).ToString());
 
                 if (this.song.Songbooks.Count > index)
                 {
+                    mappedSongbooks++;
                     if (this.song.Songbooks[index].Name != this.Songbooks[i].Text)
                     {
                         changes = true;
@@ -905,6 +945,15 @@ namespace DrareRa.FormControls
                         changes = true;
                     }
                 }
+                else if (this.Songbooks[i].Text != string.Empty)
+                {
+                    changes = true;
+                }
+            }
+
+            if (mappedSongbooks < this.song.Songbooks.Count - 1)
+            {
+                changes = true;
             }
 
             return changes;
