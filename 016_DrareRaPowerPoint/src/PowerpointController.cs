@@ -200,6 +200,7 @@ namespace DrareRa.PowerPoint
                             open += string.Format("{0}: {1}{2}", pointer, title, Environment.NewLine);
                         }
                         Logger.WriteLog(Logger.LogLevel.INFO, "Open windows are: "+Environment.NewLine+open);
+                        info.Close();
                         return;
                     }
                 }
