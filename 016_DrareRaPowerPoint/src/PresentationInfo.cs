@@ -120,7 +120,7 @@ namespace DrareRa.PowerPoint
         {
             // Returns false for numbers outside 1..Slides.Count and when the show is already on
             // that slide.
-            if (PowerpointController.CheckPowerPointAutomation() && Window.Presentation.Slides.Count >= number && number > 0 && Window.View.Slide.SlideNumber != number)
+            if (PowerpointController.CheckPowerPointAutomation() && Window.Presentation.Slides.Count >= number && number > 0 && Window.View.Slide.SlideIndex != number)
             {
                 if (instant)
                 {
