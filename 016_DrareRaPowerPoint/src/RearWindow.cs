@@ -21,6 +21,7 @@ namespace DrareRa.PowerPoint
         private DependencyPropertyDescriptor dpd;
         private System.Windows.Threading.DispatcherOperation _repositionCallback = null;
         private SizeChangedEventHandler _sizeChangedHandler;
+        private EventHandler _locationChangedHandler;
 
         #endregion
 
@@ -45,7 +46,8 @@ namespace DrareRa.PowerPoint
 
             _sizeChangedHandler = (_, __) => OnSizeLocationChanged();
             _placementTarget.SizeChanged += _sizeChangedHandler;
-            ((Window)_placementTarget).LocationChanged += (_, __) => OnSizeLocationChanged();
+            _locationChangedHandler = (_, __) => OnSizeLocationChanged();
+            ((Window)_placementTarget).LocationChanged += _locationChangedHandler;
 
             dpd = DependencyPropertyDescriptor.FromProperty(UIElement.OpacityProperty, typeof(FrameworkElement));
             dpd.AddValueChanged(placementTarget, OpacityChanged);
@@ -122,6 +124,11 @@ namespace DrareRa.PowerPoint
             {
                 _placementTarget.SizeChanged -= _sizeChangedHandler;
                 _sizeChangedHandler = null;
+            }
+            if (_locationChangedHandler != null)
+            {
+                ((Window)_placementTarget).LocationChanged -= _locationChangedHandler;
+                _locationChangedHandler = null;
             }
             if (dpd != null)
             {
