@@ -173,8 +173,11 @@ namespace DrareRa.Video
             using (MemoryStream outStream = new MemoryStream())
             {
                 encoder.Save(outStream);
-                System.Drawing.Bitmap retBitmap = new Bitmap(outStream);
-                return retBitmap;
+                using (System.Drawing.Bitmap streamBitmap = new Bitmap(outStream))
+                {
+                    System.Drawing.Bitmap retBitmap = new Bitmap(streamBitmap);
+                    return retBitmap;
+                }
             }
         }
 
