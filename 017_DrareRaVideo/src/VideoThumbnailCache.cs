@@ -91,7 +91,8 @@ namespace DrareRa.Video
                 thread.Start(new VideoThumbnailParameters(videoPath));
 
                 // Add to the list of threads
-                threads.Add(thread);
+                lock (threads)
+                    threads.Add(thread);
             }
         }
 
@@ -146,7 +147,8 @@ namespace DrareRa.Video
                 }
             }
 
-            threads.Remove(Thread.CurrentThread);
+            lock (threads)
+                threads.Remove(Thread.CurrentThread);
             return;
         }
 
@@ -186,9 +188,12 @@ namespace DrareRa.Video
 
         public static void CloseAllThreads()
         {
-            foreach (Thread t in threads)
+            lock (threads)
             {
-                t.Abort();
+                foreach (Thread t in threads)
+                {
+                    t.Abort();
+                }
             }
         }
     }
