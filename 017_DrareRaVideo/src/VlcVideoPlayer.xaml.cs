@@ -291,7 +291,8 @@ namespace DrareRa.Video
         public void guaranteedClearSingleMedia()
         {
             myVlcControl.Medias.Clear();
-            myVlcControl.Medias.RemoveAt(0);
+            if (myVlcControl.Medias.Count > 0)
+                myVlcControl.Medias.RemoveAt(0);
 
             while (myVlcControl.Medias.Count != 0)
             {
