@@ -177,6 +177,7 @@ namespace DrareRa.Video
 
         public void Play()
         {
+            if (commandQueue == null) return;
             // Enqueue comes before Set so that the woken thread finds the command.
             commandQueue.Enqueue(VideoCommand.play);
             Console.WriteLine("Placed a play command into the queue");
@@ -187,6 +188,7 @@ namespace DrareRa.Video
 
         public void Pause()
         {
+            if (commandQueue == null) return;
             commandQueue.Enqueue(VideoCommand.pause);
             Console.WriteLine("Placed a pause command in the queue");
 
@@ -196,8 +198,9 @@ namespace DrareRa.Video
 
         public void SetMediaPosition(long newMediaPosition)
         {
-            commandQueue.Enqueue(VideoCommand.setPosition);
+            if (commandQueue == null) return;
             setPositionQueue.Enqueue(newMediaPosition);
+            commandQueue.Enqueue(VideoCommand.setPosition);
             Console.WriteLine("Placed a setMediaPosition command to the queue");
 
             // Essentially pulse the command thread
@@ -238,6 +241,7 @@ namespace DrareRa.Video
                             if (endTime < new TimeSpan((long)videoElement.Dispatcher.Invoke(new getMediaDurationDelegate(getMediaDuration), null)) && endTime.Ticks > startTime.Ticks)
                             {
                                 TimeSpan timeUntilStop = endTime - new TimeSpan((long)videoElement.Dispatcher.Invoke(new getMediaPositionDelegate(getMediaPosition), null)) ;
+                                if (timeUntilStop < TimeSpan.Zero) timeUntilStop = TimeSpan.Zero;
                                 stopTimer.Interval = timeUntilStop;
                                 stopTimer.Start();
                             }
@@ -278,7 +282,7 @@ namespace DrareRa.Video
                     Console.WriteLine("There are no more commands in the queue, so this thread will now suspend");
                     commandWaitEvent.Reset();
                     // Sleeps until Play, Pause or SetMediaPosition signals the event.
-                    commandWaitEvent.WaitOne();
+                    if (commandQueue.Count == 0) commandWaitEvent.WaitOne();
                 }
             }
         }
