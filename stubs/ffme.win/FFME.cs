@@ -85,6 +85,7 @@ namespace Unosquare.FFME
         public Task<bool> Play() { setState(MediaPlaybackState.Play); return Task.FromResult(true); }
         public Task<bool> Pause() { setState(MediaPlaybackState.Pause); return Task.FromResult(true); }
         public Task<bool> Close() { setState(MediaPlaybackState.Close); return Task.FromResult(true); }
+        public Task<bool> Seek(TimeSpan position) { Position = position; return Task.FromResult(true); }
         // Nothing is drawn, so the frame is blank, at the media's size (at least one pixel).
         public Task<System.Drawing.Bitmap> CaptureBitmapAsync() => Task.FromResult(new System.Drawing.Bitmap(Math.Max(1, NaturalVideoWidth), Math.Max(1, NaturalVideoHeight)));
 
