@@ -192,10 +192,10 @@ How sweet</LyricsItem>
             Assert.Equal("4768151", song.CcliNo);
             Assert.Equal("V1 C1", names(song));
             Assert.Equal("Amazing grace/How sweet|My chains", lyrics(song));
-            // A NULL column stops that row where it is; the song so far is still imported.
+            // A NULL administrator and reference number are left out; the row's words are still read.
             Assert.Equal("Second", songs[1].Name);
             Assert.Equal("Mine", songs[1].Copyright);
-            Assert.Empty(songs[1].Words);
+            Assert.Equal("Line", lyrics(songs[1]));
         }
 
         /// <summary>
