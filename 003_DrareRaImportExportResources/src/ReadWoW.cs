@@ -89,7 +89,7 @@ namespace DrareRa.ImportExportResources
             }
 
             // Blocks
-            int noOfBlocks = Encoding.UTF8.GetString(fileBytes, 56, 1)[0];
+            int noOfBlocks = fileBytes[56];
 
             // Block Header
             if (Encoding.UTF8.GetString(fileBytes, 66, 16) != "CSongDoc::CBlock")
@@ -108,7 +108,7 @@ namespace DrareRa.ImportExportResources
                 List<string> blockStrings = new List<string>();
 
                 // The line count is the first byte of a 4-byte field.
-                int verses = Encoding.UTF8.GetString(fileBytes, readPosition, 1)[0];
+                int verses = fileBytes[readPosition];
                 readPosition += 4;
                 while (verses > 0)
                 {
