@@ -199,4 +199,87 @@ namespace DrareRa.Tests
             Assert.Equal("\"Amazing Grace\" © 1779 CCLI 1", TokenManager.FormatCustom(text, new Dictionary<string, string> { { "settings-licence", "CCLI 1" } }));
         }
     }
+
+    /// <summary>
+    /// Reading and writing of songs and Bible passages: cases each of which failed before its mend.
+    /// </summary>
+    public class SongAndBibleReadingTests : IDisposable
+    {
+        readonly string folder = Path.Combine(Path.GetTempPath(), "ds-read-" + Guid.NewGuid());
+
+        public SongAndBibleReadingTests() => Directory.CreateDirectory(folder);
+
+        public void Dispose() => Directory.Delete(folder, true);
+
+        [Fact]
+        public void LegacyPassageOverTwoChaptersTakesTheVersesOfBoth()
+        {
+            File.WriteAllText(Path.Combine(folder, "test.xml"),
+                "<XMLBIBLE><INFORMATION><title>Test Bible</title></INFORMATION><BIBLEBOOK bnumber=\"43\" bname=\"John\">" +
+                "<CHAPTER cnumber=\"3\"><VERS vnumber=\"1\">3:1</VERS><VERS vnumber=\"2\">3:2</VERS><VERS vnumber=\"3\">3:3</VERS></CHAPTER>" +
+                "<CHAPTER cnumber=\"4\"><VERS vnumber=\"1\">4:1</VERS><VERS vnumber=\"2\">4:2</VERS><VERS vnumber=\"3\">4:3</VERS></CHAPTER></BIBLEBOOK></XMLBIBLE>");
+            Bible bible = Bible.Read(folder + Path.DirectorySeparatorChar, "test.xml");
+
+            Bible.Book passage = new Bible.LegacyBiblePassage(bible, "John-3:2-4:2").GetPassage();
+
+            Assert.Equal(new[] { "3:2", "3:3", "4:1", "4:2" }, passage.Chapters.Values.SelectMany(chapter => chapter.Verses.Values).Select(verse => verse.Text));
+        }
+
+        [Fact]
+        public void ReferencesPrintBookNamesThatParseBack()
+        {
+            Assert.Equal("1 Samuel 3:4-10", new BibleReference(BookName._1_Samuel, 3, 4, endVerse: 10).ToString());
+
+            BibleReference reference = BibleReference.Parse("Song of Solomon 2:1-3");
+
+            Assert.Equal(BookName.Song_of_Solomon, reference.Book);
+            Assert.Equal(2, reference.Chapter);
+            Assert.Equal(3, reference.EndVerse);
+            Assert.Equal("Song of Solomon 2:1-3", reference.ToString());
+        }
+
+        [Fact]
+        public void AmpersandInLyricsSurvivesSavingAndLoading()
+        {
+            var database = new SongDatabase();
+            database.UpdateDatabaseLocation(folder);
+            var song = new Song();
+            song.Titles[0] = new Song.Title("Amazing Grace");
+            song.Words = SongParser.Singleton.ParseSong("Verse 1\nYou & me");
+
+            database.Save(song, database.FullDatabasePath);
+            database.RefreshDatabase();
+
+            Assert.Equal("You & me", database[song.Filename].Words.Single().Lines.Trim());
+        }
+
+        [Fact]
+        public void LaterPartsOfASecondUnnumberedChorusAreWritten()
+        {
+            var song = new Song();
+            song.Words = new List<Verse>
+            {
+                new Verse(SongVerseTypes.Chorus, null, "a", "One"), new Verse(SongVerseTypes.Chorus, null, "b", "Two"),
+                new Verse(SongVerseTypes.Chorus, null, "a", "Three"), new Verse(SongVerseTypes.Chorus, null, "b", "Four"),
+            };
+
+            Assert.Equal(string.Join(Environment.NewLine, "Chorus", "One", "", "Two", "", "Chorus", "Three", "", "Four"), SongParser.Singleton.UnparseSong(song));
+        }
+
+        [Fact]
+        public void RenumberingGivesLaterPartsTheNumberOfTheirVerse()
+        {
+            var song = new Song();
+            song.Words = new List<Verse>
+            {
+                new Verse(SongVerseTypes.Verse, null, "a", "One"), new Verse(SongVerseTypes.Verse, null, "b", "One more"),
+                new Verse(SongVerseTypes.Chorus, null, "a", "Refrain"), new Verse(SongVerseTypes.Verse, null, "a", "Two"),
+            };
+
+            song.RenumberVerses();
+
+            Assert.Equal(new[] { "V1a", "V1b", "C1a", "V2a" }, song.Words.Select(verse => verse.Name));
+            Assert.Equal(new[] { "V1", "C1", "V2" }, song.DefaultVerseOrder.Order.Select(descriptor => descriptor.ToString()));
+        }
+    }
 }
