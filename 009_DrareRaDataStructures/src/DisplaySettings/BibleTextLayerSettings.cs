@@ -56,7 +56,7 @@ namespace DrareRa.DataStructures.DisplaySettings
 
         public override bool Equals(object obj)
         {
-            if (!baseEquals(obj)) { return false; }
+            if (!base.Equals(obj)) { return false; }
             var res = (BibleTextLayerSettings)obj;
             // Verses are compared by reference, so two equal lists in separate instances count as
             // different.

@@ -77,7 +77,7 @@ namespace DrareRa.DataStructures.DisplaySettings
 
         public override bool Equals(object obj)
         {
-            if (!baseEquals(obj)) { return false; }
+            if (!base.Equals(obj)) { return false; }
             var res = (TimeLayerSettings)obj;
             // Only clock-type layers can be equal; two timer layers never compare equal, even with
             // themselves.
