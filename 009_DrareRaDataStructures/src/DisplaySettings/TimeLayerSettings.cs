@@ -79,11 +79,12 @@ namespace DrareRa.DataStructures.DisplaySettings
         {
             if (!base.Equals(obj)) { return false; }
             var res = (TimeLayerSettings)obj;
-            // Only clock-type layers can be equal; two timer layers never compare equal, even with
-            // themselves.
+            // Timer layers also compare their start, end, target and format.
             return res.ClockFaceType == ClockFaceType &&
                    res.TimeType == TimeType &&
-                   TimeType == TimeType.Clock &&
+                   (TimeType == TimeType.Clock ||
+                    (res.StartTime == StartTime && res.EndTime == EndTime &&
+                     res.TargetTimeEnabled == TargetTimeEnabled && res.Format == Format)) &&
                    res.TextFont.Equals(TextFont);
         }
     }
