@@ -40,4 +40,7 @@ public class VideoStreamLayerSettings: LayerSettings
                that.Uri == Uri &&
                that.FillType == FillType;
     }
+
+    public override int GetHashCode() =>
+        HashCode.Combine(Type, Uri, FillType);
 }
