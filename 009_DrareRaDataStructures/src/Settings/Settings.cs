@@ -614,7 +614,7 @@ namespace DrareRa.DataStructures.Settings
         {
             unchecked
             {
-                int hashCode = base.GetHashCode();
+                int hashCode = 0;
                 hashCode = (hashCode * 397) ^ Point2.GetHashCode();
                 hashCode = (hashCode * 397) ^ Point1.GetHashCode();
                 // Reflected contributes 32 or 1, so each state changes the hash differently.
@@ -666,7 +666,7 @@ namespace DrareRa.DataStructures.Settings
         {
             unchecked
             {
-                int hashCode = base.GetHashCode();
+                int hashCode = 0;
                 // A null path hashes as 1 instead of throwing.
                 hashCode = (hashCode * 397) ^ (ImagePath != null ? ImagePath.GetHashCode() : 1);
                 hashCode = (hashCode * 397) ^ (int)FillType;

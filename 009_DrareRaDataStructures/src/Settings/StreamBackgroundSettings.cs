@@ -42,7 +42,7 @@ public class StreamBackgroundSettings : BackgroundSettings
     {
         unchecked
         {
-            var hashCode = base.GetHashCode();
+            var hashCode = 0;
             // A null path hashes as 1 instead of throwing. string.Equals above also accepts null.
             hashCode = (hashCode * 397) ^ (StreamPath != null ? StreamPath.GetHashCode() : 1);
             hashCode = (hashCode * 397) ^ (int)FillType;
