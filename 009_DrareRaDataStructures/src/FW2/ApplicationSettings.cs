@@ -464,10 +464,12 @@ namespace DrareRa.DataStructures.FW2
 			if (StageDisplayMonitor == "" || StageDisplayMonitor == null)
 			{
 				// A stage display is picked only with three or more monitors, and it takes the
-				// second screen whatever its primary flag. Otherwise a custom rectangle is used.
+				// screen after the presentation display. Otherwise a custom rectangle is used.
 				if (System.Windows.Forms.SystemInformation.MonitorCount > 2)
 				{
-					StageDisplayMonitor = System.Windows.Forms.Screen.AllScreens[1].DeviceName;
+					StageDisplayMonitor = System.Windows.Forms.Screen.AllScreens[0].Primary
+						? System.Windows.Forms.Screen.AllScreens[2].DeviceName
+						: System.Windows.Forms.Screen.AllScreens[1].DeviceName;
 
 					if (StageDisplayMonitor.Contains('\0'))
 					{
