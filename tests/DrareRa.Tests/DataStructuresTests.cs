@@ -282,4 +282,33 @@ namespace DrareRa.Tests
             Assert.Equal(new[] { "V1", "C1", "V2" }, song.DefaultVerseOrder.Order.Select(descriptor => descriptor.ToString()));
         }
     }
+
+    // Service item comparison and style copies.
+    public class DataStructuresComparisonTests
+    {
+        [Fact]
+        public void NullServiceItemIsNullAndEqualItemsCompareEqual()
+        {
+            ServiceItem none = null;
+            var item = new ServiceItem(ServiceItemTypes.Song, new ServiceItemTitle("Amazing Grace"), "Amazing Grace.xml");
+            var same = new ServiceItem(ServiceItemTypes.Song, new ServiceItemTitle("Amazing Grace"), "Amazing Grace.xml");
+
+            Assert.True(none == null);
+            Assert.False(none != null);
+            Assert.True(item != null);
+            Assert.True(item.Equals((object)same));
+            Assert.Equal(item.GetHashCode(), same.GetHashCode());
+        }
+
+        [Fact]
+        public void ClonedVideoStyleKeepsItsRotation()
+        {
+            var style = new VideoStyle { FillType = ImageFillType.Center, Rotation = 90 };
+
+            var clone = (VideoStyle)style.Clone();
+
+            Assert.Equal(90, clone.Rotation);
+            Assert.Equal(style, clone);
+        }
+    }
 }
