@@ -562,7 +562,7 @@ namespace DrareRa
             {
                 item.Title.Content = newName;
                 item.Index = imageSet.BuildServiceItemIndex();
-                item.ImageOptions.LoopTime = int.Parse(tlStrpImage_LoopSpeed.Text);
+                item.ImageOptions.LoopTime = (int)float.Parse(tlStrpImage_LoopSpeed.Text);
 
                 imageSlideList1.RenameImageSet(oldFolder, imageSet.FolderName);
                 // The looping set is this renamed instance. The cached path and name are taken
