@@ -387,6 +387,7 @@ namespace DrareRa
             backgroundEditor_bible.DatabaseFolder = txtBx_dbLocation.Text;
             backgroundEditor_note.DatabaseFolder = txtBx_dbLocation.Text;
             backgroundEditor_image.DatabaseFolder = txtBx_dbLocation.Text;
+            backgroundEditor_video.DatabaseFolder = txtBx_dbLocation.Text;
             backgroundEditor_time.DatabaseFolder = txtBx_dbLocation.Text;
             backgroundEditor_streams.DatabaseFolder = txtBx_dbLocation.Text;
             // Reloads the Bible list from the new folder after the editors have been pointed at
@@ -407,6 +408,7 @@ namespace DrareRa
                 backgroundEditor_bible.DatabaseFolder = txtBx_dbLocation.Text;
                 backgroundEditor_note.DatabaseFolder = txtBx_dbLocation.Text;
                 backgroundEditor_image.DatabaseFolder = txtBx_dbLocation.Text;
+                backgroundEditor_video.DatabaseFolder = txtBx_dbLocation.Text;
                 backgroundEditor_time.DatabaseFolder = txtBx_dbLocation.Text;
                 backgroundEditor_streams.DatabaseFolder = txtBx_dbLocation.Text;
                 initBibles();

@@ -24,6 +24,7 @@ namespace DrareRa
 			this.backgroundEditor_bible.DatabaseFolder = this.txtBx_dbLocation.Text;
 			this.backgroundEditor_note.DatabaseFolder = this.txtBx_dbLocation.Text;
 			this.backgroundEditor_image.DatabaseFolder = this.txtBx_dbLocation.Text;
+			this.backgroundEditor_video.DatabaseFolder = this.txtBx_dbLocation.Text;
 			this.backgroundEditor_time.DatabaseFolder = this.txtBx_dbLocation.Text;
 			backgroundEditor_streams.DatabaseFolder = this.txtBx_dbLocation.Text;
 		}
@@ -50,6 +51,7 @@ namespace DrareRa
 				this.backgroundEditor_bible.DatabaseFolder = this.txtBx_dbLocation.Text;
 				this.backgroundEditor_note.DatabaseFolder = this.txtBx_dbLocation.Text;
 				this.backgroundEditor_image.DatabaseFolder = this.txtBx_dbLocation.Text;
+				this.backgroundEditor_video.DatabaseFolder = this.txtBx_dbLocation.Text;
 				this.backgroundEditor_time.DatabaseFolder = this.txtBx_dbLocation.Text;
 				backgroundEditor_streams.DatabaseFolder = this.txtBx_dbLocation.Text;
 			}
