@@ -252,7 +252,7 @@ namespace DrareRa.Controls
         /// </summary>
         private void applyActiveArea()
         {
-            if (internalUpdatePan)
+            if (internalUpdatePan || Content == null)
             {
                 return;
             }
