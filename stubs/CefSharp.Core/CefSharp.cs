@@ -111,7 +111,10 @@ namespace CefSharp
         IBrowser GetBrowser();
     }
 
-    public class JavascriptResponse { }
+    public class JavascriptResponse
+    {
+        public bool Success { get; set; }
+    }
 
     public static class WebBrowserExtensions
     {
