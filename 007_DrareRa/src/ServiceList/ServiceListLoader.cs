@@ -34,7 +34,7 @@ namespace DrareRa.ServiceList {
                 // The file is read once here to check the version before the full deserialisation.
                 if (fileIsFW3ServiceList(filename)) {
                     Rundown rundown;
-                    FileStream fs = new FileStream(filename, FileMode.Open);
+                    FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read);
                     XmlSerializer serializer = new XmlSerializer(typeof(RundownDTO));
                     RundownDTO serviceDTO = (RundownDTO)serializer.Deserialize(fs);
                     rundown = mapper.Map<Rundown>(serviceDTO);
@@ -89,7 +89,7 @@ namespace DrareRa.ServiceList {
         private static bool fileIsFW3ServiceList(string path) {
             // DTD handling is off and no resolver is set, so external entities are not fetched
             // while scanning.
-            XmlTextReader xr = new XmlTextReader(new FileStream(path, FileMode.Open));
+            XmlTextReader xr = new XmlTextReader(new FileStream(path, FileMode.Open, FileAccess.Read));
             xr.DtdProcessing = DtdProcessing.Ignore;
             xr.XmlResolver = null;
             string version = "";
