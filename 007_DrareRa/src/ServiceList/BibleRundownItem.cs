@@ -271,9 +271,9 @@ namespace DrareRa.ServiceList
 
             if (cue is not null)
             {
-                // Verses are ordered by their number so the text reads in order regardless of cue
-                // order.
-                string text = GetVerseText(cue.Cues.OrderBy(v => v.Num), style);
+                // Verses are ordered by their place in the passage so the text reads in order
+                // regardless of cue order, also across a chapter break.
+                string text = GetVerseText(cue.Cues.OrderBy(v => Cuelist.IndexOf(v)), style);
 
                 List<string> bibleName = new();
 
