@@ -99,8 +99,9 @@ namespace DrareRa.ServiceList
                 return GetFirstCueTyped();
             }
 
-            // If the given slide is not in the set, IndexOf gives -1 and the indexer throws.
+            // If the given slide is not in the set, IndexOf gives -1 and the first slide is given.
             int indexOfSelection = SlideSet.Slides.IndexOf(selection);
+            if (indexOfSelection < 0) return GetFirstCueTyped();
 
             return SlideSet.Slides[indexOfSelection];
         }
@@ -122,6 +123,7 @@ namespace DrareRa.ServiceList
             }
 
             int indexOfSelection = SlideSet.Slides.IndexOf(selection);
+            if (indexOfSelection < 0) return GetLastCueTyped();
 
             return SlideSet.Slides[indexOfSelection];
         }
