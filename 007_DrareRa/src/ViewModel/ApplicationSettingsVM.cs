@@ -136,7 +136,7 @@ public class ApplicationSettingsVM : BaseViewModel
             }
             return result;
         }
-        set => StageDisplayMonitor = "[" + value.Left + ";" + value.Top + ";" + value.Width + ";" + value.Height + "]";
+        set => StageDisplayMonitor = "[" + (int)Math.Round(value.Left) + ";" + (int)Math.Round(value.Top) + ";" + (int)Math.Round(value.Width) + ";" + (int)Math.Round(value.Height) + "]";
     }
 
     public bool UsesCustomStageDisplay => StageDisplayMonitor.StartsWith("[");
