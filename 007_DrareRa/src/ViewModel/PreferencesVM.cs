@@ -80,7 +80,7 @@ namespace DrareRa.ViewModel {
             {
                 // Assigning any Rect switches to the custom bracket form and stops the value from
                 // following a named screen.
-                DisplayMonitor = "[" + value.Left + ";" + value.Top + ";" + value.Width + ";" + value.Height + "]";
+                DisplayMonitor = "[" + (int)Math.Round(value.Left) + ";" + (int)Math.Round(value.Top) + ";" + (int)Math.Round(value.Width) + ";" + (int)Math.Round(value.Height) + "]";
             }
         }
 
@@ -131,7 +131,7 @@ namespace DrareRa.ViewModel {
                 return chosenRect;
             }
             set {
-                StageDisplayMonitor = "[" + value.Left + ";" + value.Top + ";" + value.Width + ";" + value.Height + "]";
+                StageDisplayMonitor = "[" + (int)Math.Round(value.Left) + ";" + (int)Math.Round(value.Top) + ";" + (int)Math.Round(value.Width) + ";" + (int)Math.Round(value.Height) + "]";
             }
         }
 
