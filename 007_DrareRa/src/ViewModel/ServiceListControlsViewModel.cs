@@ -362,6 +362,8 @@ namespace DrareRa.ViewModel
         {
             ServiceItems.Move(SelectedIndex, SelectedIndex + 1);
             OnPropertyChanged(nameof(SelectedIndex));
+            MoveUpCommand.NotifyCanExecuteChanged();
+            MoveDownCommand.NotifyCanExecuteChanged();
         }
 
         // Service List
