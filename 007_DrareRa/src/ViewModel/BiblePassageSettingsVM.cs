@@ -42,9 +42,9 @@ namespace DrareRa.ViewModel
 		{
 			get
 			{
-				// Unlike the style, the background is not copied: until a new value is set, the
-				// stored object itself is returned.
-				return defaultBackground ?? bibleSettings.DefaultBackground;
+				// Like the style, the background is read from a copy of the stored object, so
+				// changes made inside it stay off the settings until they are saved.
+				return defaultBackground ??= SongSettingsVM.CopyOf(bibleSettings.DefaultBackground);
 			}
 			set
 			{

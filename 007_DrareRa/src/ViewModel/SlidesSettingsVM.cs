@@ -35,9 +35,9 @@ namespace DrareRa.ViewModel
         {
             get
             {
-                // Unlike DefaultStyle, no copy is made; until a value is set, the stored
-                // background object itself is returned and edited.
-                return defaultBackground ?? slideSettings.DefaultBackground;
+                // Like DefaultStyle, a copy of the stored background is returned and edited, so
+                // changes stay in this view model until UpdateSettings writes them back.
+                return defaultBackground ?? (defaultBackground = SongSettingsVM.CopyOf(slideSettings.DefaultBackground));
             }
             set
             {

@@ -43,7 +43,7 @@ namespace DrareRa.ViewModel
             }
         }
 
-        private static T CopyOf<T>(T source) where T : class
+        internal static T CopyOf<T>(T source) where T : class
         {
             if (source == null)
                 return null;
