@@ -120,4 +120,37 @@ namespace DrareRa.Tests
             }
         }
     }
+
+    // A service list held open by another reader, and the default button of a notification.
+    public class ServiceListReadingAndNotificationButtonTests : IDisposable
+    {
+        readonly string folder = Path.Combine(Path.GetTempPath(), "program-lists-" + Guid.NewGuid());
+
+        public ServiceListReadingAndNotificationButtonTests() => Directory.CreateDirectory(folder);
+
+        public void Dispose() => Directory.Delete(folder, true);
+
+        [Fact]
+        public void AListThatAnotherProgramHasOpenForReadingIsStillRead()
+        {
+            var isFw3 = typeof(DrareRa.ServiceList.ServiceList).GetMethod("fileIsFW3ServiceList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            string file = Path.Combine(folder, "list.fws");
+            File.WriteAllText(file, "<ServiceList><ServiceItems /><Version>3.1.0</Version></ServiceList>");
+
+            // Another program reads the list and lets others read it, but not write it.
+            using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                Assert.True((bool)isFw3.Invoke(null, new object[] { file }));
+            }
+        }
+
+        [Fact]
+        public void TheOkButtonOfANotificationGivesACommandThatRunsNothing()
+        {
+            NotificationButtonDescriptor ok = new Notification("Saved").Buttons.Single();
+
+            Assert.Null(ok.Action);
+            ok.CallbackAsCommand.Execute(null);
+        }
+    }
 }
