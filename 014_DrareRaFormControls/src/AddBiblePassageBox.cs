@@ -117,10 +117,19 @@ namespace DrareRa.FormControls
                         searchStr = selectedBook.Index.ToLower() + "-" + Math.Min(startChapter, endChapter) + ":" + 1 + "-" + Math.Max(startChapter, endChapter) + ":" + selectedBook.Chapters[Math.Max(startChapter, endChapter) - 1].Verses.Count;
                     }
                     break;
+                case phases.endChapterLong:
+                    {
+                        // An end chapter without an end verse runs to that chapter's last verse,
+                        // or from its verse 1 when it comes before the start chapter.
+                        searchStr = endChapter < startChapter
+                            ? selectedBook.Index.ToLower() + "-" + endChapter + ":" + 1 + "-" + startChapter + ":" + startVerse
+                            : selectedBook.Index.ToLower() + "-" + startChapter + ":" + startVerse + "-" + endChapter + ":" + selectedBook.Chapters[endChapter - 1].Verses.Count;
+                    }
+                    break;
             }
-            // An empty string means the phase produced no query. That is the case in book and
-            // endChapterLong, which have no case above, so the event is not raised. It is also not
-            // raised without subscribers.
+            // An empty string means the phase produced no query. That is the case in book, which
+            // has no case above, so the event is not raised. It is also not raised without
+            // subscribers.
             if (SearchComplete != null && !(searchStr == ""))
                 SearchComplete(this, new SearchEventArgs(searchStr));
         }
