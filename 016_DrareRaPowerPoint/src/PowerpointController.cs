@@ -486,7 +486,7 @@ namespace DrareRa.PowerPoint
                 {
                     canvas.Save(memory, ImageFormat.Jpeg);
                     canvas.Dispose();
-                    canvas = (Bitmap)Bitmap.FromStream(memory);
+                    using (var img = Bitmap.FromStream(memory)) canvas = new Bitmap(img);
                 }
             }
 
