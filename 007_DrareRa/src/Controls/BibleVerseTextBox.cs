@@ -79,8 +79,7 @@ public class BibleVerseTextBox : FWTextBox
     {
         string passage = "";
 
-        // The Book phase and EndChapterLong fall through with an empty passage, so no event is
-        // raised in those phases.
+        // The Book phase falls through with an empty passage, so no event is raised in that phase.
         switch (phase)
         {
             //FULL PASSAGE
@@ -118,6 +117,13 @@ public class BibleVerseTextBox : FWTextBox
                 // chapter to the last verse of the higher one. For example, start 9 and end 7
                 // gives "7:1-9:62" when chapter 9 ends at 62.
                 passage = $"{selectedBook!.Index.ToLower()}-{Math.Min(startChapter, endChapter)}:1-{Math.Max(startChapter, endChapter)}:{selectedBook!.Chapters[Math.Max(startChapter, endChapter)].Verses.Last().Key}";
+                break;
+            case phases.EndChapterLong:
+                // No end verse yet: the range runs to the end of the end chapter, or from verse 1
+                // of the end chapter when it comes before the start.
+                passage = endChapter < startChapter
+                    ? $"{selectedBook!.Index.ToLower()}-{endChapter}:1-{startChapter}:{startVerse}"
+                    : $"{selectedBook!.Index.ToLower()}-{startChapter}:{startVerse}-{endChapter}:{selectedBook!.Chapters[endChapter].Verses.Last().Key}";
                 break;
         }
 
