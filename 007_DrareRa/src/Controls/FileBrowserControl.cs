@@ -708,7 +708,7 @@ namespace DrareRa.Controls
                                           var curFullPath = file;
                                           if (Directory.Exists(curFullPath))
                                           {
-                                              var result = ViewModelLocator.DialogService.ShowMessageBox(this, string.Format(MessageBoxes.MsgBx_DeleteDirectory, Path.GetDirectoryName(curFullPath)), MessageBoxes.MsgBx_DeleteDirectoryTitle, MessageBoxButtons.YesNo, DrareRa.Dialogs.MessageBoxImage.None);
+                                              var result = ViewModelLocator.DialogService.ShowMessageBox(this, string.Format(MessageBoxes.MsgBx_DeleteDirectory, Path.GetFileName(curFullPath)), MessageBoxes.MsgBx_DeleteDirectoryTitle, MessageBoxButtons.YesNo, DrareRa.Dialogs.MessageBoxImage.None);
                                               if (result == DrareRa.Dialogs.MessageBoxResult.Yes)
                                               {
                                                   // Recursive, so a folder is deleted with all of its
