@@ -893,7 +893,7 @@ namespace DrareRa.Libraries.PowerPoint
 				{
 					bitmap.Save(bitmapAsStream, System.Drawing.Imaging.ImageFormat.Jpeg);
 					bitmap.Dispose();
-					bitmap = (System.Drawing.Bitmap)System.Drawing.Image.FromStream(bitmapAsStream);
+					using (var image = System.Drawing.Image.FromStream(bitmapAsStream)) bitmap = new System.Drawing.Bitmap(image);
 				}
 			}
 			var gfx = System.Drawing.Graphics.FromImage(bitmap);
