@@ -46,11 +46,11 @@ namespace DrareRa.ScreenController
                         GradientOrigin = settings.Point1,
                         Center = settings.Point1
                     };
-                    // Point1 (0.5,0.5) and Point2 (0.9,0.7) give RadiusX 0.4 and RadiusY 0.2; if
-                    // Point2 is left of or above Point1, a radius comes out negative.
+                    // Point1 (0.5,0.5) and Point2 (0.9,0.7) give RadiusX 0.4 and RadiusY 0.2; a
+                    // Point2 left of or above Point1 gives the same radii.
                     Vector rG = settings.Point2 - settings.Point1;
-                    r.RadiusX = rG.X;
-                    r.RadiusY = rG.Y;
+                    r.RadiusX = Math.Abs(rG.X);
+                    r.RadiusY = Math.Abs(rG.Y);
                     ContentGrid.Background = r;
                     break;
 
