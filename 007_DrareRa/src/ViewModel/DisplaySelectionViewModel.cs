@@ -227,7 +227,7 @@ namespace DrareRa.ViewModel
 
                 // Changing one bound turns any system display into a custom rectangle that copies
                 // its other three values.
-                SelectedScreen = "[" + value.ToString() + ";" + DisplayBounds.Top.ToString() + ";" + DisplayBounds.Width.ToString() + ";" + DisplayBounds.Height.ToString() + "]";
+                SelectedScreen = "[" + Math.Round(value).ToString() + ";" + DisplayBounds.Top.ToString() + ";" + DisplayBounds.Width.ToString() + ";" + DisplayBounds.Height.ToString() + "]";
 
                 OnPropertyChanged();
             }
@@ -258,7 +258,7 @@ namespace DrareRa.ViewModel
             {
                 if (DisplayBounds.Top == value) return;
 
-                SelectedScreen = "[" + DisplayBounds.Left.ToString() + ";" + value.ToString() + ";" + DisplayBounds.Width.ToString() + ";" + DisplayBounds.Height.ToString() + "]";
+                SelectedScreen = "[" + DisplayBounds.Left.ToString() + ";" + Math.Round(value).ToString() + ";" + DisplayBounds.Width.ToString() + ";" + DisplayBounds.Height.ToString() + "]";
 
                 OnPropertyChanged();
             }
@@ -285,7 +285,7 @@ namespace DrareRa.ViewModel
             {
                 if (DisplayBounds.Width == value) return;
 
-                SelectedScreen = "[" + DisplayBounds.Left.ToString() + ";" + DisplayBounds.Top.ToString() + ";" + value.ToString() + ";" + DisplayBounds.Height.ToString() + "]";
+                SelectedScreen = "[" + DisplayBounds.Left.ToString() + ";" + DisplayBounds.Top.ToString() + ";" + Math.Round(value).ToString() + ";" + DisplayBounds.Height.ToString() + "]";
 
                 OnPropertyChanged();
             }
@@ -313,7 +313,7 @@ namespace DrareRa.ViewModel
             {
                 if (DisplayBounds.Height == value) return;
 
-                SelectedScreen = "[" + DisplayBounds.Left.ToString() + ";" + DisplayBounds.Top.ToString() + ";" + DisplayBounds.Width.ToString() + ";" + value.ToString() + "]";
+                SelectedScreen = "[" + DisplayBounds.Left.ToString() + ";" + DisplayBounds.Top.ToString() + ";" + DisplayBounds.Width.ToString() + ";" + Math.Round(value).ToString() + "]";
 
                 OnPropertyChanged();
             }
