@@ -40,8 +40,9 @@ namespace DrareRa.DataStructures
         {
             // Puts the verse number before the first non-whitespace character, so leading
             // indentation is kept; e.g. "  In the beginning" with Verse 1 becomes "  1 In the
-            // beginning".
-            return Text.Insert(Text.IndexOf(c => !char.IsWhiteSpace(c)), Verse.ToString() + " ");
+            // beginning". Empty or all-whitespace text gets the number at its end.
+            int index = Text.IndexOf(c => !char.IsWhiteSpace(c));
+            return Text.Insert(index < 0 ? Text.Length : index, Verse.ToString() + " ");
         }
         public string ToString(bool showNum)
         {
