@@ -100,7 +100,7 @@ public class BibleVerseTextBox : FWTextBox
                 // and Math.Max, so typing the end verse lower than the start still gives an
                 // ascending range. For example, start 12 and end 5 in a 40-verse chapter gives
                 // "7:5-7:12".
-                passage = $"{selectedBook!.Index.ToLower()}-{startChapter}:{(int)MathsUtilities.Clamp(Math.Min(startVerse, endVerse), 1, selectedBook!.Chapters[startChapter].Verses.Last().Key)}-{startChapter}:{(int)MathsUtilities.Clamp(Math.Max(startVerse, endVerse), 1, selectedBook!.Chapters[startChapter].Verses.Last().Key)}";
+                passage = $"{selectedBook!.Index.ToLower()}-{startChapter}:{MathsUtilities.Clamp(Math.Min(startVerse, endVerse), 1, selectedBook!.Chapters[startChapter].Verses.Last().Key)}-{startChapter}:{MathsUtilities.Clamp(Math.Max(startVerse, endVerse), 1, selectedBook!.Chapters[startChapter].Verses.Last().Key)}";
                 break;
             // A single verse is still written as a range whose start and end are the same.
             // loadVerse relies on this to tell single verses from ranges.

@@ -560,7 +560,7 @@ public class LiveListView : ListView
 
         int idx = (int)e.NewValue;
         // Coercion has already limited idx to -1..Items.Count-1. -1 clears every live item.
-        object foundItem = (idx == -1) ? null : (object)listView.Items[idx];
+        object foundItem = (idx == -1) ? null : listView.Items[idx];
         // assumeInItemsCollection is true because an index always refers to an existing entry in
         // Items, so there is no deferral.
         listView.LiveChange.SetLiveJustThisItem(foundItem, true);

@@ -546,7 +546,7 @@ namespace DrareRa.ServiceList
                     {
                         // A scripture item with no style uses the default style's bible, so the
                         // bible actually shown is the one bundled.
-                        string bibleName = ((BibleStyle)(settings.Bibles.DefaultStyle)).BibleToUse;
+                        string bibleName = settings.Bibles.DefaultStyle.BibleToUse;
                         if (item.Style != null)
                             bibleName = ((BibleStyle)(item.Style)).BibleToUse;
 
