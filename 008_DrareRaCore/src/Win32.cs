@@ -253,10 +253,8 @@ namespace DrareRa.Core
         /// <summary> Removes the icon from a window's title bar. </summary>
         public static void RemoveWindowIcon(HandleRef hwnd)
         {
-            const int GWL_EXSTYLE = -20;
-            const int WS_EX_DLGMODALFRAME = 0x0001;
             int extendedStyle = GetWindowLongPtr(hwnd.Handle, WindowLongFlags.GWL_EXSTYLE).ToInt32();
-            SetWindowLongPtr(hwnd, (WindowLongFlags)GWL_EXSTYLE, new IntPtr(extendedStyle | WS_EX_DLGMODALFRAME));
+            SetWindowLongPtr(hwnd, WindowLongFlags.GWL_EXSTYLE, new IntPtr(extendedStyle | (int)ExtendedWindowStyles.WS_EX_DLGMODALFRAME));
             SetWindowPos(hwnd.Handle, IntPtr.Zero, 0, 0, 0, 0,
                 SetWindowPosFlags.SWP_NOMOVE | SetWindowPosFlags.SWP_NOSIZE | SetWindowPosFlags.SWP_NOZORDER | SetWindowPosFlags.SWP_FRAMECHANGED);
         }
