@@ -8,7 +8,6 @@ namespace DrareRa.Core
     /// </summary>
     public static class Win32
     {
-        public const int GWL_STYLE = -16;
         public static readonly IntPtr HWND_TOP = IntPtr.Zero;
         public static readonly IntPtr HWND_TOPMOST = new IntPtr(-1);
 

@@ -357,7 +357,7 @@ namespace DrareRa.Libraries.PowerPoint
 		{
 			// The original style and rectangle are saved before the window is re-parented, so they
 			// can be put back later.
-			presInfo.WindowStyleTemp = Win32.GetWindowLongPtr(presInfo.SlideShowHandles.Handle, (Win32.WindowLongFlags)Win32.GWL_STYLE);
+			presInfo.WindowStyleTemp = Win32.GetWindowLongPtr(presInfo.SlideShowHandles.Handle, Win32.WindowLongFlags.GWL_STYLE);
 			Win32.RECT tempRect = new Win32.RECT();
 			Win32.GetWindowRect(presInfo.SlideShowHandles.Handle, ref tempRect);
 			presInfo.WindowRectTemp = tempRect;
@@ -376,7 +376,7 @@ namespace DrareRa.Libraries.PowerPoint
 			// Replacing the whole style with WS_CHILD drops the caption and border, so the show
 			// draws as a plain child of the panel.
 			Win32.SetWindowLongPtr(new System.Runtime.InteropServices.HandleRef(presInfo.Window, presInfo.SlideShowHandles.Handle),
-				(Win32.WindowLongFlags)Win32.GWL_STYLE,
+				Win32.WindowLongFlags.GWL_STYLE,
 				(IntPtr)((int)Win32.WindowStyles.WS_CHILD));
 
 
