@@ -46,7 +46,7 @@ namespace DrareRa.Controls {
             if (item == null)
                 return;
             
-            FrameworkElement parentRoot = item as FrameworkElement;
+            FrameworkElement parentRoot = item;
 
             // Get the canvas to ensure the item does not move outside the canvas.
             do

@@ -26,7 +26,7 @@ namespace DrareRa.ServiceList
         {
             // The default style is cloned so that editing a new item's style does not change the
             // settings. The background is returned shared, not cloned.
-            return (Style)((Style)DrareRaApp.Model.CurrentSettings.Slides.DefaultStyle).Clone();
+            return (Style)DrareRaApp.Model.CurrentSettings.Slides.DefaultStyle.Clone();
         }
 
         public override ServiceItem GenerateItem()

@@ -39,7 +39,7 @@ public partial class ServiceListControls : UserControl
         // Scroll to show selected Item:
         if (e.AddedItems.Count > 0)
         {
-            ((ListBox)sender2).ScrollIntoView(e.AddedItems[0]);
+            sender2.ScrollIntoView(e.AddedItems[0]);
         }
     }
 

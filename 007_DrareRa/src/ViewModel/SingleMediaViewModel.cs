@@ -854,7 +854,7 @@ namespace DrareRa.ViewModel
         private void giveItemOwnStyle()
         {
             if (ItemToDisplay.Style == null)
-                ItemToDisplay.Style = ItemToDisplay.GetType() == typeof(ImageServiceItem) ? (Style)new ImageStyle() : new VideoStyle();
+                ItemToDisplay.Style = ItemToDisplay.GetType() == typeof(ImageServiceItem) ? new ImageStyle() : new VideoStyle();
         }
 
         private void rotate()

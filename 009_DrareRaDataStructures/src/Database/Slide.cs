@@ -102,7 +102,7 @@ namespace DrareRa.DataStructures.Database
 
 			// The text layer always comes first; the background layer is added only when one is
 			// produced.
-			layers.Add((LayerSettings)DisplaySettings.DisplaySettings.BuildTextLayer(this.Text, this.Style));
+			layers.Add(DisplaySettings.DisplaySettings.BuildTextLayer(this.Text, this.Style));
 			LayerSettings backgroundLayer = Background.GetLayerSettings(databaseLocation);
 			if (backgroundLayer != null)
 			{

@@ -1,4 +1,3 @@
-using Microsoft.Win32;
 using System.Windows;
 
 namespace DrareRa.Dialogs.OpenFile;
@@ -36,12 +35,12 @@ public class OpenFileDialog
 
     public bool? ShowDialog(Window owner)
     {
-        var result = ((CommonDialog)concreteOpenFileDialog).ShowDialog(owner);
+        var result = concreteOpenFileDialog.ShowDialog(owner);
         // These are copied even on cancel. With Multiselect, FileNames holds every pick and
         // FileName holds one of them.
-        openFileDialog.FileName = ((FileDialog)concreteOpenFileDialog).FileName;
-        openFileDialog.FileNames = ((FileDialog)concreteOpenFileDialog).FileNames;
-        openFileDialog.FilterIndex = ((FileDialog)concreteOpenFileDialog).FilterIndex;
+        openFileDialog.FileName = concreteOpenFileDialog.FileName;
+        openFileDialog.FileNames = concreteOpenFileDialog.FileNames;
+        openFileDialog.FilterIndex = concreteOpenFileDialog.FilterIndex;
         return result;
     }
 }

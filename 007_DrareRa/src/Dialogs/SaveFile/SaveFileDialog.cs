@@ -1,4 +1,3 @@
-using Microsoft.Win32;
 using System.Windows;
 
 namespace DrareRa.Dialogs.SaveFile;
@@ -37,10 +36,10 @@ public class SaveFileDialog
     {
         // Results are copied back whether the user confirmed or cancelled, so callers must check
         // the returned value before using FileName.
-        var result = ((CommonDialog)concreteSaveFileDialog).ShowDialog(owner);
-        saveFileDialog.FileName = ((FileDialog)concreteSaveFileDialog).FileName;
-        saveFileDialog.FileNames = ((FileDialog)concreteSaveFileDialog).FileNames;
-        saveFileDialog.FilterIndex = ((FileDialog)concreteSaveFileDialog).FilterIndex;
+        var result = concreteSaveFileDialog.ShowDialog(owner);
+        saveFileDialog.FileName = concreteSaveFileDialog.FileName;
+        saveFileDialog.FileNames = concreteSaveFileDialog.FileNames;
+        saveFileDialog.FilterIndex = concreteSaveFileDialog.FilterIndex;
         return result;
     }
 }
