@@ -46,8 +46,7 @@ namespace DrareRa.ServiceList
         /// </summary>
         public async void RetrieveSlideInfoAsync(int screenWidth, int screenHeight, GoogleSlidesMode mode)
         {
-            var title = await googleSlidesManager.RetrievePresentationTitleAsync(Index);
-            Title = title;
+            Title = await googleSlidesManager.RetrievePresentationTitleAsync(Index);
 
             // Slides is filled in place, so views bound to the observable collection update as it
             // grows.

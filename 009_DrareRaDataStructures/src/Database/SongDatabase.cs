@@ -528,10 +528,8 @@ namespace DrareRa.DataStructures.Database
                 writer.WriteStartElement("properties");
                 writer.WriteStartElement("titles");
 
-                foreach (var titleObj in song.Titles)
+                foreach (var title in song.Titles)
                 {
-                    var title = titleObj;
-
                     writer.WriteStartElement("title");
 
                     // original is written only when true, and an absent attribute reads back as
