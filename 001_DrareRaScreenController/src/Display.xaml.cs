@@ -479,9 +479,7 @@ namespace DrareRa.ScreenController
                 Width = videoSettings.Width
             };
 
-            Layer layer = new ImageLayer(settings, ImageCache.GetBitmapImage(videoSettings.VideoDisplayArgs.VideoLocation));
-
-            return layer;
+            return new ImageLayer(settings, ImageCache.GetBitmapImage(videoSettings.VideoDisplayArgs.VideoLocation));
         }
 
         private VideoLayerSettings createPreviewVideoVideoLayerSettings(VideoLayerSettings videoSettings)

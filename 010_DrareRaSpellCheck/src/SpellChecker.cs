@@ -53,8 +53,7 @@ namespace DrareRa.SpellCheck
                 var correct = hunspell.Spell(word);
                 if (!correct)
                 {
-                    var suggestions = hunspell.Suggest(word);
-                    return suggestions;
+                    return hunspell.Suggest(word);
                 }
                 // Null covers both a correctly spelled word and no dictionary, so callers cannot
                 // tell those cases apart.

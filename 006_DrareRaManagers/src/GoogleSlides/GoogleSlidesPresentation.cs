@@ -170,8 +170,7 @@ namespace DrareRa.Managers.GoogleSlides
             string scriptRegex = @"<script[^<>]*src=""(?<viewerUrl>\/static\/presentation\/client\/js\/\S*-viewer_core\S*\.js)""[^<>]*>";
             Match match = Regex.Match(source, scriptRegex);
             if (!match.Success) return "";
-            string url = "https://docs.google.com" + match.Groups["viewerUrl"].Value;
-            return url;
+            return "https://docs.google.com" + match.Groups["viewerUrl"].Value;
         }
 
         private async Task<string> downloadUrlAsync(string url)

@@ -37,8 +37,7 @@ namespace DrareRa.Managers.Images
 		{
 			// Path is the primary key, so at most one row matches. The comparison is exact, so
 			// differently cased spellings of one path are separate entries.
-			ThumbnailCacheItem thumb = this.dbConnection.Table<ThumbnailCacheItem>().FirstOrDefault(i => i.Path == path);
-			return thumb;
+			return this.dbConnection.Table<ThumbnailCacheItem>().FirstOrDefault(i => i.Path == path);
 		}
 
 		/// <summary>

@@ -68,9 +68,7 @@ namespace DrareRa.Controls
 				return null;
 			}
 						
-			String trimmedToken = text.Substring(0, text.Length - 1).Trim().ToUpper();
-			
-			return trimmedToken;
+			return text.Substring(0, text.Length - 1).Trim().ToUpper();
 		}
 
 		public TokenisingControl()

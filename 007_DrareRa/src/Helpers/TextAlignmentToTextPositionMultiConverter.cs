@@ -33,8 +33,7 @@ namespace DrareRa.Helpers
 
             // The values are unboxed from the array directly, after their types were checked
             // through the locals.
-            var result = Convert((VerticalAlignment)values[0], (TextAlignment)values[1]);
-            return result;
+            return Convert((VerticalAlignment)values[0], (TextAlignment)values[1]);
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
