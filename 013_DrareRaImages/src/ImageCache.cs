@@ -42,7 +42,7 @@ namespace DrareRa.Images
                     if (ex is OutOfMemoryException || ex is FileNotFoundException || ex is DirectoryNotFoundException)
                     {
                         // Placeholders are not stored, so a later call tries the file again.
-                        return new Bitmap(112, 150);
+                        return new Bitmap(112, THUMBNAIL_HEIGHT);
                     }
                     throw;
                 }
