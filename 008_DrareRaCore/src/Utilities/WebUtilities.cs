@@ -50,14 +50,14 @@ namespace DrareRa.Core.Utilities
                 uri.Scheme == Uri.UriSchemeFtp;
         }
 
-        private static string cleanBrowserPath(string p)
+        private static string cleanBrowserPath(string browserCommand)
         {
             // Registry commands look like "\"C:\\path\\browser.exe\" -- \"%1\""; the first quoted
             // segment is element 1.
-            var s = p.Split('\"');
+            var parts = browserCommand.Split('\"');
             // An unquoted path gives a single element, so the command is returned as it is.
-            var n = s.Length > 1 ? s[1] : p;
-            return n;
+            var browserPath = parts.Length > 1 ? parts[1] : browserCommand;
+            return browserPath;
         }
 
         public static string GetDefaultBrowserPath()
@@ -79,19 +79,19 @@ namespace DrareRa.Core.Utilities
                     }
                     // A missing fallback key or a null value throws here and ends in the catch,
                     // returning "".
-                    var path0 = cleanBrowserPath(browserKey.GetValue(null) as string);
+                    var fallbackBrowserPath = cleanBrowserPath(browserKey.GetValue(null) as string);
                     browserKey.Close();
-                    return path0;
+                    return fallbackBrowserPath;
                 }
                 string progId = (userChoiceKey.GetValue("ProgId").ToString());
                 userChoiceKey.Close();
                 string path = progId + command;
 
-                RegistryKey key2 = Registry.ClassesRoot.OpenSubKey(path, false);
+                RegistryKey progIdKey = Registry.ClassesRoot.OpenSubKey(path, false);
 
-                string path2 = cleanBrowserPath(key2.GetValue(null) as string);
-                key2.Close();
-                return path2;
+                string browserPath = cleanBrowserPath(progIdKey.GetValue(null) as string);
+                progIdKey.Close();
+                return browserPath;
 
             }
             catch (Exception exp)
