@@ -34,12 +34,12 @@ public partial class ServiceListControls : UserControl
     /// </summary>
     private void ListView_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {
-        ListView sender2 = (ListView)sender;
+        ListView listView = (ListView)sender;
 
         // Scroll to show selected Item:
         if (e.AddedItems.Count > 0)
         {
-            sender2.ScrollIntoView(e.AddedItems[0]);
+            listView.ScrollIntoView(e.AddedItems[0]);
         }
     }
 
