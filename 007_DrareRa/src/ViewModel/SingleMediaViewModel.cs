@@ -671,15 +671,15 @@ namespace DrareRa.ViewModel
                 updatingMargins = false;
                 return;
             }
-            var bmp2 = new TransformedBitmap(bmp, new System.Windows.Media.RotateTransform(ItemStyle.Rotation));
-            double aspectRatio = (double)bmp2.PixelWidth / (double)bmp2.PixelHeight;
+            var rotatedBitmap = new TransformedBitmap(bmp, new System.Windows.Media.RotateTransform(ItemStyle.Rotation));
+            double aspectRatio = (double)rotatedBitmap.PixelWidth / (double)rotatedBitmap.PixelHeight;
             switch (SelectedFillType)
             {
                 case ImageFillType.Center:
                     // Scales against a reference width of 1280 and a height of 1280 divided by the
                     // screen ratio. For example, a 640 pixel wide image gives left and right
                     // margins of 50 - 640/1280*50 = 25%.
-                    MarginControlVM.Margins = new MarginsPercentage(50 - bmp2.Width / 1280 * 50, 50 - bmp2.Height / (1280 / AspectRatio) * 50, 50 - bmp2.Width / 1280 * 50, 50 - bmp2.Height / (1280 / AspectRatio) * 50);
+                    MarginControlVM.Margins = new MarginsPercentage(50 - rotatedBitmap.Width / 1280 * 50, 50 - rotatedBitmap.Height / (1280 / AspectRatio) * 50, 50 - rotatedBitmap.Width / 1280 * 50, 50 - rotatedBitmap.Height / (1280 / AspectRatio) * 50);
                     break;
                 case ImageFillType.StretchToFill:
                     MarginControlVM.Margins = new MarginsPercentage(0);
