@@ -148,9 +148,9 @@ namespace DrareRa.ImportExportResources
                         // Custom verse records skip one byte, then hold a one-byte length and the
                         // section name, before the usual type byte.
                         readPosition++;
-                        int len2 = fileBytes[readPosition]; readPosition++;
-                        customName = Read_String(fileBytes, readPosition, len2);
-                        readPosition += len2;
+                        int customNameLength = fileBytes[readPosition]; readPosition++;
+                        customName = Read_String(fileBytes, readPosition, customNameLength);
+                        readPosition += customNameLength;
                         break;
                 }
                 int type = fileBytes[readPosition];
