@@ -129,10 +129,10 @@ namespace DrareRa.Logging
                     
 
                     //Convert json message back to object
-                    var stream1 = new MemoryStream(Encoding.UTF8.GetBytes(responseText));
+                    var responseStream = new MemoryStream(Encoding.UTF8.GetBytes(responseText));
                     DataContractJsonSerializer serialiser = new DataContractJsonSerializer(typeof(LogReportResults));
-                    LogReportResults Response = (LogReportResults)serialiser.ReadObject(stream1);
-                    stream1.Close();
+                    LogReportResults Response = (LogReportResults)serialiser.ReadObject(responseStream);
+                    responseStream.Close();
 
                     if (Response.ReportErrorSuccess)
                     {
