@@ -105,7 +105,7 @@ namespace DrareRa.ServiceList
                 CancellationToken loadSlidesCancelToken = loadSlidesCancelTokenSource.Token;
                 loadSlidesCancelToken.ThrowIfCancellationRequested();
 
-                List<PowerpointController.SlideData> tempSlides = DrareRaApp.Model.PowerPointController.GetSlideData(path, false);
+                List<PowerpointController.SlideData> loadedSlides = DrareRaApp.Model.PowerPointController.GetSlideData(path, false);
 
                 // Checked again after the slow read so that a cancelled load never overwrites the
                 // slides of a newer one.
@@ -115,7 +115,7 @@ namespace DrareRa.ServiceList
                 // dispatcher of the thread that called LoadSlideData.
                 mainThreadDispatcher.Invoke(() =>
                 {
-                    Slides = tempSlides;
+                    Slides = loadedSlides;
                     Loaded = true;
                 });
             }, loadSlidesCancelTokenSource.Token);
