@@ -399,17 +399,17 @@ namespace DrareRa.DataStructures
                         if (File.Exists(item.Index))
                         {
                             FileInfo info = new FileInfo(item.Index);
-                            string filename2 = info.Name;
+                            string exportedFileName = info.Name;
                             int i = 1;
-                            while (addedfilenames.ContainsKey(filename2) && addedfilenames[filename2] != item.Index)
-                                filename2 = info.Name.Remove(info.Name.Length - info.Extension.Length) + "(" + (++i) + ")" + info.Extension;
-                            if (!addedfilenames.ContainsKey(filename2) || !(addedfilenames[filename2] == item.Index))
+                            while (addedfilenames.ContainsKey(exportedFileName) && addedfilenames[exportedFileName] != item.Index)
+                                exportedFileName = info.Name.Remove(info.Name.Length - info.Extension.Length) + "(" + (++i) + ")" + info.Extension;
+                            if (!addedfilenames.ContainsKey(exportedFileName) || !(addedfilenames[exportedFileName] == item.Index))
                             {
-                                addedfilenames.Add(filename2, item.Index);
-                                File.Copy(item.Index, tempfilename + "\\Data\\Videos\\" + filename2);
-                                zip.AddItem(tempfilename + "\\Data\\Videos\\" + filename2, "\\Data\\Videos");
+                                addedfilenames.Add(exportedFileName, item.Index);
+                                File.Copy(item.Index, tempfilename + "\\Data\\Videos\\" + exportedFileName);
+                                zip.AddItem(tempfilename + "\\Data\\Videos\\" + exportedFileName, "\\Data\\Videos");
                             }
-                            item.Index = "\\Data\\Videos\\" + filename2;
+                            item.Index = "\\Data\\Videos\\" + exportedFileName;
                         }
                         if (item.Style == null)
                             item.Style = settings.DefaultVideoStyle;
@@ -435,34 +435,34 @@ namespace DrareRa.DataStructures
                         if (File.Exists(((ImageBackgroundSettings)item.Style.Background).ImagePath))
                         {
                             FileInfo info = new FileInfo(((ImageBackgroundSettings)item.Style.Background).ImagePath);
-                            string filename2 = info.Name;
+                            string exportedFileName = info.Name;
                             int i = 1;
-                            while (addedfilenames.ContainsKey(filename2) && addedfilenames[filename2] != ((ImageBackgroundSettings)item.Style.Background).ImagePath)
-                                filename2 = info.Name.Remove(info.Name.Length - info.Extension.Length) + "(" + (++i) + ")" + info.Extension;
-                            if (!addedfilenames.ContainsKey(filename2) || !(addedfilenames[filename2] == ((ImageBackgroundSettings)item.Style.Background).ImagePath))
+                            while (addedfilenames.ContainsKey(exportedFileName) && addedfilenames[exportedFileName] != ((ImageBackgroundSettings)item.Style.Background).ImagePath)
+                                exportedFileName = info.Name.Remove(info.Name.Length - info.Extension.Length) + "(" + (++i) + ")" + info.Extension;
+                            if (!addedfilenames.ContainsKey(exportedFileName) || !(addedfilenames[exportedFileName] == ((ImageBackgroundSettings)item.Style.Background).ImagePath))
                             {
-                                addedfilenames.Add(filename2, ((ImageBackgroundSettings)item.Style.Background).ImagePath);
-                                File.Copy(((ImageBackgroundSettings)item.Style.Background).ImagePath, tempfilename + "\\Data\\Images\\Backgrounds\\" + filename2);
-                                zip.AddItem(tempfilename + "\\Data\\Images\\Backgrounds\\" + filename2, "\\Data\\Images\\Backgrounds");
+                                addedfilenames.Add(exportedFileName, ((ImageBackgroundSettings)item.Style.Background).ImagePath);
+                                File.Copy(((ImageBackgroundSettings)item.Style.Background).ImagePath, tempfilename + "\\Data\\Images\\Backgrounds\\" + exportedFileName);
+                                zip.AddItem(tempfilename + "\\Data\\Images\\Backgrounds\\" + exportedFileName, "\\Data\\Images\\Backgrounds");
                             }
-                            ((ImageBackgroundSettings)item.Style.Background).ImagePath = "\\Data\\Images\\Backgrounds\\" + filename2;
+                            ((ImageBackgroundSettings)item.Style.Background).ImagePath = "\\Data\\Images\\Backgrounds\\" + exportedFileName;
                         }
                         break;
                     case BackgroundType.Video:
                         if (File.Exists(((VideoBackgroundSettings)item.Style.Background).VideoPath))
                         {
                             FileInfo info = new FileInfo(((VideoBackgroundSettings)item.Style.Background).VideoPath);
-                            string filename2 = info.Name;
+                            string exportedFileName = info.Name;
                             int i = 1;
-                            while (addedfilenames.ContainsKey(filename2) && addedfilenames[filename2] != ((VideoBackgroundSettings)item.Style.Background).VideoPath)
-                                filename2 = info.Name.Remove(info.Name.Length - info.Extension.Length) + "(" + (++i) + ")" + info.Extension;
-                            if (!addedfilenames.ContainsKey(filename2) || !(addedfilenames[filename2] == ((VideoBackgroundSettings)item.Style.Background).VideoPath))
+                            while (addedfilenames.ContainsKey(exportedFileName) && addedfilenames[exportedFileName] != ((VideoBackgroundSettings)item.Style.Background).VideoPath)
+                                exportedFileName = info.Name.Remove(info.Name.Length - info.Extension.Length) + "(" + (++i) + ")" + info.Extension;
+                            if (!addedfilenames.ContainsKey(exportedFileName) || !(addedfilenames[exportedFileName] == ((VideoBackgroundSettings)item.Style.Background).VideoPath))
                             {
-                                addedfilenames.Add(filename2, ((VideoBackgroundSettings)item.Style.Background).VideoPath);
-                                File.Copy(((VideoBackgroundSettings)item.Style.Background).VideoPath, tempfilename + "\\Data\\Videos\\" + filename2);
-                                zip.AddItem(tempfilename + "\\Data\\Videos\\" + filename2, "\\Data\\Videos");
+                                addedfilenames.Add(exportedFileName, ((VideoBackgroundSettings)item.Style.Background).VideoPath);
+                                File.Copy(((VideoBackgroundSettings)item.Style.Background).VideoPath, tempfilename + "\\Data\\Videos\\" + exportedFileName);
+                                zip.AddItem(tempfilename + "\\Data\\Videos\\" + exportedFileName, "\\Data\\Videos");
                             }
-                            ((VideoBackgroundSettings)item.Style.Background).VideoPath = "\\Data\\Videos\\" + filename2;
+                            ((VideoBackgroundSettings)item.Style.Background).VideoPath = "\\Data\\Videos\\" + exportedFileName;
                         }
                         break;
                     case BackgroundType.Solid:
