@@ -1016,10 +1016,10 @@ namespace DrareRa.DataStructures
                                                 // how sweet\n    " the indent is six spaces, every
                                                 // "\n" plus six spaces is deleted, and trimming the
                                                 // tail leaves "Amazing grace<br/>how sweet".
-                                                string candidate_1 = innerXml.TrimStart('\n');
-                                                innerXml = candidate_1.TrimStart(' ');
-                                                int difference = candidate_1.Length - innerXml.Length;
-                                                string toRemove = '\n' + candidate_1.Substring(0, difference);
+                                                string indentedXml = innerXml.TrimStart('\n');
+                                                innerXml = indentedXml.TrimStart(' ');
+                                                int difference = indentedXml.Length - innerXml.Length;
+                                                string toRemove = '\n' + indentedXml.Substring(0, difference);
                                           
                                                 innerXml = innerXml.Replace(toRemove, "");
                                                 innerXml = innerXml.TrimEnd(' ');
