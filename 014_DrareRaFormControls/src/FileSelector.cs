@@ -362,15 +362,15 @@ namespace DrareRa.FormControls
             thumbnailsToLoad.Clear();
             loadThumbnailsWorker.CancelAsync();
 
-            var imgList2 = new ImageList();
-            imgList2.ImageSize = new System.Drawing.Size(50, 50);
-            imgList2.ColorDepth = ColorDepth.Depth24Bit;
+            var directoryImageList = new ImageList();
+            directoryImageList.ImageSize = new System.Drawing.Size(50, 50);
+            directoryImageList.ColorDepth = ColorDepth.Depth24Bit;
             // The folder icon takes slot 0, so every subdirectory item shares it and file
             // placeholders start at slot 1.
-            imgList2.Images.Add(folderImg);
-            FileDisplay.LargeImageList = imgList2;
+            directoryImageList.Images.Add(folderImg);
+            FileDisplay.LargeImageList = directoryImageList;
 
-            int imgIndex2 = 0;
+            int itemCount = 0;
 
             FileDisplay.Items.Clear();
 
@@ -380,24 +380,24 @@ namespace DrareRa.FormControls
                 lvi.Name       = folder.FullName;
                 lvi.ImageIndex = 0; //folderImg
                 FileDisplay.Items.Add(lvi);
-                imgIndex2++;
+                itemCount++;
             }
 
             // beforeFiles is the number of folder items, and so the item index of the first file.
-            int beforeFiles = imgIndex2;
-            imgIndex2 = 0;
+            int beforeFiles = itemCount;
+            itemCount = 0;
             
             foreach (var file in directoryFiles)
             {
                 if (addFile(file))
                 {
-                    imgIndex2++;
+                    itemCount++;
                 }
             }
 
             // When more files were added than there are folders, the first file is selected unless
             // another item other than the first is already selected.
-            if (imgIndex2 > beforeFiles)
+            if (itemCount > beforeFiles)
             {
                 if (FileDisplay.SelectedIndices.Count == 0 || FileDisplay.SelectedIndices[0] == 0)
                 {
