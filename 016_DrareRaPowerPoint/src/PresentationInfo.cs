@@ -125,7 +125,7 @@ namespace DrareRa.PowerPoint
                 if (instant)
                 {
                     //Disable Animation
-                    PpEntryEffect temp = Window.Presentation.Slides[number].SlideShowTransition.EntryEffect;
+                    PpEntryEffect savedEntryEffect = Window.Presentation.Slides[number].SlideShowTransition.EntryEffect;
                     // The entry effect is cleared only for the jump and restored afterwards, so
                     // the saved presentation keeps its transition.
                     Window.Presentation.Slides[number].SlideShowTransition.EntryEffect = PpEntryEffect.ppEffectNone;
@@ -133,17 +133,17 @@ namespace DrareRa.PowerPoint
                     // left alone.
                     if (PowerpointController.GetVersionNum() > 13)
                     {
-                        float temp2 = Window.Presentation.Slides[number].SlideShowTransition.Duration;
+                        float savedDuration = Window.Presentation.Slides[number].SlideShowTransition.Duration;
                         Window.Presentation.Slides[number].SlideShowTransition.Duration = 0;
                         Window.View.GotoSlide(number);
-                        Window.Presentation.Slides[number].SlideShowTransition.Duration = temp2;
+                        Window.Presentation.Slides[number].SlideShowTransition.Duration = savedDuration;
                     }
                     else
                     {
                         Window.View.GotoSlide(number);
                     }
                     //Reset animation
-                    Window.Presentation.Slides[number].SlideShowTransition.EntryEffect = temp;
+                    Window.Presentation.Slides[number].SlideShowTransition.EntryEffect = savedEntryEffect;
                 }
                 else
                 {
