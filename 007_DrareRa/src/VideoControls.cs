@@ -314,13 +314,13 @@ namespace DrareRa
                 // Rounds up to whole seconds: 0.251 of 120 s is 30.12 s, which becomes 31 s. The
                 // fields are assigned directly rather than through the properties so that nothing
                 // is written back into the slider while it is being dragged.
-                int newSeconds1 = (int)Math.Ceiling(DoubleSlider.Value1 * videoInfo.GetVideoLength().TotalSeconds);
-                startTime = TimeSpan.FromSeconds(newSeconds1);
+                int startSeconds = (int)Math.Ceiling(DoubleSlider.Value1 * videoInfo.GetVideoLength().TotalSeconds);
+                startTime = TimeSpan.FromSeconds(startSeconds);
                 lblStartTime.Text = StartTime.ToString(@"mm\:ss");
 
-                int newSeconds2 = (int)Math.Ceiling(DoubleSlider.Value2 * videoInfo.GetVideoLength().TotalSeconds);
-                endTime = TimeSpan.FromSeconds(newSeconds2);
-                lblEndTime.Text = new TimeSpan(0, 0, newSeconds2).ToString(@"mm\:ss");            
+                int endSeconds = (int)Math.Ceiling(DoubleSlider.Value2 * videoInfo.GetVideoLength().TotalSeconds);
+                endTime = TimeSpan.FromSeconds(endSeconds);
+                lblEndTime.Text = new TimeSpan(0, 0, endSeconds).ToString(@"mm\:ss");            
             }
         }
 
