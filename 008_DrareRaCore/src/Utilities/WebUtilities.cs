@@ -56,8 +56,7 @@ namespace DrareRa.Core.Utilities
             // segment is element 1.
             var parts = browserCommand.Split('\"');
             // An unquoted path gives a single element, so the command is returned as it is.
-            var browserPath = parts.Length > 1 ? parts[1] : browserCommand;
-            return browserPath;
+            return parts.Length > 1 ? parts[1] : browserCommand;
         }
 
         public static string GetDefaultBrowserPath()
