@@ -6,7 +6,7 @@ namespace DrareRa.Tests
     public class BiblesTests
     {
         /// <summary>
-        /// The licence gate itself is 007's Model.LoadPurchasedBibles: a purchasable bible is loaded only
+        /// The licence gate itself is DrareRa's Model.LoadPurchasedBibles: a purchasable bible is loaded only
         /// when ActivationManager.ActivatedPlugins (empty without a licence) names its ShortName.
         /// </summary>
         [Fact]

@@ -21,7 +21,7 @@ namespace DrareRa.Tests
 
     /// <summary>
     /// Each song import format reads a small sample made here into a Song. The importer window's own
-    /// loop (SongImporterWindowViewModel, in 007) is not tested here.
+    /// loop (SongImporterWindowViewModel, in DrareRa) is not tested here.
     /// </summary>
     public class ImportTests : IDisposable
     {
