@@ -138,7 +138,7 @@ public class ReadEasyWorship : ISongImportFormat
 
             var header = lines[0];
             //If verse has descriptor in the verse
-            if (Regex.Match(header, "(verse|pre-chorus|chorus|bridge|end|ending|tag|intro|introduction|bridge)( [0-9])*", RegexOptions.IgnoreCase).Success && (SongParser.Singleton.ParseVerseHeader(header.Trim()).IsValid || Regex.IsMatch(header.Trim(), "^(intro|introduction)( [0-9])*$", RegexOptions.IgnoreCase)))
+            if (Regex.Match(header, "(verse|pre-chorus|chorus|bridge|end|ending|tag|intro|introduction|bridge)( [0-9])*", RegexOptions.IgnoreCase).Success && IsVerseHeading(header))
             {
                 //Then pass the rest of the lines
                 List<string> lines2 = new(lines);
@@ -195,4 +195,12 @@ public class ReadEasyWorship : ISongImportFormat
             return rtf;
         }
     }
+
+    /// <summary>
+    /// True when the first line of a block is a verse heading that the song parser reads, or an
+    /// intro heading, which the parser does not read but which is no lyric either. The
+    /// EasyWorship 6 reader uses it too.
+    /// </summary>
+    internal static bool IsVerseHeading(string header) =>
+        SongParser.Singleton.ParseVerseHeader(header.Trim()).IsValid || Regex.IsMatch(header.Trim(), "^(intro|introduction)( [0-9])*$", RegexOptions.IgnoreCase);
 }

@@ -177,7 +177,7 @@ public class ReadEasyWorship6 : ISongImportFormat
 
                         var header = lines[0];
                         //If verse has descriptor in the verse
-                        if (Regex.Match(header, "(verse|pre-chorus|chorus|bridge|end|ending|tag|intro|introduction|bridge)( [0-9])*", RegexOptions.IgnoreCase).Success && (SongParser.Singleton.ParseVerseHeader(header.Trim()).IsValid || Regex.IsMatch(header.Trim(), "^(intro|introduction)( [0-9])*$", RegexOptions.IgnoreCase)))
+                        if (Regex.Match(header, "(verse|pre-chorus|chorus|bridge|end|ending|tag|intro|introduction|bridge)( [0-9])*", RegexOptions.IgnoreCase).Success && ReadEasyWorship.IsVerseHeading(header))
                         {
                             //Then pass the rest of the lines
                             List<string> lines2 = new(lines);
