@@ -174,10 +174,7 @@ namespace DrareRa.Video
             {
                 encoder.Save(outStream);
                 using (System.Drawing.Bitmap streamBitmap = new Bitmap(outStream))
-                {
-                    System.Drawing.Bitmap retBitmap = new Bitmap(streamBitmap);
-                    return retBitmap;
-                }
+                    return new Bitmap(streamBitmap);
             }
         }
 

@@ -131,8 +131,8 @@ namespace DrareRa.ServiceItemDisplay
         {
             // The events of slidesList1 are forwarded to the current subscribers of this control,
             // so handlers may attach before or after the control loads.
-            slidesList1.itemChosenChanged += (s, args) => { EventHandler handler = ItemChosenChanged; if (handler != null) handler(s, args); };
-            slidesList1.previewApplyTriggered += () => { Action handler = PreviewApplyTriggered; if (handler != null) handler(); };
+            slidesList1.itemChosenChanged += (s, args) => ItemChosenChanged?.Invoke(s, args);
+            slidesList1.previewApplyTriggered += () => PreviewApplyTriggered?.Invoke();
         }
     }
 }
