@@ -35,6 +35,9 @@ namespace DrareRa.ScreenController
         public AnalogTimeLayer(TimeLayerSettings settings)
             :base(settings)
         {
+            // Counts up only when StartTime is before EndTime and no target time is set. Every
+            // other count runs down.
+            up = settings.StartTime < settings.EndTime && !settings.TargetTimeEnabled;
             this.ResetTimer();
             init = true;
             clockFace = new Image()
@@ -101,10 +104,6 @@ namespace DrareRa.ScreenController
             ContentGrid.Children.Add(seconds);
 
             this.setHandsPosition();
-
-            // Counts up only when StartTime is before EndTime and no target time is set. Every
-            // other count runs down.
-            up = settings.StartTime < settings.EndTime && !settings.TargetTimeEnabled;
 
             updateTimer = new DispatcherTimer()
             {

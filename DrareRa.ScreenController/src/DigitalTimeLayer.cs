@@ -18,13 +18,13 @@ namespace DrareRa.ScreenController
         public DigitalTimeLayer(TimeLayerSettings settings)
             : base(settings)
         {
+            // Counts up only when StartTime is before EndTime and no target time is set. Otherwise
+            // it counts down.
+            up = settings.StartTime < settings.EndTime && !settings.TargetTimeEnabled;
             this.ResetTimer();
             init = true;
             SetTextContents();
 
-            // Counts up only when StartTime is before EndTime and no target time is set. Otherwise
-            // it counts down.
-            up = settings.StartTime < settings.EndTime && !settings.TargetTimeEnabled;
             updateTimer = new DispatcherTimer()
             {
                 IsEnabled = false,
