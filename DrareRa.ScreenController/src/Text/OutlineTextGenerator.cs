@@ -267,20 +267,20 @@ namespace DrareRa.ScreenController.Text
 
 		public void GenerateTextAsync(OutlineTextControl targetControl = null)
 		{
-			// Cancels and waits for a running generation, so only one task ever writes the path
-			// and bitmap.
-			while (generateTask != null && generateTask.Status == TaskStatus.Running)
+			// Cancels and waits for a running or scheduled generation, so only one task ever
+			// writes the path and bitmap.
+			while (generateTask != null && !generateTask.IsCompleted)
 			{
 				generateCancelToken.Cancel();
-				generateTask.Wait();
+				try { generateTask.Wait(); } catch (AggregateException) { }
 			}
 
 			AddControl(targetControl);
 
 			generateCancelToken = new CancellationTokenSource();
+			var ct = generateCancelToken.Token;
 			generateTask = Task.Factory.StartNew(() =>
 			{
-				var ct = generateCancelToken.Token;
 				ct.ThrowIfCancellationRequested();
 
 				CreateText();
@@ -319,6 +319,7 @@ namespace DrareRa.ScreenController.Text
 		{
 			// Resets before measuring, so that the ratio measures the text at its nominal size.
 			autosizeRatio = 1;
+			CreateText();
 
 			var enlargeRatio = AutoSizeRatio();
 			// Only shrinks, scaling once by the measured overflow; text that already fits is never
