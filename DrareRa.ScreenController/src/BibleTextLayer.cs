@@ -57,7 +57,7 @@ namespace DrareRa.ScreenController
 
         public override Layer Clone()
         {
-            return new BibleTextLayer((BibleTextLayerSettings)Settings);
+            return new BibleTextLayer((BibleTextLayerSettings)Settings.Clone());
         }
 
         /// <summary>

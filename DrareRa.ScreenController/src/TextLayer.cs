@@ -64,7 +64,7 @@ public class TextLayer : Layer
         }
     }
 
-    public override Layer Clone() => new TextLayer((TextLayerSettings)Settings);
+    public override Layer Clone() => new TextLayer((TextLayerSettings)Settings.Clone());
 
     /// <summary>
     /// Update the text block with the given settings.
