@@ -213,10 +213,15 @@ namespace DrareRa.ViewModel
             set
             {
                 // Every new player, or null when unloading, takes the item's colour settings. The
-                // commands that need a player re-check whether they can run.
+                // commands that need a player re-check whether they can run. Colour changes made
+                // on the new player are copied back to the item.
+                if (previewVideoPlayer != null)
+                    previewVideoPlayer.PropertyChanged -= PreviewVideoPlayer_PropertyChanged;
                 SetProperty(ref previewVideoPlayer, value);
 
                 updatePreviewVideoPlayerColoursFromItem();
+                if (previewVideoPlayer != null)
+                    previewVideoPlayer.PropertyChanged += PreviewVideoPlayer_PropertyChanged;
 
                 PlayPauseToggleCommand.NotifyCanExecuteChanged();
                 VideoStartNowCommand.NotifyCanExecuteChanged();
@@ -245,7 +250,7 @@ namespace DrareRa.ViewModel
                 PreviewVideoPlayer?.Play();
         });
 
-        public RelayCommand RestartVideoCommand => new RelayCommand(restartVideo, () => PreviewVideoPlayer != null);
+        public RelayCommand RestartVideoCommand { get; }
 
         public RelayCommand VideoStartNowCommand { get; }
 
@@ -289,6 +294,7 @@ namespace DrareRa.ViewModel
             MarginControlVM.PropertyChanged += MarginControlVM_PropertyChanged;
             VideoStartNowCommand = new RelayCommand(videoStartNow, () => PreviewVideoPlayer != null);
             VideoEndNowCommand = new RelayCommand(videoEndNow, () => PreviewVideoPlayer != null);
+            RestartVideoCommand = new RelayCommand(restartVideo, () => PreviewVideoPlayer != null);
             EnableVideoControlsTemporarilyCommand = new RelayCommand(() => enableVideoControlsTemporarily());
             DisplayPreferencesCommand = new RelayCommand(displayPreferences);
 
@@ -752,7 +758,7 @@ namespace DrareRa.ViewModel
             // The preview plays muted and starts by itself. The thumbnail player is not started,
             // and frames are only read from it.
             VideoDisplayArgs displayMediaArgs = new(videoPath) { AutoPlay = true, Loop = VideoItemToDisplay.Loop, Volume = 0f, Type = MediaType };
-            DrareRaApp.Model.VideoManager.CreateAndAddVideoPlayer(key);
+            DrareRaApp.Model.VideoManager.CreateAndAddVideoPlayer(displayMediaArgs, VideoManager.VideoPurpose.Preview);
             PreviewVideoPlayer = DrareRaApp.Model.VideoManager.GetVideoPlayer(key);
         }
 
