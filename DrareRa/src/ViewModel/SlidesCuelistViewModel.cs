@@ -4,7 +4,7 @@ using DrareRa.DataStructures.Settings;
 using DrareRa.Dialogs.OpenFile;
 using DrareRa.Model;
 using DrareRa.ServiceList;
-using System.Collections.Immutable;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Input;
@@ -104,7 +104,7 @@ public partial class SlidesCuelistViewModel : GenericCuelistViewModel<SlidesRund
         }
     }
 
-    public ImmutableList<Slide>? Slides => ItemToDisplay?.CuelistTyped;
+    public ObservableCollection<Slide>? Slides => ItemToDisplay?.SlideSet?.Slides;
 
     /// <summary>
     /// The fixed 0.77 ratio is used only by the designer, which has no displays controller.
