@@ -10,8 +10,8 @@ namespace DrareRa
 	{
 		#region Private Methods
 		/// <summary>
-		/// The v\d entry matches v followed by one digit. Because options are tried in order, "b"
-		/// comes before "b2" and wins whenever both could match at the same point.
+		/// The v\d entry matches v followed by one digit. Because options are tried in order, "b2"
+		/// comes before "b", so that "b" does not win whenever both could match at the same point.
 		/// </summary>
 		private Regex getMarkupOptionStr()
 		{
@@ -26,8 +26,8 @@ namespace DrareRa
 				"t",
 				"d",
 				"a",
-				"b",
 				"b2",
+				"b",
 				"i",
 				"sec"
 			};
