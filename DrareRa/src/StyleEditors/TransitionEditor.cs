@@ -188,10 +188,10 @@ namespace DrareRa.StyleEditors
                             result.SetAll(TransitionType.FlipRight);
                             break;
                         case 2://Up
-                            result.SetAll(TransitionType.FlipDown);
+                            result.SetAll(TransitionType.FlipUp);
                             break;
                         case 3://Down
-                            result.SetAll(TransitionType.FlipUp);
+                            result.SetAll(TransitionType.FlipDown);
                             break;
                         default:
                             break;
