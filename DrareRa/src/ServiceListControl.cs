@@ -234,6 +234,7 @@ namespace DrareRa
 				this.cntxtMnu1_deleteSong.Enabled = false;
                 this.cntxtMnu1_renameImageSet.Enabled = false;
                 this.cntxtMnu1_renameItem.Enabled = false;
+                this.cntxtMnu1_paste.Enabled = false;
 			}
 			else
 			{
@@ -247,6 +248,7 @@ namespace DrareRa
 				this.cntxtMnu1_deleteSong.Enabled = true;
                 this.cntxtMnu1_renameImageSet.Enabled = true;
                 this.cntxtMnu1_renameItem.Enabled = true;
+                this.cntxtMnu1_paste.Enabled = true;
 			}
 
             UpdateDisplay();
