@@ -708,8 +708,9 @@ namespace DrareRa
 
         private void lstBx_results_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            // select the current song
-            selectSong((SearchResult)searchResultsBox1.SelectedItem);
+            // select the current song, if there is one
+            if (searchResultsBox1.SelectedItem != null)
+                selectSong((SearchResult)searchResultsBox1.SelectedItem);
 
         }
 
