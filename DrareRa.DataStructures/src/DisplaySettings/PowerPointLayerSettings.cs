@@ -25,6 +25,8 @@ namespace DrareRa.DataStructures.DisplaySettings
 
         #endregion Properties
 
+        public PowerPointLayerSettings() : this("", 0, 0) { }
+
         public PowerPointLayerSettings(string filename, int slide, int step)
         {
             Type = LayerType.Slide;
