@@ -30,7 +30,8 @@ namespace DrareRa.Managers.Videos
         public const string VideoFilterExtensions = "*.avi;*.mp4;*.mpg;*.mpeg;*.flv;*.m4v;*.wmv;*.mov;*.3gp;*.mkv";
         public const string VideoFilter = "Video files|" + VideoFilterExtensions;
         /// <summary>
-        /// Every player added is also hosted as a brush-filled Grid inside this window.
+        /// Every player added is also hosted as a brush-filled Grid inside this window, tagged with
+        /// its key.
         /// </summary>
         private InvisibleWindow invisibleWindow = new InvisibleWindow();
 
@@ -127,7 +128,7 @@ namespace DrareRa.Managers.Videos
         {
             if (!RunningVideos.ContainsKey(key))
             {
-                this.invisibleWindow.AddContent(new Grid() { Background = videoPlayer.CreateVideoBrush() });
+                this.invisibleWindow.AddContent(new Grid() { Background = videoPlayer.CreateVideoBrush(), Tag = key });
                 RunningVideos.Add(key, videoPlayer);
             }
         }
@@ -275,8 +276,9 @@ namespace DrareRa.Managers.Videos
                     logger.Debug("Disposing video {videoKey}", key);
                     var jl = RunningVideos[key];
                     // Removed before disposing, so a lookup cannot return a player that is being
-                    // torn down.
+                    // torn down. Its hosting Grid leaves the invisible window with it.
                     RunningVideos.Remove(key);
+                    invisibleWindow.RemoveContent(invisibleWindow.ContentGrid.Children.OfType<Grid>().First(g => key.Equals(g.Tag)));
                     jl.Dispose();
                 }
             }
