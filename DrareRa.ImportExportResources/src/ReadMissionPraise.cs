@@ -219,6 +219,7 @@ namespace DrareRa.ImportExportResources
             }
 
             song.Words = words;
+            song.DefaultVerseOrder = new NamedVerseOrder(verseOrder.Select(name => new VerseDescriptor(name)), true);
             // One file gives one song, so the reader finishes after this call.
             Completed = true;
 

@@ -344,6 +344,8 @@ How sweet</Text></Point><Point><Type>1</Type><Text>My chains</Text></Point><Poin
             // The repeated chorus line ("My chains . . .") adds no verse.
             Assert.Equal("V1 C V2", names(song));
             Assert.Equal("Amazing grace/How sweet the sound|My chains are gone/I've been set free|'Twas grace", lyrics(song));
+            // The sung order keeps the chorus and its repeat.
+            Assert.Equal("V1 C V2 C", string.Join(" ", song.DefaultVerseOrder.Order));
 
             var errors = new List<string>();
             Assert.Empty(readAll(new ReadMissionPraise(), write("other.rtf", "{\\rtf1 Hello}"), errors));
