@@ -37,7 +37,7 @@ namespace DrareRa.Video
                 webClient.DownloadProgressChanged += downloadProgressChanged;
                 webClient.DownloadFileCompleted += downloadFileCompleted;
 
-                webClient.DownloadFileAsync(new Uri("http://www.media-downloads.example/files/"+ filename, UriKind.Absolute), Path.GetTempPath() + "\\" + filename);
+                webClient.DownloadFileAsync(new Uri("https://www.media-downloads.example/files/"+ filename, UriKind.Absolute), Path.GetTempPath() + "\\" + filename);
                 return true;
             }
             catch (Exception e)
