@@ -283,6 +283,9 @@ namespace DrareRa.ScreenController.Text
 			{
 				ct.ThrowIfCancellationRequested();
 
+				// Each run starts from the nominal size, so a shrink from an earlier run does not
+				// stay once autosizing is off or the text fits again.
+				autosizeRatio = 1;
 				CreateText();
 				ct.ThrowIfCancellationRequested();
 
@@ -291,18 +294,15 @@ namespace DrareRa.ScreenController.Text
 				{
 					if (TextWrapping)
 					{
-						this.SuspendLayout = true;
-
 						// Shrinks by 5% per step while the text overflows, stopping when the
-						// scaled size would fall below MINIMUM_FONT_SIZE. autosizeRatio persists
-						// between runs.
+						// scaled size would fall below MINIMUM_FONT_SIZE. Only the field
+						// autosizeRatio changes here, so property changes made meanwhile still
+						// start a new generation.
 						while (AutoSizeRatio() > 1 && (FontSize / autosizeRatio) * (targetWidth / 1280) * 2 > MINIMUM_FONT_SIZE)
 						{
 							autosizeRatio /= 0.95f; //Decrease font size by 5%
 							CreateText();
 						}
-
-						this.SuspendLayout = false;
 					}
 					else
 					{
@@ -484,57 +484,64 @@ namespace DrareRa.ScreenController.Text
 
 			ct.ThrowIfCancellationRequested();
 
-			for(int i = 0; i < controls.Count; i++)
+			// The UI thread adds and removes controls, so the list is walked under its lock.
+			lock (controls)
 			{
-				//Try to get the target
-				if (controls[i].TryGetTarget(out var control))
+				for(int i = 0; i < controls.Count; i++)
 				{
-					// Control properties belong to the UI thread, so updates are posted to its
-					// dispatcher.
-					control.Dispatcher.BeginInvoke(() =>
+					//Try to get the target
+					if (controls[i].TryGetTarget(out var control))
 					{
-						control.Stretch = Stretch.None;
-						control.Source = bitmapSource;
+						// Control properties belong to the UI thread, so updates are posted to its
+						// dispatcher.
+						control.Dispatcher.BeginInvoke(() =>
+						{
+							control.Stretch = Stretch.None;
+							control.Source = bitmapSource;
 
-						if (control.ResizeToText)
-						{
-							// The left and top offsets are added twice so the same gap appears on
-							// both sides of the text.
-							control.Width = textBounds.Width + textBounds.Left * 2;
-							control.Height = textBounds.Height + textBounds.Top * 2;
-						}
-						else
-						{
-							control.Width = Double.NaN;
-							control.Height = Double.NaN;
-						}
-					});
-				}
-				else
-				{
-					controls.RemoveAt(i);
-					i--;
+							if (control.ResizeToText)
+							{
+								// The left and top offsets are added twice so the same gap appears on
+								// both sides of the text.
+								control.Width = textBounds.Width + textBounds.Left * 2;
+								control.Height = textBounds.Height + textBounds.Top * 2;
+							}
+							else
+							{
+								control.Width = Double.NaN;
+								control.Height = Double.NaN;
+							}
+						});
+					}
+					else
+					{
+						controls.RemoveAt(i);
+						i--;
+					}
 				}
 			}
 		}
 
 		public void RemoveControl(OutlineTextControl control)
 		{
-			for (int i = 0; i < controls.Count; i++)
+			lock (controls)
 			{
-				//Try to get the target
-				if (controls[i].TryGetTarget(out var c))
+				for (int i = 0; i < controls.Count; i++)
 				{
-					if (control == c)
+					//Try to get the target
+					if (controls[i].TryGetTarget(out var c))
+					{
+						if (control == c)
+						{
+							controls.RemoveAt(i);
+							i--;
+						}
+					}
+					else
 					{
 						controls.RemoveAt(i);
 						i--;
 					}
-				}
-				else
-				{
-					controls.RemoveAt(i);
-					i--;
 				}
 			}
 		}
@@ -551,28 +558,31 @@ namespace DrareRa.ScreenController.Text
 		{
 			if (control == null) return;
 
-			var contained = false;
-			for(int i = 0; i < controls.Count; i++)
+			lock (controls)
 			{
-				if (controls[i].TryGetTarget(out var c))
+				var contained = false;
+				for(int i = 0; i < controls.Count; i++)
 				{
-					if (c != control)
-						continue;
+					if (controls[i].TryGetTarget(out var c))
+					{
+						if (c != control)
+							continue;
 
-					//If it was the control, break to stop the remaining code from triggering
-					contained = true;
-					break;
+						//If it was the control, break to stop the remaining code from triggering
+						contained = true;
+						break;
+					}
+					//Cleanup dead weak references
+					else
+					{
+						controls.RemoveAt(i);
+						i--;
+					}
 				}
-				//Cleanup dead weak references
-				else
-				{
-					controls.RemoveAt(i);
-					i--;
-				}
+
+				if(!contained)
+					controls.Add(new(control));
 			}
-
-			if(!contained)
-				controls.Add(new(control));
 
 			// When generation has already finished, the control gets the existing bitmap at once,
 			// because no later DrawText will reach it.
