@@ -256,7 +256,10 @@ namespace DrareRa.Video
                                 break;
                             }
                             videoElement.Dispatcher.Invoke(new setMediaPositionDelegate(setMediaPosition), newPosition);
-                            while (newPosition != (long)videoElement.Dispatcher.Invoke(new getMediaPositionDelegate(getMediaPosition), null))
+                            // A playing video moves on past the new position at once, so only a
+                            // paused one is waited for.
+                            while (newPosition != (long)videoElement.Dispatcher.Invoke(new getMediaPositionDelegate(getMediaPosition), null)
+                                && !(bool)videoElement.Dispatcher.Invoke(new getIsPlayingDelegate(getIsPlaying), null))
                             {
                                 Thread.Sleep(40);
                             }
