@@ -310,13 +310,17 @@ namespace DrareRa.DataStructures
                     else
                     {
                         Line line;
-                        if (lines[j].StartsWith("//"))
+                        // Content holds escaped XML, the form Read gives it, so the text is
+                        // escaped here. Entities shown from such content are decoded first, so
+                        // they are not escaped twice.
+                        string text = System.Net.WebUtility.HtmlDecode(lines[j]).Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
+                        if (text.StartsWith("//"))
                         {
-                            line = new Line(lines[j].Substring(2).TrimStart(' '), LineType.Comment);
+                            line = new Line(text.Substring(2).TrimStart(' '), LineType.Comment);
                         }
                         else
                         {
-                            line = new Line(lines[j], LineType.Line);
+                            line = new Line(text, LineType.Line);
                         }
                         lineGroup.Lines.Add(line);
                     }
