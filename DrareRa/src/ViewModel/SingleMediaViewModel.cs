@@ -595,11 +595,16 @@ namespace DrareRa.ViewModel
             {
                 if (ItemToDisplay.GetType() == typeof(VideoServiceItem))
                 {
+                    // Opening the item selects its own file again, which keeps its times.
+                    bool sameFile = ItemToDisplay.Index == combinedPath;
                     ItemToDisplay.Index = combinedPath;
                     ItemToDisplay.Title = FileBrowserVM.SelectedFile;
                     VideoItemToDisplay.MediaType = MediaTypes.File;
-                    VideoItemToDisplay.StartTime = default;
-                    VideoItemToDisplay.EndTime = default;
+                    if (!sameFile)
+                    {
+                        VideoItemToDisplay.StartTime = default;
+                        VideoItemToDisplay.EndTime = default;
+                    }
                 }
                 else
                 {
