@@ -137,6 +137,14 @@ public partial class SlidesCuelistViewModel : GenericCuelistViewModel<SlidesRund
     public SlidesCuelistViewModel(IModel model) : base(model)
     {
         Model.DisplaysController.PropertyChanged += DisplaysController_PropertyChanged;
+    }
+
+    /// <summary>
+    /// The item is given after the view model is created, so the first slide is made here.
+    /// </summary>
+    protected override void PropagateNewItemValues(SlidesRundownItem? newItem)
+    {
+        base.PropagateNewItemValues(newItem);
 
         // There should always be at least 1 slide, therefore generate this if necessary
         if (Slides?.Count == 0)
