@@ -46,6 +46,7 @@ namespace DrareRa.FormControls
         private List<NumericUpDown> SongbookNumUD;
 
         private string lyricsBeforeEdit;
+        private string lyricsBasicBeforeEdit;
         private Song song;
         private bool keyShortcutUsed; // necessary to override ctrl+A keypress
 
@@ -598,6 +599,10 @@ namespace DrareRa.FormControls
 
             this.SetLyricsBasic(
                 song.GetAllVerses(), song.VerseOrder);
+            // The basic editor's own text and order are kept too, so that IsSongChanged can see
+            // edits made there.
+            this.SetLyricsText(this.GetLyricsBasic());
+            this.lyricsBasicBeforeEdit = this.txtArea_Lyrics.Text + Song.VerseOrderToString(this.lyricsGUIEditor1.GetVerseOrder());
             this.SetLyricsText(
                 song.GetAllVerses());
             // The snapshot must be taken after SetLyricsText, so that only edits made afterwards
@@ -852,12 +857,21 @@ namespace DrareRa.FormControls
                 changes = true;
             }
 
-            // Lyrics count as changed only while the text tab is showing. Edits in the basic
-            // editor are not compared here.
+            // Each tab is compared with its own snapshot from the last load. The basic editor's
+            // text is rebuilt as switching to the text tab does.
             if (this.tabCtrl_lyrics.SelectedTab == this.tabLyrics_fullText &&
                 this.txtArea_Lyrics.Text != this.lyricsBeforeEdit)
             {
                 changes = true;
+            }
+
+            if (this.tabCtrl_lyrics.SelectedTab == this.tabLyrics_basic)
+            {
+                this.SetLyricsText(this.GetLyricsBasic());
+                if (this.txtArea_Lyrics.Text + Song.VerseOrderToString(this.lyricsGUIEditor1.GetVerseOrder()) != this.lyricsBasicBeforeEdit)
+                {
+                    changes = true;
+                }
             }
 
             if (this.song.WriteVerseOrder() != this.txtBx_verseOrder.Text)
