@@ -317,9 +317,9 @@ namespace DrareRa.ScreenController.Text
 
 		public void NoWrapAutoSize()
 		{
-			// Resets before measuring, so that the ratio measures the text at its nominal size.
+			// The run has just built the text at ratio 1, so the ratio measures it at its nominal
+			// size.
 			autosizeRatio = 1;
-			CreateText();
 
 			var enlargeRatio = AutoSizeRatio();
 			// Only shrinks, scaling once by the measured overflow; text that already fits is never
